@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CursorDetection2 : MonoBehaviour
+{
+    public string m_sResult2;
+    public DCGameLogic m_oGameLogicScript;
+   
+}

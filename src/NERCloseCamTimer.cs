@@ -1,0 +1,33 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Turns the close-up camera toward targetPos once enabled.
+/// </summary>
+public class NERCloseCamTimer : MonoBehaviour
+{
+    public Transform camPosition;
+    public Transform targetPos;
+    private Vector3 currCamPos;
+    public bool m_bGetBallPos = false;
+
+    void Awake()
+    {
+
+        currCamPos = camPosition.position;
+
+    }
+    private void Update()
+    {
+        if (m_bGetBallPos == true)
+        {
+            Vector3 lookDir = (targetPos.position - camPosition.position).normalized;
+            // Needs targetPos set by SetPosition before SetCamPosition is called.
+            camPosition.rotation = Quaternion.Slerp(camPosition.rotation, Quaternion.LookRotation(lookDir), Time.deltaTime * 10);
+        }
+    }
+    public void SetCamPosition()
+    {
+        m_bGetBallPos = true;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+	public class SpinGameModule : MonoBehaviour
+	{
+		
+		public SpinGameModule(bool isStopButton)
+		{
+		}
+
+	}
