@@ -1746,12 +1746,3 @@ public class FunTargetScript : MonoBehaviour
 		Application.CancelQuit();
 	}
 }
-
-public enum TEXTS
-{
-	E_Msg,
-	E_Score,
-	E_Time,
-	E_Bet,
-	E_Win
-}

@@ -1,0 +1,41 @@
+// Stand-in game server: the players from users.txt (`name,password,chips` per line) with their balances, thread-safe.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace GameServer
+{
+    public sealed class Users
+    {
+        sealed class Entry { public string Password; public double Chips; }
+        readonly Dictionary<string, Entry> users = new Dictionary<string, Entry>();
+
+        public static Users Load(string path)
+        {
+            Users u = new Users();
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string[] f = raw.Trim().Split(',');
+                if (f.Length < 3) continue;
+                u.users[f[0].Trim()] = new Entry { Password = f[1].Trim(), Chips = double.Parse(f[2].Trim(), CultureInfo.InvariantCulture) };
+            }
+            return u;
+        }
+
+        public bool Check(string name, string password)
+        {
+            lock (users) return name != null && users.TryGetValue(name, out Entry e) && e.Password == password;
+        }
+
+        public double GetBalance(string name)
+        {
+            lock (users) return users[name].Chips;
+        }
+
+        // Adds delta (negative to take chips) and returns the new balance.
+        public double AddBalance(string name, double delta)
+        {
+            lock (users) return users[name].Chips += delta;
+        }
+    }
+}
