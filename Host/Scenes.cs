@@ -4,8 +4,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static int ServerPort = 9933;
     public static readonly List<string> Names = new List<string>();
@@ -13,7 +14,54 @@ public static class Scenes
     public static void Register()
     {
         Add("EntryPoint", () => Obj("EntryPoint", null, null, typeof(EntryPoint)));
-        Add("Loading", () => { });
+        Add("Loading", Loading);
+        Add("MainMenu", MainMenu);
+        // The game scenes, each built by the method of its name (Host/Scenes.NAME.cs).
+        foreach (string game in new[] { "ERouletteMiniTimer", "ERouletteTimer", "ERoulette", "FunRoulette", "Roulate_0", "SingleChanceTimer", "FunTarget", "AndarBaharTimer" })
+        {
+            var build = typeof(Scenes).GetMethod(game, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            Add(game, build == null ? () => { } : (Action)Delegate.CreateDelegate(typeof(Action), build));
+        }
+    }
+
+    // Login. The socket root is kept across scenes (SocketHandler keeps the first one made).
+    static void Loading()
+    {
+        var root = Obj("SocketManager", null, null, typeof(SocketHandler), typeof(SocketEventManager), typeof(SocketEventReceiver),
+            typeof(GS), typeof(Casino_Config), typeof(FunTargetResponce), typeof(FunRouletteResponce), typeof(FunRouletteZeroResponce));
+        root.GetComponent<SocketHandler>().serverPort = ServerPort;
+        var nm = Obj("NetworkManager", null, "NetworkManager", typeof(NetworkManager)).GetComponent<NetworkManager>();
+        Obj("UpdatePanel", null, "Disable");
+        Btn("LoginButton", null, nm.RememberMe, nm.LoginUser).tag = "Ticket";
+        Obj("InputNavigator", null, null, typeof(InputNavigator));
+    }
+
+    // The lobby, with the shapes of the category and game tile prefabs LobbyScript instantiates.
+    static void MainMenu()
+    {
+        var lobby = Obj("Lobby", null, null, typeof(LobbyScript)).GetComponent<LobbyScript>();
+        var cat = Obj("pfCategory", null, null, typeof(Image), typeof(CategoryBtnScript));
+        Obj("catIcon", cat.transform, null, typeof(Image));
+        Obj("Text", cat.transform, null, typeof(Text));
+        lobby.pfCategory = EngineLoop.Prefab(cat);
+        var game = Obj("pfGame", null, null, typeof(Image));
+        Obj("Text", game.transform, null, typeof(Text));
+        Obj("Play", game.transform, null, typeof(Image));
+        lobby.pfGame = EngineLoop.Prefab(game);
+        var list = Obj("GameList", null, null);
+        lobby.gameGrid = Obj("GameGrid", list.transform, null, typeof(GridLayoutGroup)).GetComponent<GridLayoutGroup>();
+        lobby.catLayout = Obj("Categories", null, null, typeof(VerticalLayoutGroup)).GetComponent<VerticalLayoutGroup>();
+        Btn("Exit", null, lobby.Exit);
+        Btn("ChangePassword", null, lobby.changePassword);
+        var panel = Obj("changepass", null, null);
+        lobby.changepass = panel;
+        lobby.currentpassword = Obj("currentpassword", panel.transform, null, typeof(InputField)).GetComponent<InputField>();
+        lobby.newpassword = Obj("newpassword", panel.transform, null, typeof(InputField)).GetComponent<InputField>();
+        lobby.confirmnewpassword = Obj("confirmnewpassword", panel.transform, null, typeof(InputField)).GetComponent<InputField>();
+        lobby.passupdatetext = Obj("passupdatetext", panel.transform, null, typeof(Text)).GetComponent<Text>();
+        Btn("UpdatePassword", panel.transform, lobby.updatePassword);
+        Btn("CancelPassword", panel.transform, lobby.cancelPass);
+        panel.SetActive(false);
     }
 
     static void Add(string name, Action build)
@@ -27,6 +75,14 @@ public static class Scenes
     {
         Obj("Main Camera", null, "MainCamera", typeof(Camera), typeof(AudioListener));
         Obj("EventSystem", null, null, typeof(EventSystem));
+    }
+
+    // A button wired as the scene would wire it.
+    static GameObject Btn(string name, Transform parent, params UnityEngine.Events.UnityAction[] onClick)
+    {
+        var g = Obj(name, parent, null, typeof(Image), typeof(Button));
+        foreach (var a in onClick) g.GetComponent<Button>().onClick.AddListener(a);
+        return g;
     }
 
     public static GameObject Obj(string name, Transform parent, string tag, params Type[] components)

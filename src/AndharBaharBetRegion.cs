@@ -74,4 +74,10 @@ public class AndharBaharBetRegion : MonoBehaviour,IBetRegion
                 AndharBaharGameManager.Instance.double_dBalance, AndharBaharGameManager.Instance.fractdBalance);
         }
     }
+
+    // The hand's stake total as last shown by SetBetAmt.
+    public double getTotalBetAmount()
+    {
+        return finalPlayAmt;
+    }
 }

@@ -14,6 +14,8 @@ public class FunRouletteResponce : MonoBehaviour {
 			Debug.Log ("event name -----" + evt);
 			Debug.Log ("event data -----" + data.ToString ());
 		}
+		// Kept for FunRoulette.Start, which applies it when the reply came before the scene started.
+		if (evt == "ROULETTE_GAME_INFO") SocketEventReceiver.Instance.joinData = eventData;
 		
 		if (data.HasField ("err"))
 		{
@@ -55,6 +57,7 @@ public class FunRouletteResponce : MonoBehaviour {
 
 			if (FunRoulette.instance.isButtonClickExit == true) {
 				GS.Inst.LastScene_name = "";
+				SocketEventReceiver.Instance.joinData = null;
 				UnityEngine.SceneManagement.SceneManager.LoadScene ("MainMenu");
 			}
 			break;

@@ -81,8 +81,10 @@ public class FunRouletteZeroResponce : MonoBehaviour
                 }
                 break;
             case "ROULETTE_ZERO_GAME_HISTORY":
+                Roullate_0_GameInfo_Manager.Inst.GAME_HISTORY_DATA_SET(data_obj);
                 break;
             case "ROULETTE_ZERO_REPORT":
+                Roullate_0_GameInfo_Manager.Inst.GAME_REPORT_DATA_SET(data_obj);
                 break;
             case "ROULETTE_ZERO_CLAIM":
                 break;

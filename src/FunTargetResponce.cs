@@ -19,6 +19,9 @@ public class FunTargetResponce : MonoBehaviour
             Debug.Log("event name -----" + eventname);
             Debug.Log("event data -----" + data.ToString());
         }
+        // Kept for FunTargetScript.Start, which applies it when the reply came before the scene
+        // started.
+        if (eventname == "SINGLE_CHANCE_3D_ONE_GAME_INFO") SocketEventReceiver.Instance.joinData = eventobj;
 
         // An error flag makes the client ask to close the game. The exit flag is set first so the
         // later close reply loads the main menu.
@@ -60,6 +63,7 @@ public class FunTargetResponce : MonoBehaviour
                 if (FunTargetScript.instance.isButtonClickExit)
                 {
                     GS.Inst.LastScene_name = "";
+                    SocketEventReceiver.Instance.joinData = null;
                     SceneManager.LoadScene("MainMenu");
                 }
                 break;

@@ -1220,6 +1220,9 @@ public override void AddSFSBetObject(NERAllBets betRegion){
 				m_sHandID = "-----";
 				ShowTweenLabel("Internal server problem occured please try again",1);
 				bIsnewBet = true;
+				// No spin starts, so the wheel flags sendBetsInfo set are dropped; ClearAllBet
+				// refuses while they are on.
+				bIsWheelRotating = false; isWheelRotating = false;
 				ClearAllBet();
 				ButtonHistory.interactable = true;
 				ButtonRules.interactable = true;

@@ -7,3 +7,4 @@ namespace Utilities { }
 namespace GameDataModel { }
 namespace WheelOfFortune { }
 namespace ElvoLin { }
+namespace ZenvadexGamingAssets { }

@@ -454,7 +454,7 @@ public class NetworkManager : MonoBehaviour
     {
         if (Instance != null)
         {
-            Destroy(Instance);
+            Destroy(Instance.gameObject);
         }
     }
 
@@ -643,6 +643,7 @@ public class NetworkManager : MonoBehaviour
 
     public void sendChangePasswordRequest(string user, string oldpassword, string newpwd, string repeatPwd)
     {
+        SocketHandler.Inst.SendData(SocketEventManager.Inst.ResetPassword(newpwd));
     }
 
     public void RememberMe()
@@ -791,7 +792,7 @@ public class NetworkManager : MonoBehaviour
         Destroy(gameObject);
     }
 
-    void updatedPassword(bool status, int code)
+    internal void updatedPassword(bool status, int code)
     {
         if (status)
         {

@@ -121,6 +121,11 @@ public class SocketEventReceiver : MonoBehaviour
 
             return;
         }
+        else if (eventName == "ResetPassword")
+        {
+            NetworkManager.Instance.updatedPassword(!bool.Parse(data.GetField("err").ToString().Trim(Casino_Config.Inst.trim_char_arry)), int.Parse(data1.GetField("code").ToString().Trim(Casino_Config.Inst.trim_char_arry)));
+            return;
+        }
         else if (eventName == "OSR")
         {
             // This forced logout clears both the stored and the in-memory credentials, so

@@ -38,7 +38,7 @@ public class SpAmAllBetsTimer : MonoBehaviour, IPointerEnterHandler, IPointerExi
         thisCollider = GetComponent<Collider>();
     }
 
-    void OnClick()
+    public void OnClick()
     {
         if (gameLogic.isWheelRotating)
         {

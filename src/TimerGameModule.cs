@@ -72,8 +72,8 @@ public class TimerGameModule : MonoBehaviour
         int timeValue = networkManager.timeValue;
         tot = timeValue;
         runTimer = true;
-        bool isWaitFlag = networkManager.isWaitFlag;
-        float nextHandStartTime = networkManager.nextHandStartTime;
+        bool isWaitFlag = networkManager.isWaitFlag == "1";
+        float nextHandStartTime = float.Parse(networkManager.nextHandStartTime);
 
         // A server time value of exactly 1 closes the app before any timer starts.
         if (timeValue == 1)

@@ -15,6 +15,7 @@ namespace GameServer
         readonly TcpListener listener;
         readonly List<Client> clients = new List<Client>();
         public int Port { get; }
+        public Client[] Clients { get { lock (clients) return clients.ToArray(); } }
         public Users Users { get; }
 
         Server(int port, Users users)
@@ -29,6 +30,7 @@ namespace GameServer
         // Port 0 picks a free port (read it back from Port). usersFile defaults to users.txt beside the program.
         public static Server Start(int port, string usersFile = null)
         {
+            SocketLayer.AddGames();
             return new Server(port, Users.Load(usersFile ?? Path.Combine(AppContext.BaseDirectory, "users.txt")));
         }
 

@@ -27,6 +27,17 @@ namespace GameServer
             lock (users) return name != null && users.TryGetValue(name, out Entry e) && e.Password == password;
         }
 
+        public void SetPassword(string name, string password)
+        {
+            lock (users) users[name].Password = password;
+        }
+
+        // A stable id for the player, as the server's database would give.
+        public string Id(string name)
+        {
+            lock (users) return "u" + (new List<string>(users.Keys).IndexOf(name) + 1);
+        }
+
         public double GetBalance(string name)
         {
             lock (users) return users[name].Chips;

@@ -149,15 +149,24 @@ namespace UnityEngine
     }
 
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    // Nothing is drawn: a clip "plays" for its length (a blank clip for one frame).
     public class Animation : Behaviour
     {
+        int startFrame = -1;
+        double end;
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = clip != null; return isPlaying; }
-        public bool Play(string name) { isPlaying = true; return true; }
-        public void Stop() => isPlaying = false;
-        public void Stop(string name) => isPlaying = false;
+        public bool isPlaying => startFrame >= 0 && (Time.frameCount <= startFrame || Time.timeAsDouble < end);
+        public bool Play() => Play(clip);
+        public bool Play(string name) => Play(clip);
+        bool Play(AnimationClip c)
+        {
+            startFrame = Time.frameCount;
+            end = Time.timeAsDouble + (c == null ? 0 : c.length);
+            return true;
+        }
+        public void Stop() => startFrame = -1;
+        public void Stop(string name) => Stop();
         public bool IsPlaying(string name) => isPlaying;
     }
 

@@ -62,9 +62,10 @@ namespace UnityEngine
             pending = new List<Component>();
             try { scenes[SceneIndex(name)].build(); }
             catch (Exception e) { Report(e); }
+            try { Placeholders.Fill(pending); }
+            catch (Exception e) { Report(e); }
             List<Component> made = pending;
             pending = null;
-            Placeholders.Fill(made);
             foreach (Component c in made) Wake(c);
             SceneManager.RaiseLoaded(ActiveScene);
         }
@@ -344,7 +345,7 @@ namespace UnityEngine
                 {
                     Component k = c.GetType().Assembly == typeof(Object).Assembly
                         ? (Component)memberwise.Invoke(c, null)
-                        : (Component)Activator.CreateInstance(c.GetType(), true);
+                        : (Component)Create(c.GetType());
                     k.gameObject = n;
                     k.destroyed = false;
                     if (k is Behaviour b) { b.awoken = false; b.started = false; }
@@ -365,6 +366,18 @@ namespace UnityEngine
             else if (parent == null) { root.transform.localPosition = src.transform.localPosition; }
             foreach (Component c in made) Added(c);
             return original is GameObject ? root : (Object)map[original];
+        }
+
+        // Unity makes components even without a parameterless constructor: then the nearest base constructor runs.
+        internal static object Create(Type t)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (t.GetConstructor(any, Type.EmptyTypes) != null) return Activator.CreateInstance(t, true);
+            object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            Type b = t.BaseType;
+            while (b.GetConstructor(any, Type.EmptyTypes) == null) b = b.BaseType;
+            b.GetConstructor(any, Type.EmptyTypes).Invoke(o, null);
+            return o;
         }
 
         internal static bool IsEvent(Type t)

@@ -97,7 +97,7 @@ namespace UnityEngine
         public Component AddComponent(Type t)
         {
             if (typeof(Transform).IsAssignableFrom(t)) return transform;
-            var c = (Component)Activator.CreateInstance(t, true);
+            var c = (Component)EngineLoop.Create(t);
             c.gameObject = this;
             components.Add(c);
             EngineLoop.Added(c);

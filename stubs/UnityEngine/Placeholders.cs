@@ -33,13 +33,11 @@ namespace UnityEngine
             {
                 if (t.Assembly != typeof(Object).Assembly)
                 {
-                    // a script of the project: the scene's own instance if it has one, else a blank inactive one
+                    // a script of the project: the scene's own instance if it has one, else a new one on its own object
                     Component same = made.FirstOrDefault(m => t.IsInstanceOfType(m) && m != owner);
                     if (same != null) return same;
-                    var g = new GameObject(name);
-                    g.activeFlag = false;
-                    Component k = g.AddComponent(t);
-                    made.Add(k);
+                    Component k = new GameObject(name).AddComponent(t);
+                    if (!made.Contains(k)) made.Add(k);
                     queue.Enqueue(k);
                     return k;
                 }

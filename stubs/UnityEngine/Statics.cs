@@ -179,11 +179,13 @@ namespace UnityEngine
     }
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    // No asset files here: Resources answers with nothing, as for a path that holds no asset.
+    // No asset files here: art (sprites, clips...) loads as a blank asset named after its path; prefabs and lists load as nothing.
     public static class Resources
     {
         public static Object Load(string path) => null;
-        public static T Load<T>(string path) where T : Object => null;
+        public static T Load<T>(string path) where T : Object =>
+            typeof(GameObject).IsAssignableFrom(typeof(T)) || typeof(Component).IsAssignableFrom(typeof(T)) ? null : (T)Blank(typeof(T), path);
+        static Object Blank(Type t, string path) { var o = (Object)Activator.CreateInstance(t, true); o.name = path; return o; }
         public static Object Load(string path, Type t) => null;
         public static T[] LoadAll<T>(string path) where T : Object => new T[0];
         public static Object[] LoadAll(string path) => new Object[0];

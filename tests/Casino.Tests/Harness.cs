@@ -13,6 +13,8 @@ public static class H
     static bool registered;
     static GameServer.Server server;
 
+    public static GameServer.Server Server => server;
+
     // A fresh start of the program: scene 0, with its own prefs file and a fresh server.
     public static void Start()
     {
@@ -30,6 +32,29 @@ public static class H
         PlayerPrefs.Reload();
         EngineLoop.LoadScene(Scenes.Names[0]);
     }
+
+    // The program started again on the same machine: prefs and server stay.
+    public static void Restart()
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        EngineLoop.LoadScene(Scenes.Names[0]);
+    }
+
+    // Starts the program and logs in as a player would, up to the lobby.
+    public static void Login(string user = "player1", string pass = "secret1")
+    {
+        Start();
+        Until(() => Scene == "Loading" && UnityEngine.Object.FindObjectOfType<NetworkManager>() != null);
+        Frames(2);
+        Do("type userName " + user);
+        Do("type password " + pass);
+        Do("key Return");
+        Until(() => Scene == "MainMenu");
+        Frames(2);
+    }
+
+    public static string Text(string name) => UnityEngine.GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
     public static string Scene => SceneManager.GetActiveScene().name;
 

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Sfs2X.Entities.Data;
+
+/// <summary>
+/// Base for the Lucky 36 timer table manager (socket game). Subclasses supply betting, wheel and
+/// server-response logic, and share the bet totals, limits and chip references held here.
+/// </summary>
+public abstract class ERGameManagerTimer : MonoBehaviour
+{
+
+    protected NetworkManager networkManager;
+
+    /// <summary>
+    /// Bets on the table, one SFSObject per position. Used only as a local container; the server gets
+    /// them as JSON built in SendBetDetails.
+    /// </summary>
+    protected SFSArray allBets;
+
+    protected double betAmt;
+
+    protected double totalBet;
+    protected double maxTotalBetLimit;
+    protected double prevBetTotal;
+
+    public Text totalBetLabel;
+
+    public Button[] betChips;
+
+    /// <summary>
+    /// Chip sprites, each named after its amount ("2", "5", ... "3000").
+    /// </summary>
+    public List<Sprite> SpriteChips;
+
+    /// <summary>
+    /// Shared key strings, so every subclass uses the same names instead of repeating the literals.
+    /// betServerPosition holds the position code the server knows (see ERouletteTimerObjectRename).
+    /// </summary>
+    protected string betType = "bettype";
+    protected string betPosition = "betpos";
+    protected string betServerPosition = "serverbetpos";
+    protected string betAmount = "betamount";
+
+    protected string maxbetlimit = "maxbetlimit";
+
+    protected int lastBetChip;
+
+    /// <summary>
+    /// Chips drawn for each bet, at the same index as its entry in allBets.
+    /// </summary>
+    protected List<betInfo> allBetsInfo;
+
+    protected bool bIsWheelRotating;
+
+    protected bool bIsTableMaxBetLimit;
+
+    public abstract double BetAmt();
+
+    public abstract bool BIsWheelRotating();
+
+    public abstract bool BIsTableMaxBetLimit();
+
+    protected abstract void Start();
+
+    public abstract void SendBetDetails();
+
+    protected abstract void ClearAllBetOnTable();
+
+    public abstract void AddSFSBetObject(int _betType, string _betPos, Vector3 _betPosition, ref Collider _betCollider, int _minBet, int _maxBet);
+
+    public abstract void StartWheelRotation();
+
+    public abstract void CheckIfWheelHasStop();
+
+    /// <summary>
+    /// The chip stack of one bet and the maximum stored with it.
+    /// </summary>
+    public class betInfo
+    {
+        public List<Transform> chipsPlaced = new List<Transform>();
+        public Collider betCollider;
+        public int maxBet;
+
+        /// <summary>
+        /// Starts a new list holding one chip.
+        /// </summary>
+        public betInfo(Transform _transform, Collider _collider, int _maxbet)
+        {
+            chipsPlaced.Add(_transform);
+            betCollider = _collider;
+            maxBet = _maxbet;
+        }
+
+        /// <summary>
+        /// Keeps the caller's list itself.
+        /// </summary>
+        public betInfo(List<Transform> _transform, Collider _collider, int _maxbet)
+        {
+            chipsPlaced = _transform;
+            betCollider = _collider;
+            maxBet = _maxbet;
+        }
+    }
+
+}

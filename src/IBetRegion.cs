@@ -1,0 +1,7 @@
+/// <summary>
+/// A spot on the table that takes bets; the tooltip shows its total stake.
+/// </summary>
+public interface IBetRegion
+{
+    double getTotalBetAmount();
+}
