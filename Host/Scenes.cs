@@ -17,7 +17,11 @@ public static partial class Scenes
         Add("Loading", Loading);
         Add("MainMenu", MainMenu);
         // The game scenes, each built by the method of its name (Host/Scenes.NAME.cs).
-        foreach (string game in new[] { "ERouletteMiniTimer", "ERouletteTimer", "ERoulette", "FunRoulette", "Roulate_0", "SingleChanceTimer", "FunTarget", "AndarBaharTimer" })
+        foreach (string game in new[] { "ERouletteMiniTimer", "ERouletteTimer", "ERoulette", "FunRoulette", "Roulate_0", "SingleChanceTimer", "FunTarget", "AndarBaharTimer",
+            "RouletteNeighboursTimer", "RouletteNeighboursMiniTimer", "FunRouletteTimer", "SpecialAmRouletteTimer",
+            "CardRoulette", "CardRouletteTimer", "LuckyCricket", "LuckyCricketTimer", "RashiWheel", "RashiWheelTimer", "WheelOfRiches",
+            "TripleWheel", "TripleWheelTimer", "DoubleChance", "DoubleChanceTimer",
+            "Bingo", "DiceColor", "CasinoWar", "Blackjack", "DiceTwister", "DiceTwisterTimer", "SicBo", "SicBoTimer", "FunTargetTimer", "ThreeReelSlots", "SingleChance" })
         {
             var build = typeof(Scenes).GetMethod(game, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             Add(game, build == null ? () => { } : (Action)Delegate.CreateDelegate(typeof(Action), build));

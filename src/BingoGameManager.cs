@@ -18,7 +18,7 @@ using Sfs2X.Util;
 public abstract class BingoGameManager : MonoBehaviour
 {
     protected NetworkManager networkManager;
-    protected SmartFox sfxServer;
+    protected SmartFox sfxServer = NetworkManager.sfs;
     protected SFSArray allBets;
     protected SFSArray cloneArray;
     protected double betAmt = 0;

@@ -11,7 +11,7 @@ public class CasinoWarController : CasinoWarElement
 {
     private bool isleavetableClick;
     private NetworkManager networkManager;
-    private Sfs2X.SmartFox sfsServer;
+    private Sfs2X.SmartFox sfsServer = NetworkManager.sfs;
     [SerializeField]
     private AudioClip betPlaceClip;
     [SerializeField]

@@ -15,7 +15,7 @@ public abstract class CoreGameTimerGameManager : MonoBehaviour {
 	protected float timerLimit;
 	protected bool haltServerResponse { get; set; }
 	
-	SmartFox sfsServer;
+	SmartFox sfsServer = NetworkManager.sfs;
 	protected void Awake()
 	{
 		// Needs an object tagged "NetworkManager". tot is read once, here.

@@ -40,7 +40,7 @@ public abstract class DiceColorManager : MonoBehaviour
     }
 
     protected NetworkManager networkManager;
-    protected SmartFox sfxServer;
+    protected SmartFox sfxServer = NetworkManager.sfs;
     protected SFSArray allBets = null;
 
     protected double betAmt = 0;

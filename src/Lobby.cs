@@ -8,7 +8,7 @@ public class Lobby : MonoBehaviour {
 	NetworkManager networkManager;
 	public Text playerName;
 	public Text realChips;
-	Sfs2X.SmartFox sfxServer;
+	Sfs2X.SmartFox sfxServer = NetworkManager.sfs;
 	GameObject icon;
 	GameObject icon1;
 	private void Start()

@@ -12,6 +12,9 @@ using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
+using Sfs2X;
+using Sfs2X.Core;
+using Sfs2X.Requests;
 
 public class NetworkManager : MonoBehaviour
 {
@@ -450,6 +453,10 @@ public class NetworkManager : MonoBehaviour
 
     public static bool isMuted = false;
 
+    // The program's one SmartFox connection, to the game server: made at login, logged in with the
+    // player's credentials, joined to each scene's room, and taken by every SmartFox game.
+    public static SmartFox sfs;
+
     void Awake()
     {
         if (Instance != null)
@@ -697,6 +704,7 @@ public class NetworkManager : MonoBehaviour
         }
         userID = userName.text;
         Player.SetPlayerName(userID);
+        ConnectSmartFox();
         present = DateTime.Now;
         loginFlag = true;
         PlayerPrefs.SetString("cat", "");
@@ -716,6 +724,18 @@ public class NetworkManager : MonoBehaviour
         currentRoomName = roomName;
         this.isContinous = true;
         (this.timeatjoinRoomClick) = Time.timeAsDouble;
+        sfs.Send(new JoinRoomRequest(roomName));
+    }
+
+    void ConnectSmartFox()
+    {
+        if (sfs == null) SceneManager.sceneLoaded += (scene, mode) => Instance.JoinGameRoom(scene.name);
+        sfs?.Disconnect();
+        SmartFox connection = sfs = new SmartFox();
+        string user = userName.text.Trim(), pass = password.text;
+        sfs.AddEventListener(SFSEvent.CONNECTION, e => connection.Send(new LoginRequest(user, pass, "Casino")));
+        sfs.AddEventListener(SFSEvent.LOGIN, e => Instance.JoinGameRoom(SceneManager.GetActiveScene().name));
+        sfs.Connect(SocketHandler.Inst.serverHost, SocketHandler.Inst.serverPort);
     }
 
     protected virtual void OnExtensionResponse()

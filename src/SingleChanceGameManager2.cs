@@ -13,7 +13,7 @@ using UnityEngine.SceneManagement;
 public abstract class SingleChanceGameManager2 : MonoBehaviour
 {
     protected NetworkManager networkManager;
-    protected SmartFox sfxServer;
+    protected SmartFox sfxServer = NetworkManager.sfs;
     protected SFSArray allBets;
     protected double betAmt = 0;
     [SerializeField] protected Button[] betChips;

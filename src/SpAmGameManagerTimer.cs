@@ -20,7 +20,7 @@ public abstract class SpAmGameManagerTimer : MonoBehaviour
 
     protected NetworkManager networkManager;
 
-    protected SmartFox sfxServer;
+    protected SmartFox sfxServer = NetworkManager.sfs;
 
     protected SFSArray allBets;
 

@@ -21,7 +21,7 @@ public abstract class SpAmGameManagerTimer2 : MonoBehaviour
 
     protected NetworkManager networkManager;
 
-    protected SmartFox sfxServer;
+    protected SmartFox sfxServer = NetworkManager.sfs;
 
     protected SFSArray allBets;
 

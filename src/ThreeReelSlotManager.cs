@@ -21,7 +21,7 @@ using System.Collections;
 public class ThreeReelSlotManager : MonoBehaviour
 {
     private NetworkManager networkManager;
-    private SmartFox sfxServer;
+    private SmartFox sfxServer = NetworkManager.sfs;
 
     [SerializeField]
     private ReelAnimationController reelController;

@@ -7,6 +7,10 @@ namespace GameServer
 {
     public static class SfsLayer
     {
+        static readonly SfsGame[] Games = Array.ConvertAll(
+            Array.FindAll(typeof(SfsGame).Assembly.GetTypes(), t => t.IsSubclassOf(typeof(SfsGame)) && !t.IsAbstract),
+            t => (SfsGame)Activator.CreateInstance(t));
+
         public static void Handle(Client c, JsonObject msg)
         {
             switch ((string)msg["sfs"])
@@ -34,7 +38,20 @@ namespace GameServer
                     c.Room = null;
                     break;
                 case "ext":
-                    Console.WriteLine("ext " + (string)msg["cmd"]);
+                    string cmd = (string)msg["cmd"];
+                    SFSObject p = msg["params"] is JsonObject o ? SFSObject.NewFromJsonData(o.ToJsonString()) : new SFSObject();
+                    if (c.UserName == null) { Console.WriteLine("not logged in: " + cmd); break; }
+                    if (cmd == "getchips" || cmd == "refreshChips")
+                    {
+                        SFSObject chips = new SFSObject();
+                        chips.PutDouble("refreshAmount", c.Server.Users.GetBalance(c.UserName));
+                        SendExt(c, "refreshChips", chips);
+                        break;
+                    }
+                    string target = (string)msg["room"] ?? c.Room;
+                    SfsGame game = Array.Find(Games, g => Array.IndexOf(g.Rooms, target) >= 0);
+                    if (game == null) Console.WriteLine("no game for room " + target + ": " + cmd);
+                    else game.Handle(c, cmd, p);
                     break;
             }
         }

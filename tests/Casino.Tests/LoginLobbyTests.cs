@@ -138,9 +138,9 @@ public class LoginLobbyTests
     {
         H.Login();
         H.Until(() => SocketHandler.Inst.isPongReceived && SocketHandler.Inst._socketState == SocketState.Running);
-        var before = H.Server.Clients.Single();
+        var before = H.Server.Clients.Single(c => c.Room == null);
         before.Close();
-        H.Until(() => H.Server.Clients.Any(c => c != before && c.UserName == "player1"));
+        H.Until(() => H.Server.Clients.Any(c => c != before && c.Room == null && c.UserName == "player1"));
         Assert.True(SocketHandler.Inst.socketopen);
     }
 }
