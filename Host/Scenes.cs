@@ -13,6 +13,10 @@ public static partial class Scenes
 
     public static void Register()
     {
+        // Resources/tooltip: the bet total's tooltip (GlobalToolTip), a text in a box.
+        var tooltip = Obj("tooltip", null, null, typeof(Image));
+        Obj("Text", tooltip.transform, null, typeof(Text));
+        Resources.Add("tooltip", EngineLoop.Prefab(tooltip));
         Add("EntryPoint", () => Obj("EntryPoint", null, null, typeof(EntryPoint)));
         Add("Loading", Loading);
         Add("MainMenu", MainMenu);

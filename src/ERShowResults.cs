@@ -37,6 +37,13 @@ public class ERShowResults : MonoBehaviour {
     GameObject.Find("ERSpinResults(Clone)/Result/"+ res+"/Background/Light").GetComponent<ERHighlightNumber>().FlashSelected();
   }
 
+  // Called by the wheel when it stops: the result rolled, kept for the previous-results column.
+  public void ShowNumber (int num, string spaces, int wheelNumber)
+  {
+    previewsResult = num + "\n";
+    Spin (num.ToString ());
+  }
+
   //when rebetting..
   public void ClearBet ()
   {

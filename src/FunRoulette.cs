@@ -1031,9 +1031,13 @@ public class FunRoulette : MonoBehaviour
                 if (minBetValue < minBet)
                 {
                     isDemoSpin = true;
+                    // The stake under the minimum is not sent: its chips go back to the balance and
+                    // off the slots, so the next bet does not carry them.
+                    GS.Inst._userData.TotalChips += totalBetValue;
                     minBetValue = totalBetValue = 0;
-                    updateTexts(TEXTS.E_Bet);
+                    updateText();
                     resetLastBetArrayToZero();
+                    resetBetArrayToZero();
                     resetCharts();
                     workOnBetOk();
                 }

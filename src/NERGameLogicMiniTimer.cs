@@ -2589,7 +2589,7 @@ private  static int HashId = -1;
     /// </summary>
     public void LevelSelect()
 	{
-		isleavetableClick = true;
+		isleavetable = true;
 		sfxServer.Send(new LeaveRoomRequest());
 		sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
 		reset();

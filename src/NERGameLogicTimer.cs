@@ -828,7 +828,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		checkNetWork();
 		if (baseWheel.getFinalRotationFlag())
 		{
-			baseWheel.setFinalRotationFlag(enable: false);
+			baseWheel.setFinalRotationFlag(flag: false);
 		}
 		if (totInitFlag)
 		{
@@ -2732,7 +2732,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		{
 			// Leaving sends LeaveRoom, asks for the chip count, and unsubscribes from extension
 			// responses.
-			isleavetableClick = true;
+			isleavetable = true;
 			sfxServer.Send(new LeaveRoomRequest());
 			sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
 			reset();

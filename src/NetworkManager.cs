@@ -604,7 +604,8 @@ public class NetworkManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+        // Enter logs in on the login screen only; in the games it is their own key (e.g. Rebet).
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) && SceneManager.GetActiveScene().name == "Loading")
         {
             LoginUser();
         }

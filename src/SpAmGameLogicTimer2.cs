@@ -424,6 +424,8 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 			GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<
 				NetworkManager
 			>();
+		// The round clock: nothing else starts the shared stopwatch, and "MR" sets it to second 50.
+		networkManager.ResetStopwatch();
 		// These flags arrive as strings, and a value that is not a number makes int.Parse throw
 		// here.
 		isWinAmtTaken=int.Parse(networkManager.isWinAmtTaken);
@@ -2100,12 +2102,13 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 
 
 /// <summary>
-/// Leaves the room and removes the reply listener.
+/// Leaves the room, removes the reply listener and goes back to the lobby.
 /// </summary>
 public void LevelSelect()
 	{
 		sfxServer.Send(new LeaveRoomRequest());
 		reset();
+		Application.LoadLevel("MainMenu");
 }
 	void reset() {
 		sfxServer

@@ -167,6 +167,7 @@ namespace UnityEngine
             FrameCount++;
             Time.Advance(dt);
             Input.BeginFrame();
+            if (sceneToLoad != null) LoadScene(sceneToLoad);   // asked for between frames (Host's input): loaded before this frame's updates, as Unity loads it before the next frame
             while (posted.TryDequeue(out Action a))
             {
                 try { a(); } catch (Exception e) { Report(e); }
@@ -282,7 +283,7 @@ namespace UnityEngine
             {
                 bool more;
                 try { more = c.Stack.Peek().MoveNext(); }
-                catch (Exception e) { Report(e); more = false; c.Stack.Clear(); }
+                catch (Exception e) { Report(e); c.Stack.Clear(); break; }
                 if (c.Done) return;
                 if (!more) { c.Stack.Pop(); continue; }
                 object y = c.Stack.Peek().Current;

@@ -91,11 +91,12 @@ namespace UnityEngine
         public Vector3 point { get; set; }
     }
 
-    // Nothing is simulated, so a ray hits nothing.
+    // Nothing is simulated: a ray from the camera hits the collider the player points at (Host's `click`), else nothing.
     public static class Physics
     {
+        public static Collider Pointed;
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default; return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit { collider = Pointed ? Pointed : null }; return Pointed; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float max) { hit = default; return false; }
         public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max) { hit = default; return false; }
     }

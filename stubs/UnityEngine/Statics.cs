@@ -179,15 +179,22 @@ namespace UnityEngine
     }
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    // No asset files here: art (sprites, clips...) loads as a blank asset named after its path; prefabs and lists load as nothing.
+    // No asset files here: art (sprites, clips...) loads as a blank asset named after its path; prefabs and folders hold what Host puts there.
     public static class Resources
     {
-        public static Object Load(string path) => null;
+        // The prefabs a Resources folder holds, as Host builds them.
+        static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+        public static void Add(string path, Object prefab) => prefabs[path] = prefab;
+        public static Object Load(string path) => prefabs.TryGetValue(path, out Object o) ? o : null;
         public static T Load<T>(string path) where T : Object =>
-            typeof(GameObject).IsAssignableFrom(typeof(T)) || typeof(Component).IsAssignableFrom(typeof(T)) ? null : (T)Blank(typeof(T), path);
+            typeof(GameObject).IsAssignableFrom(typeof(T)) || typeof(Component).IsAssignableFrom(typeof(T)) ? Load(path) as T : (T)Blank(typeof(T), path);
         static Object Blank(Type t, string path) { var o = (Object)Activator.CreateInstance(t, true); o.name = path; return o; }
         public static Object Load(string path, Type t) => null;
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
+        // What a Resources folder holds: Host names the blank art in each folder the scripts load whole.
+        static readonly Dictionary<string, string[]> folders = new Dictionary<string, string[]>();
+        public static void AddFolder(string path, params string[] names) => folders[path] = names;
+        public static T[] LoadAll<T>(string path) where T : Object =>
+            folders.TryGetValue(path, out string[] names) ? names.Select(n => (T)Blank(typeof(T), n)).ToArray() : new T[0];
         public static Object[] LoadAll(string path) => new Object[0];
         public static Object[] LoadAll(string path, Type t) => new Object[0];
     }

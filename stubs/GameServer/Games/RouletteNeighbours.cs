@@ -1,0 +1,148 @@
+// Stand-in game server: the European neighbours roulettes of scenes "RouletteNeighboursTimer" (59 s round, result at
+// second 50) and "RouletteNeighboursMiniTimer" (49 s round, result at 35). Each room has a round clock, started at
+// FirstSecond by the room's first request. GET_TIME answers TIME {game_name, timer (int)}. MD {MDOS: [{bettype, betpos,
+// betamount, maxbetlimit}]} stakes the hand (a later MD in the same hand replaces it); an MD from the result second on
+// gets INVALID_BET {comment "Request Arrived At Invalid Time", realchips}. At the result second each player who sent
+// MD gets PMR {result} and MR {winamount, handid ("0" without bets), realchips, comment ""} (all utf).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using Sfs2X.Entities.Data;
+
+namespace GameServer
+{
+    public sealed class RouletteNeighbours : SfsGame
+    {
+        // Per room: round length and result second, as the client counts them. Tests may start a room's clock near the
+        // result (FirstSecond) and replace Rng, which draws the results.
+        static readonly Dictionary<string, (int seconds, int result)> Rounds = new Dictionary<string, (int, int)>
+        {
+            ["RouletteNeighboursTimer"] = (59, 50), ["RouletteNeighboursMiniTimer"] = (49, 35)
+        };
+        public static int FirstSecond = 0;
+        public static Random Rng = new Random();
+
+        sealed class Table
+        {
+            public Server Server;
+            public string Room;
+            public int Seconds, ResultSecond;
+            public DateTime Zero;
+            public Timer Timer;
+            public readonly Dictionary<Client, (int type, int pos, double amount)[]> Hand = new Dictionary<Client, (int, int, double)[]>();
+            public int Second => (int)(DateTime.UtcNow - Zero).TotalSeconds % Seconds;
+        }
+
+        readonly Dictionary<(Server, string), Table> tables = new Dictionary<(Server, string), Table>();
+        int hands;
+
+        public override string[] Rooms => Rounds.Keys.ToArray();
+
+        public override void Handle(Client c, string cmd, SFSObject p)
+        {
+            lock (tables)
+            {
+                if (!tables.TryGetValue((c.Server, c.Room ?? ""), out Table t))
+                {
+                    if (c.Room == null || !Rounds.TryGetValue(c.Room, out var round)) { Console.WriteLine(cmd + " from outside the tables"); return; }
+                    tables[(c.Server, c.Room)] = t = new Table { Server = c.Server, Room = c.Room, Seconds = round.seconds, ResultSecond = round.result, Zero = DateTime.UtcNow.AddSeconds(-FirstSecond) };
+                    int due = (t.ResultSecond - FirstSecond + t.Seconds) % t.Seconds;
+                    t.Timer = new Timer(_ => Spin(t), null, (due == 0 ? t.Seconds : due) * 1000, t.Seconds * 1000);
+                }
+                Users users = c.Server.Users;
+                SFSObject o = new SFSObject();
+                switch (cmd)
+                {
+                    case "GET_TIME":
+                        o.PutUtfString("game_name", t.Room);
+                        o.PutInt("timer", t.Second);
+                        SfsLayer.SendExt(c, "TIME", o);
+                        break;
+                    case "MD":
+                        if (t.Second >= t.ResultSecond)
+                        {
+                            o.PutUtfString("comment", "Request Arrived At Invalid Time");
+                            o.PutUtfString("realchips", users.GetBalance(c.UserName).ToString(CultureInfo.InvariantCulture));
+                            SfsLayer.SendExt(c, "INVALID_BET", o);
+                            break;
+                        }
+                        if (t.Hand.TryGetValue(c, out var old)) users.AddBalance(c.UserName, old.Sum(b => b.amount));
+                        SFSArray mdos = p.GetSFSArray("MDOS") ?? new SFSArray();
+                        var bets = Enumerable.Range(0, mdos.Size()).Select(i => mdos.GetSFSObject(i))
+                            .Select(b => (b.GetInt("bettype"), int.Parse(b.GetUtfString("betpos")), b.GetDouble("betamount")))
+                            .Where(b => b.Item3 > 0).ToArray();
+                        // Stakes the balance can't cover are not taken: the player is in the hand without bets.
+                        if (bets.Sum(b => b.Item3) > users.GetBalance(c.UserName)) bets = new (int, int, double)[0];
+                        users.AddBalance(c.UserName, -bets.Sum(b => b.Item3));
+                        t.Hand[c] = bets;
+                        break;
+                    default: Console.WriteLine("no handler for " + cmd); break;
+                }
+            }
+        }
+
+        // The result of the hand, to everyone who sent MD for it; a table nobody sits at any more closes.
+        void Spin(Table t)
+        {
+            lock (tables)
+            {
+                if (!t.Server.Clients.Any(c => c.Room == t.Room))
+                {
+                    t.Timer.Dispose();
+                    tables.Remove((t.Server, t.Room));
+                    return;
+                }
+                int result = Rng.Next(37);
+                foreach (var (c, bets) in t.Hand)
+                {
+                    double win = bets.Sum(b => Numbers(b.type, b.pos) is int[] n && n.Contains(result) ? b.amount * 36 / n.Length : 0);
+                    int hand = bets.Length == 0 ? 0 : Interlocked.Increment(ref hands);
+                    SFSObject pmr = new SFSObject();
+                    pmr.PutUtfString("result", result.ToString());
+                    SfsLayer.SendExt(c, "PMR", pmr);
+                    SFSObject o = new SFSObject();
+                    o.PutUtfString("winamount", win.ToString(CultureInfo.InvariantCulture));
+                    o.PutUtfString("handid", hand.ToString());
+                    o.PutUtfString("realchips", t.Server.Users.AddBalance(c.UserName, win).ToString(CultureInfo.InvariantCulture));
+                    o.PutUtfString("comment", "");
+                    SfsLayer.SendExt(c, "MR", o);
+                }
+                t.Hand.Clear();
+            }
+        }
+
+        static bool Red(int n) => n <= 10 || (n >= 19 && n <= 28) ? n % 2 == 1 : n % 2 == 0;
+
+        // The numbers a bet covers, by the bet types and positions of the board's spots (NERGameLogicTimer.getnos).
+        static int[] Numbers(int type, int pos)
+        {
+            switch (type)
+            {
+                case 0: // 1 red, 2 black, 3 even, 4 odd, 5 1-18, 6 19-36
+                    return Enumerable.Range(1, 36).Where(n => pos == 1 ? Red(n) : pos == 2 ? !Red(n) : pos == 3 ? n % 2 == 0
+                        : pos == 4 ? n % 2 == 1 : pos == 5 ? n <= 18 : pos == 6 && n > 18).ToArray();
+                case 1: return new[] { pos };
+                case 2: // split: 1-11, 12-22 and 23-33 join rows, from 34 on neighbours in a row
+                    int a = (pos - 1) / 11 == 0 ? 3 * pos - 2 : (pos - 1) / 11 == 1 ? 3 * (pos - 11) - 1 : (pos - 1) / 11 == 2 ? 3 * (pos - 22)
+                        : 3 * ((pos - 34) % 12) + 1 + (pos - 34) / 12;
+                    return (pos - 1) / 11 < 3 ? new[] { a, a + 3 } : new[] { a, a + 1 };
+                case 3: return new[] { 3 * pos - 2, 3 * pos - 1, 3 * pos };
+                case 4:
+                    int r = pos < 12 ? 3 * pos - 2 : 3 * ((pos + 1) % 12) - 1;
+                    return new[] { r, r + 1, r + 3, r + 4 };
+                case 5:
+                    return pos switch
+                    {
+                        1 => new[] { 0, 37 }, 2 => new[] { 0, 1 }, 3 => new[] { 0, 2 }, 5 => new[] { 3, 0 },
+                        6 => new[] { 0, 1, 2 }, 8 => new[] { 2, 0, 3 }, 9 => new[] { 0, 1, 2, 3 }, _ => new int[0]
+                    };
+                case 6: return Enumerable.Range(3 * pos - 2, 6).ToArray();
+                case 7: return Enumerable.Range(12 * (pos - 1) + 1, 12).ToArray();
+                case 8: return Enumerable.Range(0, 12).Select(i => 3 * i + pos).ToArray();
+                default: return new int[0];
+            }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The American roulette tables on a timer: "FunRouletteTimer" (SpAmGameLogicTimer2) and "SpecialAmRouletteTimer"
+// (SpAmGameLogicTimer), played from the scene after a login. The server's clock opens near the result, and the ball
+// always lands on 17.
+public class SpAmRouletteTests : IDisposable
+{
+    sealed class Always : System.Random
+    {
+        readonly int n;
+        public Always(int n) { this.n = n; }
+        public override int Next(int max) => n;
+    }
+
+    public SpAmRouletteTests()
+    {
+        SpAmRoulette.Rng = new Always(17);
+    }
+
+    public void Dispose()
+    {
+        SpAmRoulette.FirstSecond = 0;
+        SpAmRoulette.Rng = new System.Random();
+    }
+
+    static double Open(string scene)
+    {
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Do("scene " + scene);
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
+        return H.Server.Users.GetBalance("player1");
+    }
+
+    static string Chips(double amount) => string.Format("{0:00.00}", amount);
+
+    [Fact]
+    public void FunRouletteTimer_BetsOnTwoSpots_BetOkSendsThem_ResultWinIsTaken_HistoryUpdates_Leaves()
+    {
+        SpAmRoulette.FirstSecond = 45;
+        double start = Open("FunRouletteTimer");
+        var logic = UnityEngine.Object.FindObjectOfType<SpAmGameLogicTimer2>();
+        H.Until(() => logic.canAllowClick);
+        H.Do("click Chip10");
+        H.Do("call Numbers/17 OnClick");
+        H.Do("call Numbers/20 OnClick");
+        Assert.Equal("20", H.Text("totalBetLabel"));
+        Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
+
+        H.Do("click BetOK");
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
+        H.Do("call Numbers/5 OnClick");
+        Assert.Equal("Bet are confirmed, cant change now !", H.Text("AlertMsg"));
+        Assert.Equal("20", H.Text("totalBetLabel"));
+
+        H.Until(() => logic.isWheelRotating, 15);
+        H.Do("trigger BaseWheel Ball");
+        H.Until(() => H.Text("winLabel") == "360");
+        Assert.Contains(">17<", H.Text("resultsLabel"));
+        Assert.Equal(start - 20, H.Server.Users.GetBalance("player1"));
+        Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
+        Assert.Equal(new[] { "", "20" }, H.Text("m_lPlayLabel").Split('\n'));
+        Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+
+        H.Do("click TakeWin");
+        H.Until(() => H.Text("balanceLabel") == Chips(start + 340));
+        Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
+
+        // Leaving is open again once the next round's betting is.
+        H.Until(() => logic.leaveTable.interactable, 15);
+        H.Do("click LeaveTable");
+        H.Until(() => H.Scene == "MainMenu" && NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+    }
+
+    [Fact]
+    public void SpecialAmRouletteTimer_BetsPlacedAndRemoved_SentWhenTheRoundCloses_ResultWinAndHistory()
+    {
+        SpAmRoulette.FirstSecond = 37;
+        double start = Open("SpecialAmRouletteTimer");
+        var logic = UnityEngine.Object.FindObjectOfType<SpAmGameLogicTimer>();
+        H.Until(() => logic.BetAcceptFlag);
+        H.Do("click Chip10");
+        H.Do("call Numbers/17 OnClick");
+        H.Do("call Numbers/17 OnClick");
+        H.Do("call Numbers/20 OnClick");
+        H.Do("call Numbers/20 RCRemoveBet");
+        Assert.Equal("20", H.Text("totalBetLabel"));
+        Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
+
+        H.Until(() => !logic.BetAcceptFlag);
+        H.Do("call Numbers/5 OnClick");
+        Assert.Equal("No More Play Please", H.Text("AlertLabel"));
+        Assert.Equal(start, H.Server.Users.GetBalance("player1"));
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
+
+        H.Until(() => logic.isWheelRotating, 10);
+        H.Do("trigger BaseWheel Ball");
+        H.Until(() => H.Text("winLabel") == "720");
+        Assert.Equal(Chips(start + 700), H.Text("balanceLabel"));
+        Assert.Equal(start + 700, H.Server.Users.GetBalance("player1"));
+        Assert.Equal("17", H.Text("m_lBallPosLabel"));
+        Assert.Equal("20", H.Text("m_lPlayLabel"));
+        Assert.Equal("720", H.Text("m_lWonLabel"));
+        H.Frames(5);
+        Assert.Equal(" 17", H.Text("resultsLabel"));
+        Assert.Contains("17", string.Concat(logic.pr));
+    }
+}
