@@ -25,7 +25,7 @@ public static partial class Scenes
             "RouletteNeighboursTimer", "RouletteNeighboursMiniTimer", "FunRouletteTimer", "SpecialAmRouletteTimer",
             "CardRoulette", "CardRouletteTimer", "LuckyCricket", "LuckyCricketTimer", "RashiWheel", "RashiWheelTimer", "WheelOfRiches",
             "TripleWheel", "TripleWheelTimer", "DoubleChance", "DoubleChanceTimer",
-            "Bingo", "DiceColor", "CasinoWar", "Blackjack", "DiceTwister", "DiceTwisterTimer", "SicBo", "SicBoTimer", "FunTargetTimer", "ThreeReelSlots", "SingleChance" })
+            "Bingo", "DiceColor", "CasinoWar", "Blackjack", "DiceTwister", "DiceTwisterTimer", "SicBo", "SicBoTimer", "FunTargetTimer", "ThreeReelSlots", "SingleChance", "LegacyLogin" })
         {
             var build = typeof(Scenes).GetMethod(game, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             Add(game, build == null ? () => { } : (Action)Delegate.CreateDelegate(typeof(Action), build));
@@ -70,6 +70,9 @@ public static partial class Scenes
         Btn("UpdatePassword", panel.transform, lobby.updatePassword);
         Btn("CancelPassword", panel.transform, lobby.cancelPass);
         panel.SetActive(false);
+        var sfx = Obj("LobbySfxManager", null, null, typeof(LobbySfxManager)).GetComponent<LobbySfxManager>();
+        typeof(LobbySfxManager).GetField("Btn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(sfx, Btn("SoundButton", null, sfx.TurnAudioOnOrOff).GetComponent<Image>());
     }
 
     static void Add(string name, Action build)

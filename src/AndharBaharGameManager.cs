@@ -171,8 +171,9 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
         // Needs an object tagged NetworkManager in the scene. Without one, this line throws and
         // the timer module is never initialised.
         networkManager = GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>();
-        timeModule.Intialize(networkManager, timerLimit, this, timerController, 0);
-        Intialize();
+        // The timer and the table start with the reply (ANDAR_BAHAR_GAME_INFO in OnGameMoveResponse),
+        // which brings the time, the wallet and the past results.
+        SocketHandler.Inst.SendData(SocketEventManager.Inst.SEND_GAME_INFO("ANDAR_BAHAR_GAME_INFO"));
         ButtonHistory.interactable = true;
         ButtonRules.interactable = true;
         MenuButton.gameObject.SetActive(false);
@@ -227,7 +228,7 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
     }
 
     /// <summary>
-    /// Used when the player joins between hands. nextHandStart is in milliseconds and is passed on
+    /// Used between hands, after each deal. nextHandStart is in milliseconds and is passed on
     /// as the delay before the card controller starts.
     /// </summary>
     public void DoTheWaitingGamePlay(ISFSObject dataObject)
@@ -1277,19 +1278,43 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
         // matching.
         string eventName = data.GetField("en").ToString().Trim('"');
         JSONObject _data = data.GetField("data");
+        // The dealing and result path reads its fields from an ISFSObject; the reply's fields are
+        // put into one as strings (absent ones as null).
+        ISFSObject obj = new SFSObject();
+        foreach (string key in new[] { "nextHandStart", "pastresults", "dealerCard", "result", "cardsForAndar", "cardsForBahar", "nextHandDealerCard" })
+            obj.PutUtfString(key, _data.GetField(key)?.ToString().Trim(Casino_Config.Inst.trim_char_arry));
 
         Debug.Log(eventName + "      =>>  " + _data.ToString());
         switch (eventName)
         {
             case "ANDAR_BAHAR_START_SPIN":
+                // The hand is dealt and its winner shown after the deal. nextHandStart ms on, the next
+                // hand starts: its dealer card, the result in the past results and the timer, asked
+                // again with TIMER_INFO.
+                delayAtStartCount = double.Parse(obj.GetUtfString("nextHandStart"));
+                AndarBaharCardsDetailSubScription?.Invoke(obj);
+                StartCoroutine(WinningDetails(obj));
+                StartCoroutine(AppendCardToHistory(obj, (float)delayAtStartCount));
+                DoTheWaitingGamePlay(obj);
+                timerController.StartTimer((float)delayAtStartCount / 1000, true, timerLimit, this);
                 break;
             case "ANDAR_BAHAR_PLACE_BET":
                 break;
             case "ANDAR_BAHAR_GAME_INFO":
+                // timer is read as TIMER_INFO's value is; the hand's dealer card is shown.
+                dataObject = obj;
+                networkManager.timeValue = 38 - int.Parse(_data.GetField("timer").ToString().Trim(Casino_Config.Inst.trim_char_arry));
+                timeModule.Intialize(networkManager, timerLimit, this, timerController, 0);
+                Intialize();
+                RefreshGameChips(_data);
+                DoTheNormalGamePlay(obj);
                 break;
             case "ANDAR_BAHAR_WIN":
+                RefreshGameChips(_data);
+                UiManager.Instance.SetWinAmount(winamount = _data.GetField("win_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry));
                 break;
             case "ANDAR_BAHAR_LOSE":
+                UiManager.Instance.SetWinAmount(winamount = "0");
                 break;
             case "ANDAR_BAHAR_CLOSE_GAME":
                 {

@@ -437,7 +437,7 @@ public class CSharpSocket : MonoBehaviour
 
         }
 
-        lastSentCommand = 3;
+        // The heartbeat gets no reply: it leaves lastSentCommand, on which processResponse dispatches the reply awaited.
 
 
 
@@ -1051,7 +1051,7 @@ public class CSharpSocket : MonoBehaviour
                 }
                 
             }
-            WaitForData();
+            if (iRx > 0) WaitForData(); // 0 bytes: the server closed the connection; reading again would recurse without end
 
 
         }

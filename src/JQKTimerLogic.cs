@@ -167,7 +167,8 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
         allBetsInfo = new List<betInfo>();
 
 
-        timeModule.Intialize(networkManager, m_greenZone, this, timerController);
+        // The round clock starts from the server's time, asked here (TIME starts the timer module).
+        getTime();
 
         m_gDisableClick = GameObject.FindGameObjectsWithTag("Disable");
 
@@ -982,6 +983,8 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
             case "TIME":
                 int n= dataObject.GetInt("timer");
                 int nextNum = dataObject.GetInt("nextHandStart");
+                // The first TIME (asked by Start) gives the joining round's time, which the timer module starts from.
+                if (tot == 0) { networkManager.timeValue = n; timeModule.Intialize(networkManager, m_greenZone, this, timerController); }
                 tot = n;
                     canUpdateTimer = true;
                     bUpdateTheTimer = true;

@@ -1325,9 +1325,9 @@ public class LCLogic : LCGameManager
             yield return delay;
         }
         Debug.Log("INDEX:" + m_indexBonusResult);
-        // m_indexBonusResult is used directly as an index into bonusStrings, so the server bonus
-        // must lie between 0 and bonusStrings.Length - 1.
-        txtBonus.text = bonusStrings[m_indexBonusResult];
+        // The server bonus is a multiplier value, so its label is the one at the slot holding that
+        // value (bonusStrings follows the shuffled slot order).
+        txtBonus.text = bonusStrings[SuffledValues.IndexOf(m_indexBonusResult)];
     }
 
     public override void StopUpdatingBonus()

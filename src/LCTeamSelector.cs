@@ -36,7 +36,7 @@ public class LCTeamSelector : MonoBehaviour
     }
     public void TeamSwitch()
     {
-        if (logicHolder.mainIsWheelRotating)
+        if (logicHolder.BIsWheelRotating())
         {
             Debug.Log("Wheel Rotating Not Possible To change Team");
             return;

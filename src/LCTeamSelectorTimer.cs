@@ -33,7 +33,7 @@ public class LCTeamSelectorTimer : MonoBehaviour
 
     public void TeamSwitch()
     {
-        if (logicHolder.mainIsWheelRotating)
+        if (logicHolder.BIsWheelRotating())
         {
             Debug.Log("Wheel Rotating Not Possible To change Team");
             return;

@@ -148,6 +148,8 @@ public class LCTimerLogic : LCGameManager
 
         results = GetComponent<LCResults>();
         networkManager = GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>();
+        // The round clock: nothing else starts the shared stopwatch that FixedUpdate counts on.
+        networkManager.ResetStopwatch();
 
         audioSrc = GetComponent<AudioSource>();
 
@@ -559,7 +561,7 @@ public class LCTimerLogic : LCGameManager
     }
 
     string getResultName(int no) {
-        List<string> Names_Lc = TeamSelector.GiveTeamPlayerName(); 
+        string[] Names_Lc = TeamSelector.GiveTeamPlayerName(); 
         return Names_Lc[no];
     }
 

@@ -200,7 +200,11 @@ public class RWTimerLogic : RWGameManager, IGameManager
         sfxServer.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
         allBets = new SFSArray();
         allBetsInfo = new List<betInfo>();
-        timeModule = new TimerGameModule(networkManager, m_greenZone, this, timerController);
+        // The round clock is asked of the server (GET_TIME, answered with TIME) as after every hand: the time
+        // module would start it from networkManager.timeValue, which nothing sets for this room (the countdown
+        // then stood still). Nothing is left to evaluate yet, so the first round's Reset does not wait.
+        isEvaluated = true;
+        timerController.StartTimer(0, true, m_greenZone, this);
         m_gDisableClick = GameObject.FindGameObjectsWithTag("Disable");
         bingoAtlas = otherScript.GetComponent<BingoAtlas>();
         HistoryWindow.SetActive(false);

@@ -80,6 +80,11 @@ public class SocketEventReceiver : MonoBehaviour
             FRdata.DataReceive(data);
             return;
         }
+        else if (eventName.Contains("ANDAR_BAHAR"))
+        {
+            AndharBaharGameManager.Instance.OnGameMoveResponse(data);
+            return;
+        }
         else if (eventName == "AppLunchDetails")
         {
             // A true "err" flag ends handling here with the server message, before any user data

@@ -921,7 +921,7 @@ if (gameLogicTimer.toolStatus == false && highlightOnHover != null)
         }else{
           col = gameLogicTimer.getTripleColByName(numbers[i] + "");
         }
-          gameLogicTimer.SBetObjectGroup((int)betType, numbers[i] + "", transform.position, ref col, minBetLimit, maxBetLimit, (int)tBetType, (int)tabGroup);
+          gameLogicTimer.AddSFSBetObjectGroup((int)betType, numbers[i] + "", transform.position, ref col, minBetLimit, maxBetLimit, (int)tBetType, (int)tabGroup);
 
           }
     }

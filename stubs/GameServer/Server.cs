@@ -17,6 +17,7 @@ namespace GameServer
         public int Port { get; }
         public Client[] Clients { get { lock (clients) return clients.ToArray(); } }
         public Users Users { get; }
+        public LegacyTcp Legacy { get; private set; }
 
         Server(int port, Users users)
         {
@@ -24,6 +25,7 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Legacy = new LegacyTcp(this, Port + 1);
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
         }
 
@@ -74,6 +76,7 @@ namespace GameServer
         public void Dispose()
         {
             listener.Stop();
+            Legacy.Dispose();
             Client[] all;
             lock (clients) all = clients.ToArray();
             foreach (Client c in all) c.Close();

@@ -49,8 +49,8 @@ namespace GameServer
                         break;
                     }
                     string target = (string)msg["room"] ?? c.Room;
-                    // A scene asks as it loads, before its join is answered: the request then names the room it left.
-                    SfsGame game = Array.Find(Games, g => Array.IndexOf(g.Rooms, target) >= 0) ?? Array.Find(Games, g => Array.IndexOf(g.Rooms, c.Room) >= 0);
+                    // A scene may ask as it loads, before its join is answered: the joined room's game comes first, then the named room's.
+                    SfsGame game = Array.Find(Games, g => Array.IndexOf(g.Rooms, c.Room) >= 0) ?? Array.Find(Games, g => Array.IndexOf(g.Rooms, target) >= 0);
                     if (game == null) Console.WriteLine("no game for room " + target + ": " + cmd);
                     else game.Handle(c, cmd, p);
                     break;

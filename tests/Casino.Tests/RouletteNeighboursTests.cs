@@ -40,7 +40,11 @@ public class RouletteNeighboursTests : IDisposable
         return H.Server.Users.GetBalance("player1");
     }
 
-    static int Left() => int.Parse(H.Text("TimerLabel").Replace("Time Left: ", ""));
+    static int Left()
+    {
+        H.Until(() => H.Text("TimerLabel").Replace("Time Left: ", "") != "");
+        return int.Parse(H.Text("TimerLabel").Replace("Time Left: ", ""));
+    }
 
     static string Chips(double amount) => string.Format("{0:00.00}", amount);
 

@@ -1,0 +1,57 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The older TCP client (CSharpSocket) against the stand-in server's legacy listener.
+public class LegacyClientTests
+{
+    static CSharpSocket OpenLegacyLogin()
+    {
+        H.Start();
+        H.Until(() => H.Scene == "Loading");
+        H.Do("scene LegacyLogin");
+        H.Until(() => H.Scene == "LegacyLogin" && H.Text("errorLabel") == "Please Try Login", 15);
+        return Object.FindObjectOfType<CSharpSocket>();
+    }
+
+    static void LogIn(string user, string pass)
+    {
+        H.Do("type userName " + user);
+        H.Do("type password " + pass);
+        H.Do("click loginbutton");
+    }
+
+    [Fact]
+    public void LoginRefusesBadOrDoubleLoginsThenOpensTheLobbyWithTheGameList()
+    {
+        CSharpSocket socket = OpenLegacyLogin();
+        LogIn("player1", "bad");
+        H.Until(() => H.Text("errorLabel") == "Invalid user details");
+        H.Server.Legacy.LoggedIn.TryAdd("player2", true);   // player2 is playing elsewhere
+        LogIn("player2", "secret2");
+        H.Until(() => H.Text("errorLabel") == "Already login");
+        LogIn("player1", "secret1");
+        H.Until(() => H.Scene == "MainMenu");
+        Assert.Equal(5000, socket.DRealChips);
+        Assert.Equal("player1", socket.userID);
+        Assert.Equal("104", CSharpSocket.gameIds["triplewheel"]);
+        Assert.Equal("101", CSharpSocket.gameIds["earealroulette"]);
+    }
+
+    [Fact]
+    public void SitInLoadsTheGameWhileHeartbeatsGoOnThenPasswordChangeAndLogout()
+    {
+        CSharpSocket socket = OpenLegacyLogin();
+        LogIn("player1", "secret1");
+        H.Until(() => H.Scene == "MainMenu");
+        // A heartbeat sent between the table request and its reply must not lose the reply.
+        H.Until(() => H.Server.Legacy.Received.Any(m => m.Contains("CN=3")), 10);
+        H.Do("call CSharpSocket sendGameJoinRequest TripleWheel");
+        H.Until(() => H.Scene == "TripleWheel");
+        Assert.Contains(H.Server.Legacy.Received, m => m.Contains("&CN=7&MV=10&MAMT=5000&MPOS=0&TID=104"));
+        socket.sendChangePasswordRequest("player1", "secret1", "fresh1", "fresh1");
+        H.Until(() => H.Server.Users.Check("player1", "fresh1"));
+        H.Do("call CSharpSocket OnApplicationQuit");
+        H.Until(() => !H.Server.Legacy.LoggedIn.ContainsKey("player1"));
+    }
+}
