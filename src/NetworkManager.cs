@@ -86,7 +86,8 @@ public class NetworkManager : MonoBehaviour
     private string funRoulette = "FunRouletteTimer";
 
     public List<string> games = null;
-    public List<string> gamePastResult = null;
+    // Past results ("number-bonus") the timer tables show on entry; none until a round is played here.
+    public List<string> gamePastResult = new List<string>();
     public static string tableid = null;
     public CategoryInfo lastcat = null;
     private int uitype;

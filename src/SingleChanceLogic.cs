@@ -925,7 +925,8 @@ public class SingleChanceLogic : SingleChanceGameManager
 
         switch (eventname)
         {
-            case "SINGLE_CHANCE_THREE_START_SPIN":
+            // The spin reply answers this table's SINGLE_CHANCE_TWO_PLACE_BET (THREE is the timer table's).
+            case "SINGLE_CHANCE_TWO_START_SPIN":
 
                 bool err = bool.Parse(datafield.GetField("err").ToString().Trim(Casino_Config.Inst.trim_char_arry));
                 if (err)
@@ -944,7 +945,8 @@ public class SingleChanceLogic : SingleChanceGameManager
                         }
 
                         // if result is a bonus //
-                        string resultBonus = "0";
+                        // The bonus index comes with the result (reward), as at the timer table; it was fixed at "0".
+                        string resultBonus = datafield.GetField("reward").ToString().Trim(Casino_Config.Inst.trim_char_arry);
                         string bonusamnt = "0";
                         string bonuscomboamnt = "0";
 
@@ -1042,6 +1044,7 @@ public class SingleChanceLogic : SingleChanceGameManager
             jsonObj.AddField("data", jsonObj1);
             jsonObj.AddField("AC", true);
             Debug.Log(jsonObj.ToString());
+            SocketHandler.Inst.SendData(jsonObj);
 
         }
 

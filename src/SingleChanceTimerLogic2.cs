@@ -268,6 +268,8 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
         results = GetComponent<SingleChanceResults2>();
         RaycastBlocker.SetActive(value: false);
         networkManager = GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>();
+        // The round clock: nothing else starts the shared stopwatch that FixedUpdate counts on.
+        networkManager.ResetStopwatch();
         isWinAmtTaken = int.Parse(networkManager.isWinAmtTaken);
         isBetSent = int.Parse(networkManager.isBetSent);
         if (isWinAmtTaken == 1)

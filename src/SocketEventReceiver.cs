@@ -70,6 +70,11 @@ public class SocketEventReceiver : MonoBehaviour
             FTdata.DataReceive(data);
             return;
         }
+        else if (eventName.Contains("SINGLE_CHANCE_TWO"))
+        {
+            SingleChanceLogic.Instance.OnGameMoveResponse(data);
+            return;
+        }
         else if (eventName.Contains("ROULETTE_ZERO"))
         {
             FRZerodata.DataReceive(data);

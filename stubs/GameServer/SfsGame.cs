@@ -8,5 +8,7 @@ namespace GameServer
     {
         public abstract string[] Rooms { get; }
         public abstract void Handle(Client c, string cmd, SFSObject p);
+        // A player has joined one of Rooms (a room extension's user-join event).
+        public virtual void Joined(Client c) { }
     }
 }

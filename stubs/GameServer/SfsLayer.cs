@@ -33,6 +33,7 @@ namespace GameServer
                     }
                     c.Room = room;
                     c.Send(new JsonObject { ["sfs"] = "join", ["room"] = room }.ToJsonString());
+                    Array.Find(Games, g => Array.IndexOf(g.Rooms, room) >= 0)?.Joined(c);
                     break;
                 case "leave":
                     c.Room = null;
@@ -49,7 +50,7 @@ namespace GameServer
                         break;
                     }
                     string target = (string)msg["room"] ?? c.Room;
-                    // A scene may ask as it loads, before its join is answered: the joined room's game comes first, then the named room's.
+                    // A scene asks as it loads, before its join is answered: the request then names the room it left, so the room joined decides.
                     SfsGame game = Array.Find(Games, g => Array.IndexOf(g.Rooms, c.Room) >= 0) ?? Array.Find(Games, g => Array.IndexOf(g.Rooms, target) >= 0);
                     if (game == null) Console.WriteLine("no game for room " + target + ": " + cmd);
                     else game.Handle(c, cmd, p);

@@ -18,6 +18,7 @@ namespace TMPro
         private string m_Text = string.Empty;
 
         public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
+        public bool readOnly { get; set; }
     }
 
     public class TMP_Dropdown : Selectable

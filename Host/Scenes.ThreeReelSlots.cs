@@ -1,0 +1,42 @@
+// Scene "ThreeReelSlots": a three-card slot over SmartFox (ThreeReelSlotManager, ReelAnimationController). A player types a
+// stake (`type inputChipAmount 10`), adds it with Plus (Minus takes it off, Clear clears) and clicks Spin: the three reels
+// (Reel1..Reel3, the result card is each reel's Card1) stop on the server's cards, the winning cards are raised
+// (ShadowForCard1..3 shown) and winAmtText/balanceLabelText show the win. The payout table (valPayout1..10) comes on entry.
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void ThreeReelSlots()
+    {
+        var manager = Obj("SlotManager", null, null, typeof(ThreeReelSlotManager)).GetComponent<ThreeReelSlotManager>();
+        var reels = Obj("Reels", null, null, typeof(ReelAnimationController)).GetComponent<ReelAnimationController>();
+        ScSet(manager, "reelController", reels);
+        // Each reel shows three cards; the middle one (child 1) is the result.
+        for (int r = 1; r <= 3; r++)
+        {
+            var reel = Obj("Reel" + r, reels.transform, null);
+            for (int i = 0; i < 3; i++) Obj("Card" + i, reel.transform, null, typeof(Image));
+            ScSet(reels, new[] { "", "ReelScrollOne", "ReelScrollTwo", "ReelScrollThree" }[r], (RectTransform)reel.transform);
+        }
+        // The raised winning cards' shadows, hidden until a win.
+        for (int r = 1; r <= 3; r++) { var shadow = Obj("ShadowForCard" + r, null, null); shadow.SetActive(false); ScSet(reels, "ShadowForCard" + r, shadow); }
+        manager.inputChipAmount = Obj("inputChipAmount", null, null, typeof(TMP_InputField)).GetComponent<TMP_InputField>();
+        var validator = manager.inputChipAmount.gameObject.AddComponent<ValidatorInput>();
+        validator.inputField = manager.inputChipAmount;
+        ScSet(reels, "inputField", validator);
+        // The card faces, named suit + rank (e.g. "HT").
+        ScSet(Obj("SpriteManager", null, null, typeof(SpriteManager)).GetComponent<SpriteManager>(), "cardsSprite",
+            "CDHS".SelectMany(s => "23456789TJQKA".Select(k => new Texture2D(100, 140) { name = s + "" + k })).ToArray());
+
+        ScSet(manager, "plusBtn", Btn("Plus", null, manager.IncreaseBet).GetComponent<Button>());
+        ScSet(manager, "minusBtn", Btn("Minus", null, manager.DecreaseBet).GetComponent<Button>());
+        manager.clearBtn = Btn("Clear", null, manager.ClearAllBet).GetComponent<Button>();
+        manager.spinBtn = Btn("Spin", null, reels.SpinTheReels).GetComponent<Button>();
+        var menu = Btn("MenuButton", null, manager.OpenMenu);
+        for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
+        ScSet(manager, "MenuButton", menu.GetComponent<Button>());
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Dice Color, played from the scene after a login. The server's dice roll red, red, yellow, then green, black, white.
+public class DiceColorTests : IDisposable
+{
+    sealed class Faces : System.Random
+    {
+        readonly int[] d;
+        int i;
+        public Faces(params int[] d) { this.d = d; }
+        public override int Next(int min, int max) => d[i++ % d.Length];
+    }
+
+    public DiceColorTests()
+    {
+        DiceColor.Rng = new Faces(4, 4, 1, 2, 3, 5);
+    }
+
+    public void Dispose()
+    {
+        DiceColor.Rng = new System.Random();
+    }
+
+    static bool Lit(string name) => GameObject.Find(name).GetComponent<Image>().enabled;
+
+    [Fact]
+    public void DiceColor_BetOnTwoColours_SpinShowsTheDiceAndFaces_AWinThenATryAgain_BalanceFollows()
+    {
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Do("scene DiceColor");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "DiceColor");
+        double start = H.Server.Users.GetBalance("player1");
+        H.Until(() => H.Text("balanceLabel") == " " + start);
+        H.Do("click Chip10");
+        H.Do("click Red");
+        H.Do("click Blue");
+        Assert.Equal("20", H.Text("totalBetLabel"));
+        Assert.Equal(string.Format("{0:00.00}", start - 20), H.Text("balanceLabel"));
+
+        // Red shows twice: 10 back and 20 won; blue loses.
+        H.Do("click Spin");
+        H.Until(() => H.Text("paidAmt") == "30.0", 10);
+        Assert.True(Lit("youWinSprite"));
+        Assert.False(Lit("tryAgainSprite"));
+        Assert.True(Lit("face4") && Lit("face1") && !Lit("face6"));
+        Assert.Equal(Color.red, GameObject.Find("Result1/Dice1").GetComponent<Image>().color);
+        Assert.Equal(Color.yellow, GameObject.Find("Result1/Dice3").GetComponent<Image>().color);
+        Assert.Equal(string.Format("{0:00.00}", start + 10), H.Text("balanceLabel"));
+        Assert.Equal(start + 10, H.Server.Users.GetBalance("player1"));
+
+        // The same bets again: green, black, white, so try again.
+        H.Do("click Spin");
+        H.Until(() => H.Text("paidAmt") == "0.0", 10);
+        Assert.True(Lit("tryAgainSprite"));
+        Assert.False(Lit("youWinSprite"));
+        Assert.False(Lit("face4"));
+        Assert.Equal(string.Format("{0:00.00}", start - 10), H.Text("balanceLabel"));
+        Assert.Equal(start - 10, H.Server.Users.GetBalance("player1"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
