@@ -25,7 +25,7 @@ public static partial class Scenes
             "RouletteNeighboursTimer", "RouletteNeighboursMiniTimer", "FunRouletteTimer", "SpecialAmRouletteTimer",
             "CardRoulette", "CardRouletteTimer", "LuckyCricket", "LuckyCricketTimer", "RashiWheel", "RashiWheelTimer", "WheelOfRiches",
             "TripleWheel", "TripleWheelTimer", "DoubleChance", "DoubleChanceTimer",
-            "Bingo", "DiceColor", "CasinoWar", "Blackjack", "DiceTwister", "DiceTwisterTimer", "SicBo", "SicBoTimer", "FunTargetTimer", "ThreeReelSlots", "SingleChance", "LegacyLogin" })
+            "Bingo", "DiceColor", "CasinoWar", "Blackjack", "DiceTwister", "DiceTwisterTimer", "SicBo", "SicBoTimer", "FunTargetTimer", "ThreeReelSlots", "SingleChance", "LegacyLogin", "Downloads", "OldLobby", "SpecialRoulette12", "CRoulette" })
         {
             var build = typeof(Scenes).GetMethod(game, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             Add(game, build == null ? () => { } : (Action)Delegate.CreateDelegate(typeof(Action), build));
@@ -73,6 +73,17 @@ public static partial class Scenes
         var sfx = Obj("LobbySfxManager", null, null, typeof(LobbySfxManager)).GetComponent<LobbySfxManager>();
         typeof(LobbySfxManager).GetField("Btn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(sfx, Btn("SoundButton", null, sfx.TurnAudioOnOrOff).GetComponent<Image>());
+        // The rule videos' player, with a rule icon; its table logic field refers to no running table here.
+        var rules = Obj("GlobalRulePlayer", null, null, typeof(GlobalRulePlayer)).GetComponent<GlobalRulePlayer>();
+        var table = Obj("SpAmGameLogicTimer", null, null);
+        table.SetActive(false);
+        table.AddComponent<SpAmGameLogicTimer>().baseWheel = table.AddComponent<SpAmBaseRotationTimer>();
+        table.GetComponent<SpAmBaseRotationTimer>().results = table.AddComponent<SpAmShowResultsTimer>();
+        typeof(GlobalRulePlayer).GetField("spmLogic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(rules, table.GetComponent<SpAmGameLogicTimer>());
+        var rule = Btn("RuleIcon", null).AddComponent<JoinRoom>();
+        rule.isRuleIcon = true;
+        rule.roomName = "AndarBaharTimer";
+        rule.GetComponent<Button>().onClick.AddListener(rule.OnClick);
     }
 
     static void Add(string name, Action build)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Logging;
@@ -39,6 +40,7 @@ public class BetRegionGameLogic : MonoBehaviour
 
     public bool isMenuClosed = true;
     protected NetworkManager networkManager;
+    protected SmartFox sfxServer = NetworkManager.sfs;
     protected UiView uiView;
     protected UiElement uiElement;
     protected Dictionary<int, List<BetRegion>> dictBetRegions;
@@ -101,6 +103,7 @@ public class BetRegionGameLogic : MonoBehaviour
 
         canAcceptBet = true;
         uiView = GetComponent<UiView>();
+        sfxServer.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
         betChips = Chips.GetComponentsInChildren<BetRegionChipScript>();
 
         Array.Sort(betChips, (script1, script2) => script1.ChipValue.CompareTo(script2.ChipValue));
@@ -607,6 +610,8 @@ public class BetRegionGameLogic : MonoBehaviour
 
     protected virtual void LeaveRoom()
     {
+        sfxServer.Send(new LeaveRoomRequest());
+        sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
 
     }
     protected bool bMsgDirty = false;
@@ -1124,7 +1129,7 @@ public class BetRegionGameLogic : MonoBehaviour
 
 
     /// <summary>
-    /// betarr is built here but not sent by this method.
+    /// Sends betarr as the hand's bets: "MD" {MDOS}.
     /// </summary>
     protected virtual void SendBetDetails(bool bEmpty = false)
     {
@@ -1137,6 +1142,9 @@ public class BetRegionGameLogic : MonoBehaviour
                 betarr.AddSFSObject(sfsobj);
             }
         }
+        SFSObject send = new SFSObject();
+        send.PutSFSArray("MDOS", betarr);
+        sfxServer.Send(new ExtensionRequest("MD", send, sfxServer.LastJoinedRoom));
     }
 
     SFSObject CreateSfsObject(BetRegion bet)

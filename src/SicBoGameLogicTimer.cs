@@ -29,7 +29,7 @@ public class SicBoGameLogicTimer : SicBoBetRegionGameLogicTimer
         InitServer();
         Init();
         SetPlayerName(networkManager.userID);
-        SetBalance(networkManager.DRealChips);
+        SetBalance(networkManager.DRealChips, true);
     }
 
     protected void SetPlayerName(string userid)

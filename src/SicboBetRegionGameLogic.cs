@@ -48,6 +48,7 @@ public class SicboBetRegionGameLogic : MonoBehaviour
     [SerializeField] protected GameObject raycastMenu;
     protected NetworkManager networkManager;
     protected SicboUiView uiView;
+    protected SmartFox sfxServer = NetworkManager.sfs;
     protected Dictionary<int, List<SicBetRegion>> dictBetRegions;
     protected List<SicBetRegion> betsPlaced;
     /// <summary>
@@ -133,6 +134,7 @@ public class SicboBetRegionGameLogic : MonoBehaviour
         try
         {
             uiView = GetComponent<SicboUiView>();
+            sfxServer.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
             betChips = Chips.GetComponentsInChildren<SicboBetRegionChipScript>();
             // Chips are kept in ascending value order, so iChipSelected indexes this sorted array.
             Array.Sort(betChips, (SicboBetRegionChipScript script1, SicboBetRegionChipScript script2) => script1.ChipValue.CompareTo(script2.ChipValue));
@@ -550,6 +552,8 @@ public class SicboBetRegionGameLogic : MonoBehaviour
 
     protected virtual void LeaveRoom()
     {
+        sfxServer.Send(new LeaveRoomRequest());
+        sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
     }
 
     protected virtual void PlayGame()
@@ -1058,6 +1062,9 @@ public class SicboBetRegionGameLogic : MonoBehaviour
                 betMessage.AddSFSObject(bet);
             }
         }
+        var send = new SFSObject();
+        send.PutSFSArray("MDOS", betMessage);
+        sfxServer.Send(new ExtensionRequest("MD", send, sfxServer.LastJoinedRoom));
     }
 
     private SFSObject CreateSfsObject(SicBetRegion bet)

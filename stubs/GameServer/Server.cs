@@ -26,6 +26,7 @@ namespace GameServer
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Legacy = new LegacyTcp(this, Port + 1);
+            RuleVideos.Start(Port + 2);
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
         }
 

@@ -17,4 +17,45 @@ public class LobbyExtrasTests
         Assert.Equal(0, PlayerPrefs.GetInt("isMuted"));
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void OldLobbyShowsNameAndChipsAndExitQuits()
+    {
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Do("scene OldLobby");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "OldLobby");
+        double chips = H.Server.Users.GetBalance("player1");
+        Assert.Equal("player1", H.Text("playerName"));
+        Assert.Equal(chips.ToString(), H.Text("realChips"));
+        NetworkManager.sfs.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new Sfs2X.Entities.Data.SFSObject()));
+        H.Frames(20);
+        Assert.Equal(chips.ToString(), H.Text("realChips"));
+        H.Do("click Exit");
+        Assert.True(EngineLoop.QuitRequested);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void RuleIconPlaysTheGamesVideoFromTheList()
+    {
+        H.Login();
+        H.Do("click RuleIcon");
+        var player = Object.FindObjectOfType<GlobalRulePlayer>();
+        H.Until(() => player.videoPlayer.isPlaying);
+        Assert.Equal(GameServer.RuleVideos.VideoUrl("AndarBaharTimer"), player.videoPlayer.url);
+        Assert.True(player.videoRenderScreen.gameObject.activeSelf);
+        H.Do("key Escape");
+        H.Frames(2);
+        Assert.False(player.videoPlayer.isPlaying);
+        Assert.False(player.videoRenderScreen.gameObject.activeSelf);
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
+
+// Outside web requests go to the stand-in rule videos' host, as a proxy (read once per process, before any request).
+static class RuleVideosProxy
+{
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init() => System.Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + GameServer.RuleVideos.Start(0));
 }

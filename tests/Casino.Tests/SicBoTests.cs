@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// SicBo ("SicBo", SicBoGameLogic), played from the scene after a login: the server sends the table's limits and payouts
+// on joining; MD rolls three dice, which the test chooses.
+public class SicBoTests : IDisposable
+{
+    sealed class Dice : System.Random
+    {
+        readonly Queue<int> faces;
+        public Dice(params int[] faces) { this.faces = new Queue<int>(faces); }
+        public override int Next(int min, int max) => faces.Dequeue();
+    }
+
+    public void Dispose() => GameServer.SicBo.Rng = new System.Random();
+
+    static Color Spot(string path) => GameObject.Find(path.Split('/')[0]).transform.Find(path.Split('/')[1]).GetComponent<Image>().color;
+
+    // 10 on the face 3 and 10 on big; dice 3 3 5 (11, big, two 3s): 10 x 3 + 10 x 2 = 50 won; the score, the winning
+    // spots (green; a face shown without a bet yellow), the win and the balance (start - 20 + 50) show, and the server
+    // holds the same balance.
+    [Fact]
+    public void BetOnFaceAndBig_ThreeDice_WinningSpotsHighlighted_WinAndBalance()
+    {
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Do("scene SicBo");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBo");
+        H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
+        double start = H.Server.Users.GetBalance("player1");
+        GameServer.SicBo.Rng = new Dice(3, 3, 5);
+        H.Do("click Chip10");
+        H.Do("click Single/3");
+        H.Do("click SmallBig/1");
+        Assert.Equal("20", H.Text("Lbl_BetAmt"));
+        Assert.Equal((start - 20).ToString(), H.Text("Lbl_Balance"));
+        H.Do("click Btn_PlayGame");
+        H.Until(() => H.Text("Lbl_WinAmt") != "");
+        Assert.Equal("50", H.Text("Lbl_WinAmt"));
+        Assert.Equal("11", H.Text("Lbl_Score"));
+        Assert.Equal(Color.green, Spot("Single/3"));
+        Assert.Equal(Color.green, Spot("SmallBig/1"));
+        Assert.Equal(Color.yellow, Spot("Single/5"));
+        Assert.Equal(Color.white, Spot("Single/1"));
+        Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
+        Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
