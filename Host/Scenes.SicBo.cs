@@ -4,7 +4,8 @@
 // Double/1..6, Pair/12..56 (two faces), Triple/1..6, AnyTriple/0, SmallBig/0 (small) and /1 (big), Sum/0..13 (totals
 // 4..17). A round: `click Chip10`, `click Single/3`, `click SmallBig/1`, `click Btn_PlayGame`; three dice (Dice1..3)
 // roll, then the total shows in Lbl_Score, the winning spots with a bet turn green (the other spots shown, yellow),
-// Lbl_WinAmt and Lbl_Balance show the win and balance.
+// Lbl_WinAmt and Lbl_Balance show the win and balance. The helper below also builds scene "SicBoTimer"
+// (Host/Scenes.SicBoTimer.cs).
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -14,7 +15,12 @@ public static partial class Scenes
 {
     static void SicBo()
     {
-        var logic = Obj("GameLogic", null, "GameController", typeof(SicBoGameLogic), typeof(SicboUiView), typeof(SpriteAtlas), typeof(AudioSource)).GetComponent<SicBoGameLogic>();
+        SBTable<SicBoGameLogic>();
+    }
+
+    static L SBTable<L>() where L : SicboBetRegionGameLogic
+    {
+        var logic = Obj("GameLogic", null, "GameController", typeof(L), typeof(SicboUiView), typeof(SpriteAtlas), typeof(AudioSource)).GetComponent<L>();
         var view = logic.GetComponent<SicboUiView>();
         foreach (var e in System.Enum.GetNames(typeof(GameEnums.SicBoElements)))
         {
@@ -43,7 +49,10 @@ public static partial class Scenes
         var menu = Btn("MenuButton", null);
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
         typeof(SicboBetRegionGameLogic).GetField("MenuButton", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(logic, menu.GetComponent<Button>());
-        logic.Dice = Enumerable.Range(1, 3).Select(i => Obj("Dice" + i, null, null, typeof(SicboDiceRollScript)).transform).ToArray();
+        var dice = Enumerable.Range(1, 3).Select(i => Obj("Dice" + i, null, null, typeof(SicboDiceRollScript)).transform).ToArray();
+        if (logic is SicBoGameLogic plain) plain.Dice = dice;
+        if (logic is SicBoGameLogicTimer t) t.Dice = dice;
+        return logic;
     }
 
     // Bet spots named by their bet position under an object named after the bet type; each a button placing its bet.

@@ -30,6 +30,7 @@ public class DownloadChecker : MonoBehaviour
         greenBar.GetComponent<Image>().fillAmount = 0f;
         lable = GameObject.Find("percent");
         lable.GetComponent<Text>().text = "";
+        StartCoroutine(DownloadAndCache());
     }
 
     bool getGameVersion()

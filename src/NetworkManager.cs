@@ -14,6 +14,7 @@ using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using Sfs2X;
 using Sfs2X.Core;
+using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 
 public class NetworkManager : MonoBehaviour
@@ -737,11 +738,22 @@ public class NetworkManager : MonoBehaviour
         string user = userName.text.Trim(), pass = password.text;
         sfs.AddEventListener(SFSEvent.CONNECTION, e => connection.Send(new LoginRequest(user, pass, "Casino")));
         sfs.AddEventListener(SFSEvent.LOGIN, e => Instance.JoinGameRoom(SceneManager.GetActiveScene().name));
+        sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, e => Instance.OnExtensionResponse(e));
         sfs.Connect(SocketHandler.Inst.serverHost, SocketHandler.Inst.serverPort);
     }
 
-    protected virtual void OnExtensionResponse()
+    // A timer room's clock, sent as the player joins it: the second of the round, its game time and effects time.
+    // The table reads them in its SetGameTime.
+    protected virtual void OnExtensionResponse(BaseEvent evt)
     {
+        if ((string)evt.Params["cmd"] != "GAME_TIME")
+            return;
+        ISFSObject time = (ISFSObject)evt.Params["params"];
+        timeValue = time.GetInt("timer");
+        gametime = time.GetInt("gametime");
+        effectstime = time.GetInt("effectstime");
+        ResetStopwatch();
+        GameObject.FindGameObjectWithTag("GameController").SendMessage("SetGameTime");
     }
 
     public void openTeenPatiGame()

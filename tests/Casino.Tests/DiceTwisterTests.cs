@@ -6,7 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // Dice Twister ("DiceTwister", DiceTwisterGameLogic), played from the scene after a login: the server sends the table's
-// limits and payouts on joining; MD plays the bets on three dice, which the tests choose.
+// limits and payouts on joining; MD plays the bets on three dice, which the tests choose. "DiceTwisterTimer" plays the
+// same table on the server's round clock, opened near the end of betting.
 public class DiceTwisterTests : IDisposable
 {
     // Gives the dice in order.
@@ -17,14 +18,18 @@ public class DiceTwisterTests : IDisposable
         public override int Next(int min, int max) => faces.Dequeue();
     }
 
-    public void Dispose() => GameServer.DiceTwister.Rng = new System.Random();
+    public void Dispose()
+    {
+        GameServer.DiceTwister.Rng = new System.Random();
+        GameServer.DiceTwister.Clock.FirstSecond = 0;
+    }
 
-    static double Open()
+    static double Open(string scene = "DiceTwister")
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene DiceTwister");
-        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "DiceTwister");
+        H.Do("scene " + scene);
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         H.Until(() => H.Text("Lbl_MaxBet") == "Max Play: 1000");
         return H.Server.Users.GetBalance("player1");
     }
@@ -70,5 +75,42 @@ public class DiceTwisterTests : IDisposable
         Assert.Equal("30", H.Text("Lbl_BetAmt"));
         Assert.Equal((start - 30).ToString(), H.Text("Lbl_Balance"));
         Assert.Empty(EngineLoop.Errors);
+    }
+
+    // Joined at second 38 of the 45-second round: the clock shows the seconds left; the bets (10 on the face 4, 10 on
+    // hi) stay with the player until betting closes at 40, then go to the server without Play; at 45 the dice 4 5 6
+    // roll: 55 won, the spots green, the balance start + 35 here and on the server.
+    [Fact]
+    public void Timer_BetsSentWhenBettingCloses_DiceAtGameTime_WinAndBalance()
+    {
+        GameServer.DiceTwister.Clock.FirstSecond = 38;
+        double start = Open("DiceTwisterTimer");
+        H.Until(() => H.Text("lblTimeLeft") != "");
+        Assert.InRange(int.Parse(H.Text("lblTimeLeft")), 5, 7);
+        GameServer.DiceTwister.Rng = new Dice(4, 5, 6);
+        H.Do("click Chip10");
+        H.Do("click Straight/4");
+        H.Do("click HiMidLow/0");
+        Assert.Equal(start, H.Server.Users.GetBalance("player1"));
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20, 5);
+        H.Until(() => H.Text("Lbl_WinAmt") != "", 10);
+        Assert.Equal("55", H.Text("Lbl_WinAmt"));
+        Assert.Equal(new[] { "4", "5", "6", "15" }, new[] { H.Text("Die1Results"), H.Text("Die2Results"), H.Text("Die3Results"), H.Text("TotalResults") });
+        Assert.Equal(Color.green, Spot("Straight/4"));
+        Assert.Equal(Color.green, Spot("HiMidLow/0"));
+        Assert.Equal((start + 35).ToString(), H.Text("Lbl_Balance"));
+        Assert.Equal(start + 35, H.Server.Users.GetBalance("player1"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    // A player who joins after the round's game time (second 47: the dice of this round are out) finds the table closed
+    // and is taken out of the room.
+    [Fact]
+    public void Timer_JoinedAfterTheGameTime_TableClosed()
+    {
+        GameServer.DiceTwister.Clock.FirstSecond = 47;
+        Open("DiceTwisterTimer");
+        H.Until(() => H.Text("Lbl_AlertMsg") == "Please ReOpen the Table!");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom == null, 5);
     }
 }

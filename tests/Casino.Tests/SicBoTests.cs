@@ -5,7 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // SicBo ("SicBo", SicBoGameLogic), played from the scene after a login: the server sends the table's limits and payouts
-// on joining; MD rolls three dice, which the test chooses.
+// on joining; MD rolls three dice, which the test chooses. "SicBoTimer" plays the same table on the server's round
+// clock, opened near the end of betting.
 public class SicBoTests : IDisposable
 {
     sealed class Dice : System.Random
@@ -15,7 +16,11 @@ public class SicBoTests : IDisposable
         public override int Next(int min, int max) => faces.Dequeue();
     }
 
-    public void Dispose() => GameServer.SicBo.Rng = new System.Random();
+    public void Dispose()
+    {
+        GameServer.SicBo.Rng = new System.Random();
+        GameServer.SicBo.Clock.FirstSecond = 0;
+    }
 
     static Color Spot(string path) => GameObject.Find(path.Split('/')[0]).transform.Find(path.Split('/')[1]).GetComponent<Image>().color;
 
@@ -45,6 +50,34 @@ public class SicBoTests : IDisposable
         Assert.Equal(Color.green, Spot("SmallBig/1"));
         Assert.Equal(Color.yellow, Spot("Single/5"));
         Assert.Equal(Color.white, Spot("Single/1"));
+        Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
+        Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    // Joined at second 48 of the 60-second round: the clock shows the seconds left; the bets (10 on the face 3, 10 on
+    // big) go to the server when betting closes at 50, and at 60 the dice 3 3 5 roll: 50 won, the balance start + 30.
+    [Fact]
+    public void Timer_BetsSentWhenBettingCloses_DiceAtGameTime_WinAndBalance()
+    {
+        GameServer.SicBo.Clock.FirstSecond = 48;
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Do("scene SicBoTimer");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBoTimer");
+        H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
+        H.Until(() => H.Text("lblTimeLeft") != "00");
+        Assert.InRange(int.Parse(H.Text("lblTimeLeft")), 10, 12);
+        double start = H.Server.Users.GetBalance("player1");
+        GameServer.SicBo.Rng = new Dice(3, 3, 5);
+        H.Do("click Chip10");
+        H.Do("click Single/3");
+        H.Do("click SmallBig/1");
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20, 5);
+        H.Until(() => H.Text("Lbl_WinAmt") != "", 15);
+        Assert.Equal("50", H.Text("Lbl_WinAmt"));
+        Assert.Equal("11", H.Text("Lbl_Score"));
+        Assert.Equal(Color.green, Spot("SmallBig/1"));
         Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
         Assert.Empty(EngineLoop.Errors);

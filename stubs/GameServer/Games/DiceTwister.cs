@@ -6,7 +6,8 @@
 // (betpos = total - 3). A payout is what a unit stake returns. The answer is MR {comment "0", dice1result..dice3result,
 // dicestotal, totalflag (betpos of the total), hmlflag (hi/mid/low), eomflag (even/odd/mix), facesflag (the faces shown,
 // "face1,face4"), handid, realchips, winamount ("0.0" on a loss)}, all utf; stakes the balance can't cover get MR with
-// comment "Insufficient Balance".
+// comment "Insufficient Balance". The timer room "DiceTwisterTimer" plays on Clock (RoundClock.cs): its players get PMR
+// with the dice at the round's game time, then MR (handid "0" for a round without bets).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,13 +24,19 @@ namespace GameServer
         public static int MaxStraightPlays = 2;
         static readonly double[] Kinds = { 2, 3, 4 }, HiMidLow = { 3.5, 2, 3.5 }, EvenOddMix = { 7.5, 7.5, 1.25 };
         static readonly double[] Totals = { 150, 50, 25, 15, 10, 7, 6, 6, 6, 6, 7, 10, 15, 25, 50, 150 };
-        int hands;
+        // The timer room's round: the client closes betting at second 40.
+        public static readonly RoundClock Clock = new RoundClock(45, 9, Play);
+        static int hands;
 
-        public override string[] Rooms => new[] { "DiceTwister" };
+        public override string[] Rooms => new[] { "DiceTwister", "DiceTwisterTimer" };
 
         // Sent a little after the join: the engine stand-in hands SmartFox events out before the new scene's Start (where
         // the table subscribes) in the frame the scene loads, which Unity does not.
-        public override void Joined(Client c) => System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => Details(c));
+        public override void Joined(Client c) => System.Threading.Tasks.Task.Delay(100).ContinueWith(_ =>
+        {
+            Details(c);
+            if (c.Room == "DiceTwisterTimer") Clock.Joined(c);
+        });
 
         static void Details(Client c)
         {
@@ -50,24 +57,46 @@ namespace GameServer
         {
             if (cmd != "MD") { Console.WriteLine("DiceTwister: no handler for " + cmd); return; }
             var bets = Bets(p);
+            if (c.Room == "DiceTwisterTimer") { Clock.Stake(c, bets); return; }
             Users users = c.Server.Users;
-            SFSObject o = new SFSObject();
             if (bets.Sum(b => b.amount) > users.GetBalance(c.UserName))
             {
+                SFSObject o = new SFSObject();
                 o.PutUtfString("comment", "Insufficient Balance");
                 SfsLayer.SendExt(c, "MR", o);
                 return;
             }
             users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
-            int[] dice;
-            lock (Rng) dice = new[] { Rng.Next(1, 7), Rng.Next(1, 7), Rng.Next(1, 7) };
+            SfsLayer.SendExt(c, "MR", Settle(c, bets, Roll()));
+        }
+
+        static void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)
+        {
+            int[] dice = Roll();
+            foreach (var (c, bets) in hand)
+            {
+                SFSObject o = Settle(c, bets, dice);
+                SfsLayer.SendExt(c, "PMR", o);
+                SfsLayer.SendExt(c, "MR", o);
+            }
+        }
+
+        static int[] Roll()
+        {
+            lock (Rng) return new[] { Rng.Next(1, 7), Rng.Next(1, 7), Rng.Next(1, 7) };
+        }
+
+        // Pays staked bets on the dice.
+        static SFSObject Settle(Client c, (int type, int pos, double amount)[] bets, int[] dice)
+        {
+            SFSObject o = new SFSObject();
             double win = Win(dice, bets);
             Result(o, dice);
             o.PutUtfString("comment", "0");
-            o.PutUtfString("handid", Interlocked.Increment(ref hands).ToString());
-            o.PutUtfString("realchips", users.AddBalance(c.UserName, win).ToString(CultureInfo.InvariantCulture));
+            o.PutUtfString("handid", bets.Length == 0 ? "0" : Interlocked.Increment(ref hands).ToString());
+            o.PutUtfString("realchips", c.Server.Users.AddBalance(c.UserName, win).ToString(CultureInfo.InvariantCulture));
             o.PutUtfString("winamount", win == 0 ? "0.0" : win.ToString(CultureInfo.InvariantCulture));
-            SfsLayer.SendExt(c, "MR", o);
+            return o;
         }
 
         internal static (int type, int pos, double amount)[] Bets(SFSObject p)

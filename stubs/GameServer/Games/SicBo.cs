@@ -8,7 +8,8 @@
 // result1..3, smallbigpos (-1 none), pairwinpositions, tripletpositions (the face, 0 none), totalwinpositions (-1 none),
 // winon_* (int: 1 when that kind of bet won), paircombinationwinpositions, winon_onedice, winon_twodice_comb (int[3], -1
 // unused), handid (utf), realchips, winamount (double, 0.0 on a loss)}; stakes the balance can't cover get MR with
-// comment "Insufficient Balance".
+// comment "Insufficient Balance". The timer room "SicBoTimer" plays on Clock (RoundClock.cs): its players get MR at the
+// round's game time (handid "0" for a round without bets).
 using System;
 using System.Linq;
 using System.Threading;
@@ -23,12 +24,18 @@ namespace GameServer
         static readonly double[] OneDice = { 2, 3, 4 };
         static readonly double[] Totals = { 61, 31, 18, 13, 9, 7, 7, 7, 7, 9, 13, 18, 31, 61 };
         const double Double = 11, Pair = 6, Triple = 181, AnyTriple = 31, SmallBig = 2;
-        int hands;
+        // The timer room's round: the client closes betting at second 50.
+        public static readonly RoundClock Clock = new RoundClock(60, 9, Play);
+        static int hands;
 
-        public override string[] Rooms => new[] { "SicBo" };
+        public override string[] Rooms => new[] { "SicBo", "SicBoTimer" };
 
         // Sent a little after the join, as DiceTwister's (the new scene subscribes in its Start).
-        public override void Joined(Client c) => Task.Delay(100).ContinueWith(_ => Details(c));
+        public override void Joined(Client c) => Task.Delay(100).ContinueWith(_ =>
+        {
+            Details(c);
+            if (c.Room == "SicBoTimer") Clock.Joined(c);
+        });
 
         static void Details(Client c)
         {
@@ -57,17 +64,34 @@ namespace GameServer
         {
             if (cmd != "MD") { Console.WriteLine("SicBo: no handler for " + cmd); return; }
             var bets = DiceTwister.Bets(p);
+            if (c.Room == "SicBoTimer") { Clock.Stake(c, bets); return; }
             Users users = c.Server.Users;
-            SFSObject o = new SFSObject();
             if (bets.Sum(b => b.amount) > users.GetBalance(c.UserName))
             {
+                SFSObject o = new SFSObject();
                 o.PutUtfString("comment", "Insufficient Balance");
                 SfsLayer.SendExt(c, "MR", o);
                 return;
             }
             users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
-            int[] d;
-            lock (Rng) d = new[] { Rng.Next(1, 7), Rng.Next(1, 7), Rng.Next(1, 7) };
+            SfsLayer.SendExt(c, "MR", Settle(c, bets, Roll()));
+        }
+
+        static void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)
+        {
+            int[] d = Roll();
+            foreach (var (c, bets) in hand) SfsLayer.SendExt(c, "MR", Settle(c, bets, d));
+        }
+
+        static int[] Roll()
+        {
+            lock (Rng) return new[] { Rng.Next(1, 7), Rng.Next(1, 7), Rng.Next(1, 7) };
+        }
+
+        // Pays staked bets on the dice d.
+        static SFSObject Settle(Client c, (int type, int pos, double amount)[] bets, int[] d)
+        {
+            SFSObject o = new SFSObject();
             int total = d.Sum();
             bool triple = d.Distinct().Count() == 1;
             int dbl = Enumerable.Range(1, 6).FirstOrDefault(f => d.Count(x => x == f) >= 2);
@@ -106,10 +130,10 @@ namespace GameServer
             o.PutInt("winon_anytripledice", Any(4));
             o.PutInt("winon_total", Any(6));
             o.PutIntArray("winon_twodice_comb", Three(pairs.Where(x => bets.Any(b => b.type == 2 && b.pos == x)).ToArray()));
-            o.PutUtfString("handid", Interlocked.Increment(ref hands).ToString());
-            o.PutDouble("realchips", users.AddBalance(c.UserName, win));
+            o.PutUtfString("handid", bets.Length == 0 ? "0" : Interlocked.Increment(ref hands).ToString());
+            o.PutDouble("realchips", c.Server.Users.AddBalance(c.UserName, win));
             o.PutDouble("winamount", win);
-            SfsLayer.SendExt(c, "MR", o);
+            return o;
         }
     }
 }
