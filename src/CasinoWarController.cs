@@ -68,8 +68,6 @@ public class CasinoWarController : CasinoWarElement
         // tracked locally.
         app.playerModel.SetBalance(networkManager.DRealChips);
 
-        // sfsServer is not assigned in this class, so it must be set before Start runs or this
-        // call fails.
         sfsServer.AddEventListener(Sfs2X.Core.SFSEvent.EXTENSION_RESPONSE, GameMoveResponse);
         app.playerModel.canPlaceBet = true;
 

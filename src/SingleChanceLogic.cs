@@ -983,7 +983,7 @@ public class SingleChanceLogic : SingleChanceGameManager
                 
                 NetworkManager.Instance.dRealChips = double.Parse(datafield.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
                 break;
-            case "SINGLE_CHANCE_THREE_CLOSE_GAME":
+            case "SINGLE_CHANCE_TWO_CLOSE_GAME":
 
                 loadLobby();
                 break;

@@ -40,4 +40,15 @@ public class SingleChanceTests
         Assert.Equal(("3", "2X"), (H.Text("History1Number"), H.Text("History1Bonus")));
         Assert.Empty(EngineLoop.Errors);
     }
+
+    // Leave closes the game on the server (SINGLE_CHANCE_TWO_CLOSE_GAME) and its answer takes the player to the lobby.
+    [Fact]
+    public void LeaveGoesBackToTheLobby()
+    {
+        H.Login();
+        H.Do("scene SingleChance");
+        H.Until(() => H.Scene == "SingleChance" && GameObject.Find("balanceLabel") != null && H.Text("balanceLabel") != "");
+        H.Do("click Leave");
+        H.Until(() => H.Scene == "MainMenu");
+    }
 }
