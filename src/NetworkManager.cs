@@ -742,10 +742,13 @@ public class NetworkManager : MonoBehaviour
         sfs.Connect(SocketHandler.Inst.serverHost, SocketHandler.Inst.serverPort);
     }
 
-    // A timer room's clock, sent as the player joins it: the second of the round, its game time and effects time.
-    // The table reads them in its SetGameTime.
+    // The balance the games ask for ("getchips") as they leave, which the next table and the lobby show; and a timer
+    // room's clock, sent as the player joins it: the second of the round, its game time and effects time. The table
+    // reads them in its SetGameTime.
     protected virtual void OnExtensionResponse(BaseEvent evt)
     {
+        if ((string)evt.Params["cmd"] == "refreshChips")
+            dRealChips = ((ISFSObject)evt.Params["params"]).GetDouble("realchips");
         if ((string)evt.Params["cmd"] != "GAME_TIME")
             return;
         ISFSObject time = (ISFSObject)evt.Params["params"];

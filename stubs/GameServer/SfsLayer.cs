@@ -46,6 +46,7 @@ namespace GameServer
                     {
                         SFSObject chips = new SFSObject();
                         chips.PutDouble("refreshAmount", c.Server.Users.GetBalance(c.UserName));
+                        chips.PutDouble("realchips", c.Server.Users.GetBalance(c.UserName));
                         SendExt(c, "refreshChips", chips);
                         break;
                     }

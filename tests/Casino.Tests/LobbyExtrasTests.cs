@@ -28,9 +28,9 @@ public class LobbyExtrasTests
         double chips = H.Server.Users.GetBalance("player1");
         Assert.Equal("player1", H.Text("playerName"));
         Assert.Equal(chips.ToString(), H.Text("realChips"));
+        H.Server.Users.AddBalance("player1", 100);
         NetworkManager.sfs.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new Sfs2X.Entities.Data.SFSObject()));
-        H.Frames(20);
-        Assert.Equal(chips.ToString(), H.Text("realChips"));
+        H.Until(() => H.Text("realChips") == (chips + 100).ToString());
         H.Do("click Exit");
         Assert.True(EngineLoop.QuitRequested);
         Assert.Empty(EngineLoop.Errors);
