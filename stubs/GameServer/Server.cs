@@ -25,16 +25,23 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Legacy = new LegacyTcp(this, Port + 1);
+            try { Legacy = new LegacyTcp(this, Port + 1); }
+            catch (SocketException) { listener.Stop(); throw; }
             RuleVideos.Start(Port + 2);
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
         }
 
-        // Port 0 picks a free port (read it back from Port). usersFile defaults to users.txt beside the program.
+        // Port 0 picks a free port whose next one is free too (read it back from Port). usersFile defaults to users.txt
+        // beside the program.
         public static Server Start(int port, string usersFile = null)
         {
             SocketLayer.AddGames();
-            return new Server(port, Users.Load(usersFile ?? Path.Combine(AppContext.BaseDirectory, "users.txt")));
+            Users users = Users.Load(usersFile ?? Path.Combine(AppContext.BaseDirectory, "users.txt"));
+            for (int tries = 1; ; tries++)
+            {
+                try { return new Server(port, users); }
+                catch (SocketException) when (port == 0 && tries < 10) { }
+            }
         }
 
         void AcceptLoop()
