@@ -21,6 +21,7 @@ public static partial class Scenes
     static L TWTable<L>() where L : TripleWheelGameLogic
     {
         var logic = Obj("GameLogic", null, "GameController", typeof(L)).GetComponent<L>();
+        logic.maxTotalBetLimit = 300000;
         Btn("Chip5", null, logic.AddChip5);
         Btn("Chip10", null, logic.AddChip10);
         Btn("Chip50", null, logic.AddChip50);

@@ -67,14 +67,4 @@ public class TripleWheelTimerLogic : TripleWheelGameLogic
 	{
 		return BetAcceptFlag ? base.Refusal() : "No More Play Please";
 	}
-
-	public void ShowAlert(string msg)
-	{
-		ShowTweenLabel(msg);
-	}
-
-	public bool BIsTableMaxBetLimit()
-	{
-		return bIsTableMaxBetLimit;
-	}
 }
