@@ -1,8 +1,9 @@
-// Stand-in game server: the round clock of a timer room (DiceTwisterTimer, SicBoTimer). A round is GameTime seconds and
-// EffectsTime more; a room's clock starts at FirstSecond with its first player. A joining player gets GAME_TIME {timer
-// (the second of the round), gametime, effectstime (int)}. MD stakes the player's bets for the round (none when the
-// balance can't cover them), a later one in the same round replacing them; at GameTime the game plays the round for
-// every player who sent MD.
+// Stand-in game server: the round clock of a timer room (TripleWheelTimer, DoubleChanceTimer, DiceTwisterTimer,
+// SicBoTimer, RouletteNeighboursTimer, RouletteNeighboursMiniTimer). A round is GameTime seconds and EffectsTime more; a
+// room's clock starts at FirstSecond (tests may start it later in the round) with its first request. Joined sends a
+// joining player GAME_TIME {timer (the second of the round), gametime, effectstime (int)}. Stake takes the player's bets
+// for the round (none when the balance can't cover them), a later stake in the same round replacing them; at GameTime the
+// game plays the round for every player who staked.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,8 @@ namespace GameServer
 {
     public sealed class RoundClock
     {
-        public int GameTime, EffectsTime, FirstSecond;
+        public static int FirstSecond;
+        public readonly int GameTime, EffectsTime;
         readonly Action<(Client c, (int type, int pos, double amount)[] bets)[]> play;
 
         sealed class Table
@@ -30,14 +32,20 @@ namespace GameServer
             (GameTime, EffectsTime, this.play) = (gameTime, effectsTime, play);
         }
 
+        // The second of the round in the player's room.
+        public int Second(Client c)
+        {
+            lock (tables)
+            {
+                DateTime zero = TableOf(c).Zero;
+                return (int)(DateTime.UtcNow - zero).TotalSeconds % (GameTime + EffectsTime);
+            }
+        }
+
         public void Joined(Client c)
         {
             SFSObject o = new SFSObject();
-            lock (tables)
-            {
-                Table t = TableOf(c);
-                o.PutInt("timer", (int)(DateTime.UtcNow - t.Zero).TotalSeconds % (GameTime + EffectsTime));
-            }
+            o.PutInt("timer", Second(c));
             o.PutInt("gametime", GameTime);
             o.PutInt("effectstime", EffectsTime);
             SfsLayer.SendExt(c, "GAME_TIME", o);
@@ -50,10 +58,16 @@ namespace GameServer
             {
                 Table t = TableOf(c);
                 if (t.Hand.TryGetValue(c, out var old)) users.AddBalance(c.UserName, old.Sum(b => b.amount));
-                if (bets.Sum(b => b.amount) > users.GetBalance(c.UserName)) bets = new (int, int, double)[0];
-                users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
-                t.Hand[c] = bets;
+                t.Hand[c] = Charge(c, bets);
             }
+        }
+
+        // Takes the bets' stakes from the balance; none are taken when it can't cover them all.
+        public static (int type, int pos, double amount)[] Charge(Client c, (int type, int pos, double amount)[] bets)
+        {
+            if (bets.Sum(b => b.amount) > c.Server.Users.GetBalance(c.UserName)) bets = new (int, int, double)[0];
+            c.Server.Users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
+            return bets;
         }
 
         Table TableOf(Client c)

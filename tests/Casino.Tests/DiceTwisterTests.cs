@@ -21,7 +21,7 @@ public class DiceTwisterTests : IDisposable
     public void Dispose()
     {
         GameServer.DiceTwister.Rng = new System.Random();
-        GameServer.DiceTwister.Clock.FirstSecond = 0;
+        GameServer.RoundClock.FirstSecond = 0;
     }
 
     static double Open(string scene = "DiceTwister")
@@ -83,7 +83,7 @@ public class DiceTwisterTests : IDisposable
     [Fact]
     public void Timer_BetsSentWhenBettingCloses_DiceAtGameTime_WinAndBalance()
     {
-        GameServer.DiceTwister.Clock.FirstSecond = 38;
+        GameServer.RoundClock.FirstSecond = 38;
         double start = Open("DiceTwisterTimer");
         H.Until(() => H.Text("lblTimeLeft") != "");
         Assert.InRange(int.Parse(H.Text("lblTimeLeft")), 5, 7);
@@ -108,7 +108,7 @@ public class DiceTwisterTests : IDisposable
     [Fact]
     public void Timer_JoinedAfterTheGameTime_TableClosed()
     {
-        GameServer.DiceTwister.Clock.FirstSecond = 47;
+        GameServer.RoundClock.FirstSecond = 47;
         Open("DiceTwisterTimer");
         H.Until(() => H.Text("Lbl_AlertMsg") == "Please ReOpen the Table!");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom == null, 5);

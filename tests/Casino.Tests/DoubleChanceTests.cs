@@ -23,7 +23,7 @@ public class DoubleChanceTests : IDisposable
 
     public void Dispose()
     {
-        DoubleChance.FirstSecond = 0;
+        RoundClock.FirstSecond = 0;
         DoubleChance.Rng = new System.Random();
     }
 
@@ -75,7 +75,7 @@ public class DoubleChanceTests : IDisposable
     [Fact]
     public void DoubleChanceTimer_BetsTakenUntilBettingCloses_ThenSent_TheTablesDrawPaysThem()
     {
-        DoubleChance.FirstSecond = 41;
+        RoundClock.FirstSecond = 41;
         double start = Open("DoubleChanceTimer");
         var logic = UnityEngine.Object.FindObjectOfType<DCTimerGameLogic>();
         H.Until(() => logic.BetAcceptFlag);

@@ -24,14 +24,14 @@ public class RouletteNeighboursTests : IDisposable
 
     public void Dispose()
     {
-        RouletteNeighbours.FirstSecond = 0;
+        RoundClock.FirstSecond = 0;
         RouletteNeighbours.Rng = new System.Random();
     }
 
     // Logs in and opens the table, whose server clock starts at `second`; returns the player's chips.
     static double Open(string scene, int second)
     {
-        RouletteNeighbours.FirstSecond = second;
+        RoundClock.FirstSecond = second;
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
         H.Do("scene " + scene);

@@ -19,7 +19,7 @@ public class SicBoTests : IDisposable
     public void Dispose()
     {
         GameServer.SicBo.Rng = new System.Random();
-        GameServer.SicBo.Clock.FirstSecond = 0;
+        GameServer.RoundClock.FirstSecond = 0;
     }
 
     static Color Spot(string path) => GameObject.Find(path.Split('/')[0]).transform.Find(path.Split('/')[1]).GetComponent<Image>().color;
@@ -60,7 +60,7 @@ public class SicBoTests : IDisposable
     [Fact]
     public void Timer_BetsSentWhenBettingCloses_DiceAtGameTime_WinAndBalance()
     {
-        GameServer.SicBo.Clock.FirstSecond = 48;
+        GameServer.RoundClock.FirstSecond = 48;
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
         H.Do("scene SicBoTimer");

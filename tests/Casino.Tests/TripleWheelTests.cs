@@ -23,7 +23,7 @@ public class TripleWheelTests : IDisposable
 
     public void Dispose()
     {
-        TripleWheel.FirstSecond = 0;
+        RoundClock.FirstSecond = 0;
         TripleWheel.Rng = new System.Random();
     }
 
@@ -75,7 +75,7 @@ public class TripleWheelTests : IDisposable
     [Fact]
     public void TripleWheelTimer_BetsTakenUntilBettingCloses_ThenSent_TheTablesDrawPaysTheRow()
     {
-        TripleWheel.FirstSecond = 41;
+        RoundClock.FirstSecond = 41;
         double start = Open("TripleWheelTimer");
         var logic = UnityEngine.Object.FindObjectOfType<TripleWheelTimerLogic>();
         H.Until(() => logic.BetAcceptFlag);

@@ -25,7 +25,7 @@ namespace GameServer
         static readonly double[] Kinds = { 2, 3, 4 }, HiMidLow = { 3.5, 2, 3.5 }, EvenOddMix = { 7.5, 7.5, 1.25 };
         static readonly double[] Totals = { 150, 50, 25, 15, 10, 7, 6, 6, 6, 6, 7, 10, 15, 25, 50, 150 };
         // The timer room's round: the client closes betting at second 40.
-        public static readonly RoundClock Clock = new RoundClock(45, 9, Play);
+        static readonly RoundClock Clock = new RoundClock(45, 9, Play);
         static int hands;
 
         public override string[] Rooms => new[] { "DiceTwister", "DiceTwisterTimer" };

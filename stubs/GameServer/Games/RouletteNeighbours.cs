@@ -1,9 +1,9 @@
 // Stand-in game server: the European neighbours roulettes of scenes "RouletteNeighboursTimer" (59 s round, result at
-// second 50) and "RouletteNeighboursMiniTimer" (49 s round, result at 35). Each room has a round clock, started at
-// FirstSecond by the room's first request. GET_TIME answers TIME {game_name, timer (int)}. MD {MDOS: [{bettype, betpos,
-// betamount, maxbetlimit}]} stakes the hand (a later MD in the same hand replaces it); an MD from the result second on
-// gets INVALID_BET {comment "Request Arrived At Invalid Time", realchips}. At the result second each player who sent
-// MD gets PMR {result} and MR {winamount, handid ("0" without bets), realchips, comment ""} (all utf).
+// second 50) and "RouletteNeighboursMiniTimer" (49 s round, result at 35). Each room plays on a round clock (RoundClock.cs).
+// GET_TIME answers TIME {game_name, timer (int)}. MD {MDOS: [{bettype, betpos, betamount, maxbetlimit}]} stakes the hand
+// (a later MD in the same hand replaces it); an MD from the result second on gets INVALID_BET {comment "Request Arrived At
+// Invalid Time", realchips}. At the result second each player who sent MD gets PMR {result} and MR {winamount, handid
+// ("0" without bets), realchips, comment ""} (all utf).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,101 +15,65 @@ namespace GameServer
 {
     public sealed class RouletteNeighbours : SfsGame
     {
-        // Per room: round length and result second, as the client counts them. Tests may start a room's clock near the
-        // result (FirstSecond) and replace Rng, which draws the results.
-        static readonly Dictionary<string, (int seconds, int result)> Rounds = new Dictionary<string, (int, int)>
-        {
-            ["RouletteNeighboursTimer"] = (59, 50), ["RouletteNeighboursMiniTimer"] = (49, 35)
-        };
-        public static int FirstSecond = 0;
+        // Rng draws the results; tests may replace it.
         public static Random Rng = new Random();
-
-        sealed class Table
-        {
-            public Server Server;
-            public string Room;
-            public int Seconds, ResultSecond;
-            public DateTime Zero;
-            public Timer Timer;
-            public readonly Dictionary<Client, (int type, int pos, double amount)[]> Hand = new Dictionary<Client, (int, int, double)[]>();
-            public int Second => (int)(DateTime.UtcNow - Zero).TotalSeconds % Seconds;
-        }
-
-        readonly Dictionary<(Server, string), Table> tables = new Dictionary<(Server, string), Table>();
+        // Per room, the round as the client counts it: the result second and the seconds after it.
+        readonly Dictionary<string, RoundClock> clocks;
         int hands;
 
-        public override string[] Rooms => Rounds.Keys.ToArray();
+        public RouletteNeighbours()
+        {
+            clocks = new Dictionary<string, RoundClock>
+            {
+                ["RouletteNeighboursTimer"] = new RoundClock(50, 9, Play), ["RouletteNeighboursMiniTimer"] = new RoundClock(35, 14, Play)
+            };
+        }
+
+        public override string[] Rooms => clocks.Keys.ToArray();
 
         public override void Handle(Client c, string cmd, SFSObject p)
         {
-            lock (tables)
+            if (c.Room == null || !clocks.TryGetValue(c.Room, out RoundClock clock)) { Console.WriteLine(cmd + " from outside the tables"); return; }
+            SFSObject o = new SFSObject();
+            switch (cmd)
             {
-                if (!tables.TryGetValue((c.Server, c.Room ?? ""), out Table t))
-                {
-                    if (c.Room == null || !Rounds.TryGetValue(c.Room, out var round)) { Console.WriteLine(cmd + " from outside the tables"); return; }
-                    tables[(c.Server, c.Room)] = t = new Table { Server = c.Server, Room = c.Room, Seconds = round.seconds, ResultSecond = round.result, Zero = DateTime.UtcNow.AddSeconds(-FirstSecond) };
-                    int due = (t.ResultSecond - FirstSecond + t.Seconds) % t.Seconds;
-                    t.Timer = new Timer(_ => Spin(t), null, (due == 0 ? t.Seconds : due) * 1000, t.Seconds * 1000);
-                }
-                Users users = c.Server.Users;
-                SFSObject o = new SFSObject();
-                switch (cmd)
-                {
-                    case "GET_TIME":
-                        o.PutUtfString("game_name", t.Room);
-                        o.PutInt("timer", t.Second);
-                        SfsLayer.SendExt(c, "TIME", o);
+                case "GET_TIME":
+                    o.PutUtfString("game_name", c.Room);
+                    o.PutInt("timer", clock.Second(c));
+                    SfsLayer.SendExt(c, "TIME", o);
+                    break;
+                case "MD":
+                    if (clock.Second(c) >= clock.GameTime)
+                    {
+                        o.PutUtfString("comment", "Request Arrived At Invalid Time");
+                        o.PutUtfString("realchips", c.Server.Users.GetBalance(c.UserName).ToString(CultureInfo.InvariantCulture));
+                        SfsLayer.SendExt(c, "INVALID_BET", o);
                         break;
-                    case "MD":
-                        if (t.Second >= t.ResultSecond)
-                        {
-                            o.PutUtfString("comment", "Request Arrived At Invalid Time");
-                            o.PutUtfString("realchips", users.GetBalance(c.UserName).ToString(CultureInfo.InvariantCulture));
-                            SfsLayer.SendExt(c, "INVALID_BET", o);
-                            break;
-                        }
-                        if (t.Hand.TryGetValue(c, out var old)) users.AddBalance(c.UserName, old.Sum(b => b.amount));
-                        SFSArray mdos = p.GetSFSArray("MDOS") ?? new SFSArray();
-                        var bets = Enumerable.Range(0, mdos.Size()).Select(i => mdos.GetSFSObject(i))
-                            .Select(b => (b.GetInt("bettype"), int.Parse(b.GetUtfString("betpos")), b.GetDouble("betamount")))
-                            .Where(b => b.Item3 > 0).ToArray();
-                        // Stakes the balance can't cover are not taken: the player is in the hand without bets.
-                        if (bets.Sum(b => b.Item3) > users.GetBalance(c.UserName)) bets = new (int, int, double)[0];
-                        users.AddBalance(c.UserName, -bets.Sum(b => b.Item3));
-                        t.Hand[c] = bets;
-                        break;
-                    default: Console.WriteLine("no handler for " + cmd); break;
-                }
+                    }
+                    clock.Stake(c, DiceTwister.Bets(p));
+                    break;
+                default: Console.WriteLine("no handler for " + cmd); break;
             }
         }
 
-        // The result of the hand, to everyone who sent MD for it; a table nobody sits at any more closes.
-        void Spin(Table t)
+        // The result of the hand, to everyone who sent MD for it.
+        void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)
         {
-            lock (tables)
+            int result;
+            lock (Rng) result = Rng.Next(37);
+            foreach (var (c, bets) in hand)
             {
-                if (!t.Server.Clients.Any(c => c.Room == t.Room))
-                {
-                    t.Timer.Dispose();
-                    tables.Remove((t.Server, t.Room));
-                    return;
-                }
-                int result = Rng.Next(37);
-                foreach (var (c, bets) in t.Hand)
-                {
-                    double win = bets.Sum(b => Numbers(b.type, b.pos) is int[] n && n.Contains(result) ? b.amount * 36 / n.Length : 0);
-                    int hand = bets.Length == 0 ? 0 : Interlocked.Increment(ref hands);
-                    SFSObject pmr = new SFSObject();
-                    pmr.PutUtfString("result", result.ToString());
-                    SfsLayer.SendExt(c, "PMR", pmr);
-                    SFSObject o = new SFSObject();
-                    o.PutUtfString("winamount", win.ToString(CultureInfo.InvariantCulture));
-                    o.PutUtfString("handid", hand.ToString());
-                    o.PutUtfString("realchips", t.Server.Users.AddBalance(c.UserName, win).ToString(CultureInfo.InvariantCulture));
-                    o.PutUtfString("comment", "");
-                    SfsLayer.SendExt(c, "MR", o);
-                }
-                t.Hand.Clear();
+                double win = bets.Sum(b => Numbers(b.type, b.pos) is int[] n && n.Contains(result) ? b.amount * 36 / n.Length : 0);
+                int id = bets.Length == 0 ? 0 : Interlocked.Increment(ref hands);
+                SFSObject pmr = new SFSObject();
+                pmr.PutUtfString("result", result.ToString());
+                SfsLayer.SendExt(c, "PMR", pmr);
+                SFSObject o = new SFSObject();
+                o.PutUtfString("winamount", win.ToString(CultureInfo.InvariantCulture));
+                o.PutUtfString("handid", id.ToString());
+                o.PutUtfString("realchips", c.Server.Users.AddBalance(c.UserName, win).ToString(CultureInfo.InvariantCulture));
+                o.PutUtfString("comment", "");
+                SfsLayer.SendExt(c, "MR", o);
             }
         }
 

@@ -25,7 +25,7 @@ namespace GameServer
         static readonly double[] Totals = { 61, 31, 18, 13, 9, 7, 7, 7, 7, 9, 13, 18, 31, 61 };
         const double Double = 11, Pair = 6, Triple = 181, AnyTriple = 31, SmallBig = 2;
         // The timer room's round: the client closes betting at second 50.
-        public static readonly RoundClock Clock = new RoundClock(60, 9, Play);
+        static readonly RoundClock Clock = new RoundClock(60, 9, Play);
         static int hands;
 
         public override string[] Rooms => new[] { "SicBo", "SicBoTimer" };

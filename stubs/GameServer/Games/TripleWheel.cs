@@ -4,12 +4,10 @@
 // them); the draw goes back as MR {wheelresult (the digits, outer wheel first), winamount, realchips, handid} (utf; handid
 // "0" for a hand without bets). Triple Wheel: tabletype 0 (Single) wins on the outer digit and returns 9 times the stake,
 // 1 (Double) on the outer two digits, 90 times, 2 (Triple) on all three, 900 times.
-// An untimed room answers MD at once. A timer room ("...Timer") keeps a round clock of Seconds, started at FirstSecond by
-// its first request: GET_TIME is answered TIME {game_name, timer (the second)}; MD (the client sends it when betting closes,
-// at second 45) stakes the hand, a later one in the same hand replacing it; at ResultSecond one draw goes to every player
-// who sent MD.
+// An untimed room answers MD at once. A timer room ("...Timer") plays on a round clock (RoundClock.cs: 50 seconds and
+// 10 more): GET_TIME is answered TIME {game_name, timer (the second)}; MD (the client sends it when betting closes, at
+// second 45) stakes the hand; at second 50 one draw goes to every player who sent MD.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -19,21 +17,15 @@ namespace GameServer
 {
     public class TripleWheel : SfsGame
     {
-        // The clock; tests may start a room's clock near the end of betting. Rng draws the digits; tests may replace it.
-        public static int Seconds = 60, ResultSecond = 50, FirstSecond = 0;
+        // Rng draws the digits; tests may replace it.
         public static Random Rng = new Random();
-
-        sealed class Table
-        {
-            public Server Server;
-            public string Room;
-            public DateTime Zero;
-            public Timer Timer;
-            public readonly Dictionary<Client, (int table, int pos, double amount)[]> Hand = new Dictionary<Client, (int, int, double)[]>();
-        }
-
-        readonly Dictionary<(Server, string), Table> tables = new Dictionary<(Server, string), Table>();
+        readonly RoundClock clock;
         int hands;
+
+        public TripleWheel()
+        {
+            clock = new RoundClock(50, 10, Play);
+        }
 
         public override string[] Rooms => new[] { "TripleWheel", "TripleWheelTimer" };
         protected virtual int Wheels => 3;
@@ -44,53 +36,26 @@ namespace GameServer
 
         public override void Handle(Client c, string cmd, SFSObject p)
         {
-            lock (tables)
+            string room = c.Room ?? "";
+            if (cmd == "MD" && !room.EndsWith("Timer"))
+                Settle(c, RoundClock.Charge(c, Bets(p)), Draw());
+            else if (cmd == "MD")
+                clock.Stake(c, Bets(p));
+            else if (cmd == "GET_TIME" && room.EndsWith("Timer"))
             {
-                string room = c.Room ?? "";
-                if (!room.EndsWith("Timer"))
-                {
-                    if (cmd == "MD") Settle(c, Stake(c, p), Draw());
-                    else Console.WriteLine("no handler for " + cmd);
-                    return;
-                }
-                if (!tables.TryGetValue((c.Server, room), out Table t))
-                {
-                    tables[(c.Server, room)] = t = new Table { Server = c.Server, Room = room, Zero = DateTime.UtcNow.AddSeconds(-FirstSecond) };
-                    int due = ((ResultSecond - FirstSecond) % Seconds + Seconds) % Seconds;
-                    t.Timer = new Timer(_ => Spin(t), null, (due == 0 ? Seconds : due) * 1000, Seconds * 1000);
-                }
-                switch (cmd)
-                {
-                    case "GET_TIME":
-                        SFSObject o = new SFSObject();
-                        o.PutUtfString("game_name", room);
-                        o.PutInt("timer", (int)(DateTime.UtcNow - t.Zero).TotalSeconds % Seconds);
-                        SfsLayer.SendExt(c, "TIME", o);
-                        break;
-                    case "MD":
-                        if (t.Hand.TryGetValue(c, out var old)) c.Server.Users.AddBalance(c.UserName, old.Sum(b => b.amount));
-                        t.Hand[c] = Stake(c, p);
-                        break;
-                    default: Console.WriteLine("no handler for " + cmd); break;
-                }
+                SFSObject o = new SFSObject();
+                o.PutUtfString("game_name", room);
+                o.PutInt("timer", clock.Second(c));
+                SfsLayer.SendExt(c, "TIME", o);
             }
+            else Console.WriteLine("no handler for " + cmd);
         }
 
-        // The hand's draw, to everyone who sent bets for it; a table nobody sits at any more closes.
-        void Spin(Table t)
+        // The hand's draw, to everyone who sent bets for it.
+        void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)
         {
-            lock (tables)
-            {
-                if (!t.Server.Clients.Any(c => c.Room == t.Room))
-                {
-                    t.Timer.Dispose();
-                    tables.Remove((t.Server, t.Room));
-                    return;
-                }
-                int[] d = Draw();
-                foreach (var (c, bets) in t.Hand) Settle(c, bets, d);
-                t.Hand.Clear();
-            }
+            int[] d = Draw();
+            foreach (var (c, bets) in hand) Settle(c, bets, d);
         }
 
         int[] Draw()
@@ -98,21 +63,18 @@ namespace GameServer
             lock (Rng) return Enumerable.Range(0, Wheels).Select(_ => Rng.Next(10)).ToArray();
         }
 
-        // Takes an MD's stakes from the balance. betpos is read for its digits.
-        static (int table, int pos, double amount)[] Stake(Client c, SFSObject p)
+        // An MD's bets as (tabletype, position, stake). betpos is read for its digits.
+        static (int type, int pos, double amount)[] Bets(SFSObject p)
         {
             SFSArray mdos = p.GetSFSArray("MDOS") ?? new SFSArray();
-            var bets = Enumerable.Range(0, mdos.Size()).Select(i => mdos.GetSFSObject(i))
+            return Enumerable.Range(0, mdos.Size()).Select(i => mdos.GetSFSObject(i))
                 .Select(b => (b.GetInt("tabletype"), int.Parse(new string(b.GetUtfString("betpos").Where(char.IsDigit).ToArray())), b.GetDouble("betamount")))
                 .ToArray();
-            if (bets.Sum(b => b.Item3) > c.Server.Users.GetBalance(c.UserName)) bets = new (int, int, double)[0];
-            c.Server.Users.AddBalance(c.UserName, -bets.Sum(b => b.Item3));
-            return bets;
         }
 
-        void Settle(Client c, (int table, int pos, double amount)[] bets, int[] d)
+        void Settle(Client c, (int type, int pos, double amount)[] bets, int[] d)
         {
-            double win = bets.Sum(b => b.amount * Multiplier(b.table, b.pos, d));
+            double win = bets.Sum(b => b.amount * Multiplier(b.type, b.pos, d));
             SFSObject o = new SFSObject();
             o.PutUtfString("wheelresult", string.Concat(d));
             o.PutUtfString("winamount", win.ToString(CultureInfo.InvariantCulture));
