@@ -77,36 +77,12 @@ namespace GameServer
             }
         }
 
-        static bool Red(int n) => n <= 10 || (n >= 19 && n <= 28) ? n % 2 == 1 : n % 2 == 0;
-
-        // The numbers a bet covers, by the bet types and positions of the board's spots (NERGameLogicTimer.getnos).
-        static int[] Numbers(int type, int pos)
+        // The numbers a bet covers, by the bet types and positions of the board's spots (NERGameLogicTimer.getnos): those of
+        // the American table but for the bets on zero (type 5).
+        static int[] Numbers(int type, int pos) => type != 5 ? SpAmRoulette.Numbers(type, pos) : pos switch
         {
-            switch (type)
-            {
-                case 0: // 1 red, 2 black, 3 even, 4 odd, 5 1-18, 6 19-36
-                    return Enumerable.Range(1, 36).Where(n => pos == 1 ? Red(n) : pos == 2 ? !Red(n) : pos == 3 ? n % 2 == 0
-                        : pos == 4 ? n % 2 == 1 : pos == 5 ? n <= 18 : pos == 6 && n > 18).ToArray();
-                case 1: return new[] { pos };
-                case 2: // split: 1-11, 12-22 and 23-33 join rows, from 34 on neighbours in a row
-                    int a = (pos - 1) / 11 == 0 ? 3 * pos - 2 : (pos - 1) / 11 == 1 ? 3 * (pos - 11) - 1 : (pos - 1) / 11 == 2 ? 3 * (pos - 22)
-                        : 3 * ((pos - 34) % 12) + 1 + (pos - 34) / 12;
-                    return (pos - 1) / 11 < 3 ? new[] { a, a + 3 } : new[] { a, a + 1 };
-                case 3: return new[] { 3 * pos - 2, 3 * pos - 1, 3 * pos };
-                case 4:
-                    int r = pos < 12 ? 3 * pos - 2 : 3 * ((pos + 1) % 12) - 1;
-                    return new[] { r, r + 1, r + 3, r + 4 };
-                case 5:
-                    return pos switch
-                    {
-                        1 => new[] { 0, 37 }, 2 => new[] { 0, 1 }, 3 => new[] { 0, 2 }, 5 => new[] { 3, 0 },
-                        6 => new[] { 0, 1, 2 }, 8 => new[] { 2, 0, 3 }, 9 => new[] { 0, 1, 2, 3 }, _ => new int[0]
-                    };
-                case 6: return Enumerable.Range(3 * pos - 2, 6).ToArray();
-                case 7: return Enumerable.Range(12 * (pos - 1) + 1, 12).ToArray();
-                case 8: return Enumerable.Range(0, 12).Select(i => 3 * i + pos).ToArray();
-                default: return new int[0];
-            }
-        }
+            1 => new[] { 0, 37 }, 2 => new[] { 0, 1 }, 3 => new[] { 0, 2 }, 5 => new[] { 3, 0 },
+            6 => new[] { 0, 1, 2 }, 8 => new[] { 2, 0, 3 }, 9 => new[] { 0, 1, 2, 3 }, _ => new int[0]
+        };
     }
 }

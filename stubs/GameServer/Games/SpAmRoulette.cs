@@ -118,7 +118,7 @@ namespace GameServer
         static bool Red(int n) => n <= 10 || (n >= 19 && n <= 28) ? n % 2 == 1 : n % 2 == 0;
 
         // The numbers a bet covers, by the bet types and positions of the board's spots (SpAmGameLogicTimer2.getnos).
-        static int[] Numbers(int type, int pos)
+        internal static int[] Numbers(int type, int pos)
         {
             switch (type)
             {
