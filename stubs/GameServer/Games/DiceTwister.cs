@@ -56,8 +56,15 @@ namespace GameServer
         public override void Handle(Client c, string cmd, SFSObject p)
         {
             if (cmd != "MD") { Console.WriteLine("DiceTwister: no handler for " + cmd); return; }
+            Move(c, p, Clock, bets => Settle(c, bets, Roll()));
+        }
+
+        // An MD at a dice table: in a timer room the bets wait for the clock; else they play at once, or are refused with
+        // MR "Insufficient Balance" when the balance can't cover them.
+        internal static void Move(Client c, SFSObject p, RoundClock clock, Func<(int type, int pos, double amount)[], SFSObject> play)
+        {
             var bets = Bets(p);
-            if (c.Room == "DiceTwisterTimer") { Clock.Stake(c, bets); return; }
+            if ((c.Room ?? "").EndsWith("Timer")) { clock.Stake(c, bets); return; }
             Users users = c.Server.Users;
             if (bets.Sum(b => b.amount) > users.GetBalance(c.UserName))
             {
@@ -67,7 +74,7 @@ namespace GameServer
                 return;
             }
             users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
-            SfsLayer.SendExt(c, "MR", Settle(c, bets, Roll()));
+            SfsLayer.SendExt(c, "MR", play(bets));
         }
 
         static void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)

@@ -63,18 +63,7 @@ namespace GameServer
         public override void Handle(Client c, string cmd, SFSObject p)
         {
             if (cmd != "MD") { Console.WriteLine("SicBo: no handler for " + cmd); return; }
-            var bets = DiceTwister.Bets(p);
-            if (c.Room == "SicBoTimer") { Clock.Stake(c, bets); return; }
-            Users users = c.Server.Users;
-            if (bets.Sum(b => b.amount) > users.GetBalance(c.UserName))
-            {
-                SFSObject o = new SFSObject();
-                o.PutUtfString("comment", "Insufficient Balance");
-                SfsLayer.SendExt(c, "MR", o);
-                return;
-            }
-            users.AddBalance(c.UserName, -bets.Sum(b => b.amount));
-            SfsLayer.SendExt(c, "MR", Settle(c, bets, Roll()));
+            DiceTwister.Move(c, p, Clock, bets => Settle(c, bets, Roll()));
         }
 
         static void Play((Client c, (int type, int pos, double amount)[] bets)[] hand)
