@@ -619,7 +619,7 @@ public class BetRegionGameLogic : MonoBehaviour
 
     public void LevelSelect()
     {
-
+        LeaveRoom();
     }
 
     public void OpenButtonTabsInMenu()

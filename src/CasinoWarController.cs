@@ -614,13 +614,15 @@ public class CasinoWarController : CasinoWarElement
         return retBool;
     }
     /// <summary>
-    /// Stops handling server replies; call this before leaving the table.
+    /// Stops handling server replies, asks for the chips and leaves the table (Update loads the lobby).
     /// </summary>
     public void Close()
     {
         
             AudioManager.instance.PlaySound(buttonClickClip);
             sfsServer.RemoveEventListener(Sfs2X.Core.SFSEvent.EXTENSION_RESPONSE, GameMoveResponse);
+            sfsServer.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new SFSObject()));
+            isleavetableClick = true;
             app.playerModel.totalBet = 0;
             onClearPressed?.Invoke();
 

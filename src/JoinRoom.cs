@@ -30,11 +30,11 @@ public class JoinRoom : MonoBehaviour
         {
             Debug.Log("<color=red>Error:</color> No item located at itemIndex ");
             Debug.LogError("Join Room request: " + roomName + " test room:" + testRoomName);
-            // Joins only when testRoomName is non-empty. It loads the roomName scene, then sends
-            // game info for testRoomName.
+            // Loads the roomName scene (a SmartFox game joins its room as the scene loads), then
+            // sends game info for testRoomName when it is non-empty.
+            UnityEngine.SceneManagement.SceneManager.LoadScene(roomName);
             if (testRoomName!="")
             {
-                UnityEngine.SceneManagement.SceneManager.LoadScene(roomName);
                 SocketHandler.Inst.SendData(SocketEventManager.Inst.SEND_GAME_INFO(testRoomName));
             }
         }

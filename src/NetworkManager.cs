@@ -14,6 +14,7 @@ using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using Sfs2X;
 using Sfs2X.Core;
+using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 
@@ -739,6 +740,8 @@ public class NetworkManager : MonoBehaviour
         sfs.AddEventListener(SFSEvent.CONNECTION, e => connection.Send(new LoginRequest(user, pass, "Casino")));
         sfs.AddEventListener(SFSEvent.LOGIN, e => Instance.JoinGameRoom(SceneManager.GetActiveScene().name));
         sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, e => Instance.OnExtensionResponse(e));
+        // Leaving the table's room (its leave button) goes back to the lobby; leaving a room to join the next does not.
+        sfs.AddEventListener(SFSEvent.USER_EXIT_ROOM, e => { if (((Room)e.Params["room"]).Name == Instance.currentRoomName) SceneManager.LoadScene("MainMenu"); });
         sfs.Connect(SocketHandler.Inst.serverHost, SocketHandler.Inst.serverPort);
     }
 

@@ -979,7 +979,7 @@ public class SingleChanceLogic : SingleChanceGameManager
 
                 break;
 
-            case "SINGLE_CHANCE_THREE_GAME_INFO":
+            case "SINGLE_CHANCE_TWO_GAME_INFO":
                 
                 NetworkManager.Instance.dRealChips = double.Parse(datafield.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
                 break;

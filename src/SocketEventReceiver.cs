@@ -209,6 +209,10 @@ public class SocketEventReceiver : MonoBehaviour
                 GS.Inst._userData.TotalChips = double.Parse(data1.GetField("chips").ToString().Trim(Casino_Config.Inst.trim_char_arry));
                 NetworkManager.Instance.dRealChips = double.Parse(data1.GetField("chips").ToString().Trim(Casino_Config.Inst.trim_char_arry));
             }
+            else if (SceneManager.GetActiveScene().name == "AndarBaharTimer")
+            {
+                NetworkManager.Instance.dRealChips = double.Parse(data1.GetField("chips").ToString().Trim(Casino_Config.Inst.trim_char_arry));
+            }
         }
     }
     internal void AfterBackGround()

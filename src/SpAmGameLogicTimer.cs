@@ -668,6 +668,7 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
 	/// </summary>
 	public void LevelSelect() {
 		sfxServer.Send(new LeaveRoomRequest());
+		sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
 		sfxServer.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, new EventListenerDelegate(OnGameMoveResponse));
 		Application.LoadLevel("MainMenu");
 	}

@@ -2107,6 +2107,7 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 public void LevelSelect()
 	{
 		sfxServer.Send(new LeaveRoomRequest());
+		sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
 		reset();
 		Application.LoadLevel("MainMenu");
 }

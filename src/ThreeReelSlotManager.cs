@@ -480,6 +480,8 @@ public class ThreeReelSlotManager : MonoBehaviour
 
     public void CloseGame()
     {
+        sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
+        isleavetableClick = true;
     }
 
     /// <summary>

@@ -31,11 +31,13 @@ namespace GameServer
                         c.Send(new JsonObject { ["sfs"] = "join", ["room"] = room, ["error"] = "Not logged in" }.ToJsonString());
                         break;
                     }
+                    if (c.Room != null && c.Room != room) Left(c);
                     c.Room = room;
                     c.Send(new JsonObject { ["sfs"] = "join", ["room"] = room }.ToJsonString());
                     Array.Find(Games, g => Array.IndexOf(g.Rooms, room) >= 0)?.Joined(c);
                     break;
                 case "leave":
+                    if (c.Room != null) Left(c);
                     c.Room = null;
                     break;
                 case "ext":
@@ -45,7 +47,7 @@ namespace GameServer
                     if (cmd == "getchips" || cmd == "refreshChips")
                     {
                         SFSObject chips = new SFSObject();
-                        chips.PutDouble("refreshAmount", c.Server.Users.GetBalance(c.UserName));
+                        chips.PutDouble("refreshAmount", c.Server.Users.TakeTopUps(c.UserName));
                         chips.PutDouble("realchips", c.Server.Users.GetBalance(c.UserName));
                         SendExt(c, "refreshChips", chips);
                         break;
@@ -58,6 +60,9 @@ namespace GameServer
                     break;
             }
         }
+
+        // Tells the player it left its room.
+        static void Left(Client c) => c.Send(new JsonObject { ["sfs"] = "leave", ["room"] = c.Room }.ToJsonString());
 
         // Sends an extension response: the client raises EXTENSION_RESPONSE with "cmd" and "params".
         public static void SendExt(Client c, string cmd, SFSObject p)

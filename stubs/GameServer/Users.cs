@@ -7,7 +7,7 @@ namespace GameServer
 {
     public sealed class Users
     {
-        sealed class Entry { public string Password; public double Chips; }
+        sealed class Entry { public string Password; public double Chips, TopUps; }
         readonly Dictionary<string, Entry> users = new Dictionary<string, Entry>();
 
         public static Users Load(string path)
@@ -47,6 +47,18 @@ namespace GameServer
         public double AddBalance(string name, double delta)
         {
             lock (users) return users[name].Chips += delta;
+        }
+
+        // Chips added from outside the games (a cashier's top-up): the player's table takes them in with its next refreshChips.
+        public void TopUp(string name, double amount)
+        {
+            lock (users) { users[name].Chips += amount; users[name].TopUps += amount; }
+        }
+
+        // The top-ups since the last call.
+        public double TakeTopUps(string name)
+        {
+            lock (users) { double t = users[name].TopUps; users[name].TopUps = 0; return t; }
         }
     }
 }

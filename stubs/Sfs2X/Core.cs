@@ -25,6 +25,7 @@ namespace Sfs2X.Core
         public const string LOGIN_ERROR = "loginError";             // Params: "errorMessage"
         public const string ROOM_JOIN = "roomJoin";                 // Params: "room" (Room)
         public const string ROOM_JOIN_ERROR = "roomJoinError";      // Params: "errorMessage"
+        public const string USER_EXIT_ROOM = "userExitRoom";        // Params: "room" (Room), the room the player left
         public const string EXTENSION_RESPONSE = "extensionResponse"; // Params: "cmd" (string), "params" (SFSObject)
 
         public SFSEvent(string type, IDictionary<string, object> args) : base(type, args) { }

@@ -96,6 +96,9 @@ namespace Sfs2X
                     LastJoinedRoom = new Room((string)msg["room"]);
                     Raise(SFSEvent.ROOM_JOIN, "room", LastJoinedRoom);
                     break;
+                case "leave":
+                    Raise(SFSEvent.USER_EXIT_ROOM, "room", new Room((string)msg["room"]));
+                    break;
                 case "ext":
                     SFSObject p = msg["params"] is JsonObject o ? SFSObject.FromNode(o) : new SFSObject();
                     Raise(SFSEvent.EXTENSION_RESPONSE, "cmd", (string)msg["cmd"], "params", p);

@@ -9,6 +9,7 @@
 //   server -> client
 //     {"sfs":"login","ok":true}  or  {"sfs":"login","ok":false,"error":E}
 //     {"sfs":"join","room":R}    or  {"sfs":"join","room":R,"error":E}
+//     {"sfs":"leave","room":R}   the player left room R (asked, or on joining another room)
 //     {"sfs":"ext","cmd":C,"params":<typed SFSObject>}
 //   Messages with "en" instead of "sfs" belong to the program's own socket layer (stubs/GameServer/SocketLayer.cs).
 //

@@ -15,7 +15,7 @@ public class AndarBaharTests
     {
         GameServer.AndarBahar.BetSeconds = 8;
         H.Login(user, pass);
-        H.Do("scene AndarBaharTimer");
+        H.Open("AndarBaharTimer");
         H.Until(() => H.Scene == "AndarBaharTimer" && GameObject.Find("Countdown") != null && H.Text("Countdown") != "");
         H.Frames(2);
     }
@@ -56,8 +56,7 @@ public class AndarBaharTests
         Assert.Equal(before.Split("  ").SkipLast(1), results.Skip(1));
 
         H.Until(() => GameObject.Find("Exit").GetComponent<Button>().interactable);
-        H.Do("click Exit");
-        H.Until(() => H.Scene == "MainMenu");
+        H.Leave("click Exit");
         Assert.Empty(EngineLoop.Errors);
     }
 

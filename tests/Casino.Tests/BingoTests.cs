@@ -25,7 +25,7 @@ public class BingoTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene Bingo");
+        H.Open("Bingo");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "Bingo");
         double start = H.Server.Users.GetBalance("player1");
         H.Until(() => H.Text("balanceLabel") == string.Format("{0:0.00}", start));
@@ -109,6 +109,14 @@ public class BingoTests : IDisposable
         Assert.Equal("3", H.Text("betLableOne"));
         Assert.Equal(string.Format("{0:0.00}", start - 6), H.Text("balanceLabel"));
         Assert.Equal(start - 6, H.Server.Users.GetBalance("player1"));
+
+        // Chips added from outside come with the next refreshChips, and Refresh adds them to the table's balance.
+        H.Server.Users.TopUp("player1", 100);
+        NetworkManager.sfs.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new Sfs2X.Entities.Data.SFSObject()));
+        H.Until(() => NetworkManager.Instance.DRealChips == start + 94);
+        H.Do("click Refresh");
+        Assert.Equal(string.Format("{0:0.00}", start + 94), H.Text("balanceLabel"));
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

@@ -25,7 +25,7 @@ public class CardRouletteTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         H.Frames(2);
         return H.Server.Users.GetBalance("player1");
@@ -67,6 +67,7 @@ public class CardRouletteTests : IDisposable
         H.Until(() => GameObject.Find("Rebet") != null, 10);
         H.Do("click Rebet");
         Assert.Equal(Chips(start + 180), H.Text("balanceLabel"));
+        H.Leave("call GameLogic LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -117,6 +118,7 @@ public class CardRouletteTests : IDisposable
         Assert.Equal("3", H.Text("ResultText0"));
         Assert.Equal(new[] { "", "Spade J" }, H.Text("LblWinningHand").Split('\n'));
         Assert.Equal(new[] { "", "30" }, H.Text("m_lPlayLabel").Split('\n'));
+        H.Leave("call GameLogic LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 }

@@ -34,7 +34,7 @@ public class CasinoWarTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene CasinoWar");
+        H.Open("CasinoWar");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "CasinoWar");
         H.Until(() => UnityEngine.Object.FindObjectOfType<CasinoWarPlayerModel>().MaxBetInt > 0);
         return H.Server.Users.GetBalance("player1");
@@ -78,6 +78,7 @@ public class CasinoWarTests : IDisposable
         Assert.Equal("0", T("winLabel"));
         Assert.Equal((start + 180).ToString("0.00"), T("balanceLabel"));
         Assert.Equal(start + 180, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Close");
         Assert.Empty(EngineLoop.Errors);
     }
 

@@ -32,7 +32,7 @@ public class DiceColorTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene DiceColor");
+        H.Open("DiceColor");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "DiceColor");
         double start = H.Server.Users.GetBalance("player1");
         H.Until(() => H.Text("balanceLabel") == " " + start);
@@ -61,6 +61,7 @@ public class DiceColorTests : IDisposable
         Assert.False(Lit("face4"));
         Assert.Equal(string.Format("{0:00.00}", start - 10), H.Text("balanceLabel"));
         Assert.Equal(start - 10, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

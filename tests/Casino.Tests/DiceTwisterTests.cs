@@ -28,7 +28,7 @@ public class DiceTwisterTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         H.Until(() => H.Text("Lbl_MaxBet") == "Max Play: 1000");
         return H.Server.Users.GetBalance("player1");
@@ -57,6 +57,7 @@ public class DiceTwisterTests : IDisposable
         Assert.Equal(Color.white, Spot("Straight/1"));
         Assert.Equal((start + 35).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 35, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -100,6 +101,7 @@ public class DiceTwisterTests : IDisposable
         Assert.Equal(Color.green, Spot("HiMidLow/0"));
         Assert.Equal((start + 35).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 35, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }
 

@@ -31,7 +31,7 @@ public class DoubleChanceTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         return H.Server.Users.GetBalance("player1");
     }

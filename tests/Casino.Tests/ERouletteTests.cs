@@ -71,8 +71,7 @@ public class ERouletteTests
         Assert.Equal(balance, H.Server.Users.GetBalance("player1"));
         Assert.Equal(balance.ToString("00.00"), H.Text("balanceLabel"));
 
-        H.Do("click Close");
-        H.Until(() => H.Scene == "MainMenu");
+        H.Leave("click Close");
         Assert.Empty(EngineLoop.Errors);
     }
 

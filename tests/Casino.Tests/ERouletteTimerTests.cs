@@ -61,8 +61,7 @@ public class ERouletteTimerTests
             H.Do("click Replay");
             Assert.Equal(Balance(4920 + win), H.Text("balanceLabel"));
             Assert.Equal("40", H.Text("totalBetLabel"));
-            H.Do("click Leave");
-            H.Until(() => H.Scene == "MainMenu");
+            H.Leave("click Leave");
             Assert.Equal(4960 + win, H.Server.Users.GetBalance("player1"));
             Assert.Empty(EngineLoop.Errors);
         }

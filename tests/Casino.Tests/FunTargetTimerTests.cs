@@ -22,7 +22,7 @@ public class FunTargetTimerTests
         GameServer.FunTargetTimer.Rng = new Draws(3, 1);
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene FunTargetTimer");
+        H.Open("FunTargetTimer");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "FunTargetTimer" && H.Text("m_timerLabel") != "");
         H.Do("click Chip10");
         H.Do("click Board/3");
@@ -43,6 +43,9 @@ public class FunTargetTimerTests
         H.Do("click TakeWin");
         H.Until(() => H.Text("balanceLabel") == "5160.00");
         Assert.Equal(5160, ServerBalance);
+        // The Leave button, which the red zone greyed out, turns back on as the wheel stops after it (here the wheel
+        // stops within the red zone): leave as the button does.
+        H.Leave("call GameController LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 }

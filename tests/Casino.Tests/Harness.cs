@@ -1,6 +1,7 @@
 // Runs the program as Host does, with frames stepped by the test, against the stand-in server on a free loopback port.
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -52,6 +53,34 @@ public static class H
         Do("key Return");
         Until(() => Scene == "MainMenu");
         Frames(2);
+    }
+
+    // Opens a game from the lobby as the player would: its category, then its tile; a game the lobby shows no tile for
+    // is loaded as the engine would load it.
+    public static void Open(string scene)
+    {
+        JoinRoom tile = null;
+        foreach (string cat in new[] { "ROULETTE", "DRAW", "OTHERS" })
+        {
+            Do("click " + cat);
+            Frames(1);
+            tile = UnityEngine.Object.FindObjectsOfType<JoinRoom>().FirstOrDefault(t => t.roomName == scene && !t.isRuleIcon);
+            if (tile != null) break;
+        }
+        if (tile != null) HostCommands.Click(tile.gameObject);
+        else Do("scene " + scene);
+        Until(() => Scene == scene);
+    }
+
+    // Leaves the table with the given command, a click once the button takes one: the lobby opens and shows the
+    // balance the server holds.
+    public static void Leave(string command)
+    {
+        string[] w = command.Split(' ');
+        if (w[0] == "click") Until(() => GameObject.Find(w[1]).GetComponent<UnityEngine.UI.Button>()?.interactable != false, 30);
+        Do(command);
+        Until(() => Scene == "MainMenu" && GameObject.Find("realChips") != null);
+        Until(() => Text("realChips") == Server.Users.GetBalance(NetworkManager.Instance.userID).ToString());
     }
 
     public static string Text(string name) => UnityEngine.GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;

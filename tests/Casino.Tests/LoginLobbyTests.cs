@@ -54,7 +54,7 @@ public class LoginLobbyTests
     }
 
     [Fact]
-    public void LobbyBuildsCategoriesAndTilesAndJoinsNamedRooms()
+    public void LobbyBuildsCategoriesAndTilesThatOpenTheirGames()
     {
         H.Login();
         var cats = GameObject.Find("Categories").transform;
@@ -67,12 +67,9 @@ public class LoginLobbyTests
         tiles = Object.FindObjectsOfType<JoinRoom>();
         Assert.Contains(tiles, t => t.roomName == "FunTarget");
         Assert.DoesNotContain(tiles, t => t.roomName == "FunRoulette");
-        // an empty room name opens nothing
-        HostCommands.Click(tiles.First(t => t.roomName == "SingleChance").gameObject);
-        H.Frames(2);
-        Assert.Equal("MainMenu", H.Scene);
-        HostCommands.Click(tiles.First(t => t.roomName == "FunTarget").gameObject);
-        H.Until(() => H.Scene == "FunTarget");
+        // a tile without a room name opens its game too: a SmartFox game joins its room
+        HostCommands.Click(tiles.First(t => t.roomName == "LuckyCricket").gameObject);
+        H.Until(() => H.Scene == "LuckyCricket" && NetworkManager.sfs.LastJoinedRoom?.Name == "LuckyCricket");
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class LuckyCricketTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         return H.Server.Users.GetBalance("player1");
     }
@@ -61,6 +61,7 @@ public class LuckyCricketTests : IDisposable
         // The round ends with the win announced and Rebet offered.
         H.Until(() => GameObject.Find("AlertLabel") != null && H.Text("AlertLabel") == "You Won 300", 5);
         Assert.True(GameObject.Find("Rebet") != null);
+        H.Leave("call GameLogic LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -90,6 +91,7 @@ public class LuckyCricketTests : IDisposable
         Assert.Equal((start + 280).ToString("0.00"), H.Text("balanceLabel"));
         Assert.EndsWith("\nLabuschagne (3)", H.Text("LblWinningHand"));
         Assert.Equal("3", Tmp("multiplierText"));
+        H.Leave("call GameLogic LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 }

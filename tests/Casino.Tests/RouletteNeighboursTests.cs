@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using GameServer;
-using Sfs2X.Core;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +32,7 @@ public class RouletteNeighboursTests : IDisposable
         RoundClock.FirstSecond = second;
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         H.Frames(2);
         return H.Server.Users.GetBalance("player1");
@@ -79,6 +77,7 @@ public class RouletteNeighboursTests : IDisposable
         Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
         Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
         Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -113,10 +112,7 @@ public class RouletteNeighboursTests : IDisposable
         Assert.Equal(Chips(start + 340), H.Text("balanceLabel"));
         Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
 
-        var replies = new List<string>();
-        NetworkManager.sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, e => replies.Add((string)e.Params["cmd"]));
-        H.Do("click Leave");
-        H.Until(() => H.Scene == "MainMenu" && replies.Contains("refreshChips"));
+        H.Leave("click Leave");
         Assert.DoesNotContain(H.Server.Clients, c => c.Room == "RouletteNeighboursMiniTimer");
         Assert.Empty(EngineLoop.Errors);
     }

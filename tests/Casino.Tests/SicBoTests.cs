@@ -32,7 +32,7 @@ public class SicBoTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene SicBo");
+        H.Open("SicBo");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBo");
         H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
         double start = H.Server.Users.GetBalance("player1");
@@ -52,6 +52,7 @@ public class SicBoTests : IDisposable
         Assert.Equal(Color.white, Spot("Single/1"));
         Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -63,7 +64,7 @@ public class SicBoTests : IDisposable
         GameServer.RoundClock.FirstSecond = 48;
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene SicBoTimer");
+        H.Open("SicBoTimer");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBoTimer");
         H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
         H.Until(() => H.Text("lblTimeLeft") != "00");
@@ -80,6 +81,7 @@ public class SicBoTests : IDisposable
         Assert.Equal(Color.green, Spot("SmallBig/1"));
         Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
+        H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }
 }

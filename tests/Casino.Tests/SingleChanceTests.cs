@@ -19,7 +19,7 @@ public class SingleChanceTests
     {
         GameServer.SingleChance.Rng = new Draws(3, 1);
         H.Login();
-        H.Do("scene SingleChance");
+        H.Open("SingleChance");
         H.Until(() => H.Scene == "SingleChance" && GameObject.Find("balanceLabel") != null && H.Text("balanceLabel") != "");
         H.Do("click Chip10");
         H.Do("key Alpha2");
@@ -39,16 +39,8 @@ public class SingleChanceTests
         Assert.Equal(("180", "2X"), (H.Text("BonusWinScreenWinAmountLabel"), H.Text("BonusWinScreenBonusLabel")));
         Assert.Equal(("3", "2X"), (H.Text("History1Number"), H.Text("History1Bonus")));
         Assert.Empty(EngineLoop.Errors);
-    }
 
-    // Leave closes the game on the server (SINGLE_CHANCE_TWO_CLOSE_GAME) and its answer takes the player to the lobby.
-    [Fact]
-    public void LeaveGoesBackToTheLobby()
-    {
-        H.Login();
-        H.Do("scene SingleChance");
-        H.Until(() => H.Scene == "SingleChance" && GameObject.Find("balanceLabel") != null && H.Text("balanceLabel") != "");
-        H.Do("click Leave");
-        H.Until(() => H.Scene == "MainMenu");
+        // Leave closes the game on the server (SINGLE_CHANCE_TWO_CLOSE_GAME): the lobby shows the balance it answers with.
+        H.Leave("click Leave");
     }
 }

@@ -72,8 +72,9 @@ public class SingleChanceTimerTests
         Assert.Equal(("5280.00", "40"), (H.Text("balanceLabel"), H.Text("totalBetLabel")));
         H.Until(() => ServerBalance == 5280, 10);
 
-        H.Do("click Leave");
-        H.Until(() => H.Scene == "MainMenu");
+        // Once the round's result has come, Leave: the lobby shows the balance.
+        H.Until(() => NetworkManager.Instance.DRealChips == ServerBalance, 20);
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

@@ -7,7 +7,7 @@ public class SmartFoxTests
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene SpecialAmRouletteTimer");
+        H.Open("SpecialAmRouletteTimer");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SpecialAmRouletteTimer");
         Assert.Contains(H.Server.Clients, c => c.Room == "SpecialAmRouletteTimer" && c.UserName == "player1");
     }

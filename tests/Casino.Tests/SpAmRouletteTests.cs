@@ -30,7 +30,7 @@ public class SpAmRouletteTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene " + scene);
+        H.Open(scene);
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == scene);
         return H.Server.Users.GetBalance("player1");
     }
@@ -71,8 +71,7 @@ public class SpAmRouletteTests : IDisposable
 
         // Leaving is open again once the next round's betting is.
         H.Until(() => logic.leaveTable.interactable, 15);
-        H.Do("click LeaveTable");
-        H.Until(() => H.Scene == "MainMenu" && NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Leave("click LeaveTable");
     }
 
     [Fact]
@@ -107,5 +106,6 @@ public class SpAmRouletteTests : IDisposable
         H.Frames(5);
         Assert.Equal(" 17", H.Text("resultsLabel"));
         Assert.Contains("17", string.Concat(logic.pr));
+        H.Leave("click Leave");
     }
 }

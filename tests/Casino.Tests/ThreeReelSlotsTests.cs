@@ -23,7 +23,7 @@ public class ThreeReelSlotsTests
         GameServer.ThreeReelSlots.Rng = new Draws(31, 44, 13);
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene ThreeReelSlots");
+        H.Open("ThreeReelSlots");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "ThreeReelSlots" && Tmp("valPayout1") != "");
         Assert.Equal(("100", "80", "2"), (Tmp("valPayout1"), Tmp("valPayout2"), Tmp("valPayout10")));
 
@@ -40,6 +40,7 @@ public class ThreeReelSlotsTests
         Assert.NotNull(GameObject.Find("ShadowForCard2"));
         Assert.Null(GameObject.Find("ShadowForCard3"));
         Assert.Equal(1.25f, GameObject.Find("Reels/Reel1/Card1").transform.localScale.x, 2);
+        H.Leave("call SlotManager CloseGame");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -48,7 +49,7 @@ public class ThreeReelSlotsTests
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene ThreeReelSlots");
+        H.Open("ThreeReelSlots");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "ThreeReelSlots");
         H.Do("type inputChipAmount 6000");
         H.Do("click Plus");

@@ -25,7 +25,7 @@ public class WheelOfRichesTests : IDisposable
     {
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
-        H.Do("scene WheelOfRiches");
+        H.Open("WheelOfRiches");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "WheelOfRiches" && H.Text("balanceLabel") == "5000.00");
         H.Do("click Chip10");
         H.Do("click Board/5");
@@ -62,6 +62,7 @@ public class WheelOfRichesTests : IDisposable
         Assert.Equal("0", H.Text("lastWin"));
         Assert.Equal("5360.00", H.Text("balanceLabel"));
         Assert.Equal(5360, H.Server.Users.GetBalance("player1"));
+        H.Leave("call GameLogic LevelSelect");
         Assert.Empty(EngineLoop.Errors);
     }
 

@@ -1,7 +1,8 @@
 // Stand-in game server: the 0-9 wheel of scene "SingleChance" (events SINGLE_CHANCE_TWO_*), one spin per bet.
 // PLACE_BET {card_details: {number: stake}} takes the stakes and draws a number and a bonus (reward: 0 N, 1 2X, 2 3X);
 // a number bet wins 9 x stake x 1/2/3. The reply is START_SPIN {err: true, ticket_id, win_card, reward, win_amount,
-// total_wallet (the balance after the spin)}, or {err: false, msg} when refused. CLOSE_GAME is answered in kind.
+// total_wallet (the balance after the spin)}, or {err: false, msg} when refused. CLOSE_GAME is answered with GAME_INFO
+// {total_wallet}, the balance the player leaves with, then in kind.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,12 @@ namespace GameServer
         public override void Handle(Client c, string en, JsonObject data)
         {
             Users users = c.Server.Users;
-            if (en == "SINGLE_CHANCE_TWO_CLOSE_GAME") { SocketLayer.Reply(c, en, new JsonObject()); return; }
+            if (en == "SINGLE_CHANCE_TWO_CLOSE_GAME")
+            {
+                SocketLayer.Reply(c, "SINGLE_CHANCE_TWO_GAME_INFO", new JsonObject { ["total_wallet"] = users.GetBalance(c.UserName) });
+                SocketLayer.Reply(c, en, new JsonObject());
+                return;
+            }
             if (en != "SINGLE_CHANCE_TWO_PLACE_BET") { Console.WriteLine("no handler for " + en); return; }
             const string reply = "SINGLE_CHANCE_TWO_START_SPIN";
             var stakes = new Dictionary<int, double>();
