@@ -59,19 +59,9 @@ public class BJGameLogic : MonoBehaviour
     private bool bMsgDirty;
 
 
-    private void Awake()
+    protected virtual void Awake()
     {
         betsPlaced = new List<BlackjackBetRegion>();
-        // Mended: networkManager, DeckRegions (by deck position, dealer 15) and the player's balance were never
-        // set and Init never called, so the first chip or spot click threw.
-        networkManager = FindObjectOfType<NetworkManager>();
-        DeckRegions = new BJDeckRegion[16];
-    }
-
-    private void Start()
-    {
-        networkManager.Player.SetBalance(networkManager.DRealChips);
-        Init();
     }
 
     public void Init()
@@ -94,7 +84,7 @@ public class BJGameLogic : MonoBehaviour
 
     public virtual void OnDeckRegionCreated(BJDeckRegion deck)
     {
-        DeckRegions[deck.DeckInfo.deckPos] = deck;
+        
     }
 
     public virtual Texture GetCardTexture(string card)

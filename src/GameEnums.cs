@@ -4,7 +4,8 @@
 /// </summary>
 public class GameEnums
 {
-    public enum BJAction { NONE, DEAL, DOUBLEDOWN }
+    // Blackjack's actions; the server names a hand's valid actions by these values.
+    public enum BJAction { NONE, DEAL, DOUBLEDOWN, HIT, STAND, SPLIT, INSURANCE }
 
     public enum DeckStatus { IN_LOOP }
 

@@ -22,6 +22,7 @@ namespace Sfs2X.Entities.Data
         string GetUtfString(string key);
         int[] GetIntArray(string key);
         double[] GetDoubleArray(string key);
+        SFSArray GetSFSArray(string key);
         string[] GetKeys();
         int Size();
         string GetDump();
@@ -120,7 +121,7 @@ namespace Sfs2X.Entities.Data
         public void PutDouble(string key, double val) => data[key] = new SfsValue("d", val);
         public void PutBool(string key, bool val) => data[key] = new SfsValue("b", val);
         public void PutUtfString(string key, string val) => data[key] = new SfsValue("s", val);
-        // PutIntArray, PutDoubleArray, GetSFSObject(key) and GetSFSArray are for the stand-in server's side.
+        // PutIntArray, PutDoubleArray and GetSFSObject(key) are for the stand-in server's side.
         public void PutIntArray(string key, int[] val) => data[key] = new SfsValue("ia", val);
         public void PutDoubleArray(string key, double[] val) => data[key] = new SfsValue("da", val);
         public void PutSFSObject(string key, ISFSObject val) => data[key] = new SfsValue("o", val);

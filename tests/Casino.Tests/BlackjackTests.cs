@@ -1,21 +1,40 @@
+using System;
+using System.Linq;
+using GameServer;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// Blackjack (scene "Blackjack", BJGameLogic): its code offers the betting only (no deal and no server requests), played
-// from the scene after a login.
-public class BlackjackTests
+// Blackjack (scene "Blackjack", BJGameController over BJGameLogic), played from the scene after a login: chips on the
+// spots, then hands dealt from the cards the test puts on top of the server's shoe.
+public class BlackjackTests : IDisposable
 {
+    public void Dispose() => Blackjack.Shoe.Clear();
+
     static string T(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
+
+    // The faces of a deck's cards, in the order dealt.
+    static string Cards(int deck) => string.Join(" ", GameObject.Find("cards" + deck).GetComponentsInChildren<Image>().Select(i => i.sprite.name));
+
+    static string Result(int deck) => GameObject.Find("result" + deck)?.GetComponent<Image>().sprite.name;
+
+    static double Open(params string[] shoe)
+    {
+        Blackjack.Shoe.Clear();
+        Blackjack.Shoe.AddRange(shoe);
+        H.Login();
+        double start = H.Server.Users.GetBalance("player1");
+        H.Do("scene Blackjack");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "Blackjack");
+        H.Frames(2);
+        return start;
+    }
 
     [Fact]
     public void ChipsStackOnTheSelectedSpot_TopChipTakenBack_BalanceFollows_PanelsOpenAndClose()
     {
-        H.Login();
-        double start = H.Server.Users.GetBalance("player1");
-        H.Do("scene Blackjack");
-        H.Until(() => H.Scene == "Blackjack");
-        H.Frames(2);
+        double start = Open();
 
         H.Do("click Chip100");
         H.Do("click BetPos9");
@@ -46,15 +65,77 @@ public class BlackjackTests
     [Fact]
     public void AChipAboveTheBalanceIsRefused()
     {
-        H.Login();
-        double start = H.Server.Users.GetBalance("player1");
-        H.Do("scene Blackjack");
-        H.Until(() => H.Scene == "Blackjack");
-        H.Frames(2);
+        double start = Open();
         int n = (int)(start / 1000);
         for (int i = 0; i < n; i++) H.Do("click Chip1000");
         H.Do("click Chip1000");
         Assert.Equal("Not enough balance", H.Text("AlertText"));
         Assert.Equal(((n * 1000).ToString(), (start - n * 1000).ToString("0.00")), (H.Text("chipsTotal3"), H.Text("txtBalance")));
+    }
+
+    [Fact]
+    public void TwoSpotsDealt_OneHitsAndBusts_TheOtherStands_DealerDrawsTo17_WinAndBalanceAsTheServer_TableClears()
+    {
+        double start = Open("10S", "9H", "7C", "2D", "9S", "5D", "KC", "5H");
+        H.Do("click Chip100");
+        H.Do("click BetPos9");
+        H.Do("click Chip50");
+        H.Do("click Deal");
+        Assert.Null(GameObject.Find("Deal"));
+        H.Until(() => GameObject.Find("Hit") != null);
+        // Spot 3 plays first; the dealer's second card lies face down.
+        Assert.Equal(("10S 2D", "9H 9S", "7C emptyWLG"), (Cards(3), Cards(9), Cards(15)));
+        Assert.Equal(("12", "18"), (H.Text("cardsTotal3"), H.Text("cardsTotal9")));
+        Assert.NotNull(GameObject.Find("Stand"));
+        Assert.NotNull(GameObject.Find("Double"));
+        Assert.Null(GameObject.Find("Split"));
+        Assert.Null(GameObject.Find("Insurance"));
+        Assert.Equal(start - 150, H.Server.Users.GetBalance("player1"));
+
+        H.Do("click Hit");
+        H.Until(() => Result(3) == "BURST" && GameObject.Find("Stand") != null);
+        // The turn passes to spot 9, whose pair may split.
+        Assert.Equal("22", H.Text("cardsTotal3"));
+        Assert.NotNull(GameObject.Find("Split"));
+        H.Do("click Stand");
+        H.Until(() => T("winAmtLabel") != "");
+        Assert.Equal("7C 5D 5H", Cards(15));
+        Assert.Equal(("17", "WIN", "BURST"), (H.Text("cardsTotal15"), Result(9), Result(3)));
+        Assert.Equal("100", T("winAmtLabel"));
+        Assert.Equal(start - 50, H.Server.Users.GetBalance("player1"));
+        Assert.Equal((start - 50).ToString("0.00"), H.Text("txtBalance"));
+
+        H.Until(() => GameObject.Find("cards3").GetComponentsInChildren<Image>().Length == 0 && T("playAmtLabel") == "");
+        Assert.Null(GameObject.Find("cardsTotal9"));
+        H.Do("click Chip10");
+        Assert.NotNull(GameObject.Find("Deal"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void APairSplitsIntoTheNextDeck_ADoubleDownDrawsOneCard_EachHandIsPaidOnItsStake()
+    {
+        double start = Open("8S", "6C", "8H", "10D", "3S", "2C", "9D", "2D");
+        H.Do("click Chip100");
+        H.Do("click Deal");
+        H.Until(() => GameObject.Find("Split") != null);
+        H.Do("click Split");
+        H.Until(() => GameObject.Find("Hit") != null);
+        Assert.Equal(("8S 3S", "8H 2C"), (Cards(3), Cards(4)));
+        Assert.Equal(("11", "10", "100"), (H.Text("cardsTotal3"), H.Text("cardsTotal4"), H.Text("chipsTotal4")));
+        Assert.Equal((start - 200).ToString("0.00"), H.Text("txtBalance"));
+        Assert.Null(GameObject.Find("Split"));
+
+        H.Do("click Double");
+        H.Until(() => GameObject.Find("Hit") != null);
+        Assert.Equal(("8S 3S 9D", "20", "200"), (Cards(3), H.Text("cardsTotal3"), H.Text("chipsTotal3")));
+        Assert.Equal((start - 300).ToString("0.00"), H.Text("txtBalance"));
+        H.Do("click Stand");
+        H.Until(() => T("winAmtLabel") != "");
+        Assert.Equal(("18", "WIN", null), (H.Text("cardsTotal15"), Result(3), Result(4)));
+        Assert.Equal("400", T("winAmtLabel"));
+        Assert.Equal(start + 100, H.Server.Users.GetBalance("player1"));
+        Assert.Equal((start + 100).ToString("0.00"), H.Text("txtBalance"));
+        Assert.Empty(EngineLoop.Errors);
     }
 }
