@@ -104,6 +104,15 @@ public class BJGameController : BJGameLogic
         sfxServer.Send(new ExtensionRequest("MD", send, sfxServer.LastJoinedRoom));
     }
 
+    /// <summary>
+    /// Leaves the room and asks for the chips, as the other tables' leave does.
+    /// </summary>
+    public void LevelSelect()
+    {
+        sfxServer.Send(new LeaveRoomRequest());
+        sfxServer.Send(new ExtensionRequest("getchips", new SFSObject()));
+    }
+
     // The hand being played: the first deck in table order with actions left.
     BJDeckRegion CurrentDeck()
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Blackjack (scene "Blackjack", BJGameController over BJGameLogic), played from the scene after a login: chips on the
+// Blackjack (scene "Blackjack", BJGameController over BJGameLogic), played from its lobby tile: chips on the
 // spots, then hands dealt from the cards the test puts on top of the server's shoe.
 public class BlackjackTests : IDisposable
 {
@@ -25,7 +25,7 @@ public class BlackjackTests : IDisposable
         Blackjack.Shoe.AddRange(shoe);
         H.Login();
         double start = H.Server.Users.GetBalance("player1");
-        H.Do("scene Blackjack");
+        H.Open("Blackjack");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "Blackjack");
         H.Frames(2);
         return start;
@@ -109,6 +109,7 @@ public class BlackjackTests : IDisposable
         Assert.Null(GameObject.Find("cardsTotal9"));
         H.Do("click Chip10");
         Assert.NotNull(GameObject.Find("Deal"));
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
