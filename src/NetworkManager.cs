@@ -653,7 +653,7 @@ public class NetworkManager : MonoBehaviour
 
     public void sendChangePasswordRequest(string user, string oldpassword, string newpwd, string repeatPwd)
     {
-        SocketHandler.Inst.SendData(SocketEventManager.Inst.ResetPassword(newpwd));
+        SocketHandler.Inst.SendData(SocketEventManager.Inst.ResetPassword(oldpassword, newpwd));
     }
 
     public void RememberMe()

@@ -47,12 +47,13 @@ public class SocketEventManager : MonoBehaviour
         return main;
     }
 
-    internal JSONObject ResetPassword(string Password)
+    internal JSONObject ResetPassword(string OldPassword, string Password)
     {
         JSONObject main = new JSONObject();
         JSONObject data = new JSONObject();
 
         main.AddField("en", "ResetPassword");
+        data.AddField("Old_password", OldPassword);
         data.AddField("New_password", Password);
         main.AddField("data", data);
         return main;

@@ -52,6 +52,7 @@ namespace GameServer
                     return;
                 case "ResetPassword":
                     if (c.UserName == null) { Reply(c, en, new JsonObject { ["code"] = 501 }, true, "Not logged in"); return; }
+                    if (!c.Server.Users.Check(c.UserName, (string)data["Old_password"])) { Reply(c, en, new JsonObject { ["code"] = 42 }, true, "Invalid Old Password"); return; }
                     c.Server.Users.SetPassword(c.UserName, (string)data["New_password"]);
                     Reply(c, en, new JsonObject { ["code"] = 1 }, false, "Password updated");
                     return;

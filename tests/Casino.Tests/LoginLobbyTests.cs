@@ -99,6 +99,11 @@ public class LoginLobbyTests
         H.Do("click UpdatePassword");
         Assert.Equal("New Password and Confirm Password Need to be Same", H.Text("passupdatetext"));
         H.Do("type confirmnewpassword newsecret");
+        H.Do("type currentpassword wrong1");
+        H.Do("click UpdatePassword");
+        H.Until(() => H.Text("passupdatetext") == "Invalid Old Password");
+        Assert.True(H.Server.Users.Check("player1", "secret1"));
+        H.Do("type currentpassword secret1");
         H.Do("click UpdatePassword");
         H.Until(() => H.Text("passupdatetext").Contains("Successfully New Password Updated"));
         Assert.True(H.Server.Users.Check("player1", "newsecret"));
