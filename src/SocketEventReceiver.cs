@@ -221,6 +221,15 @@ public class SocketEventReceiver : MonoBehaviour
         }
     }
     /// <summary>
+    /// The end of the forced logout: the session ends as the lobby's Exit ends it, and the player
+    /// is left at the login screen.
+    /// </summary>
+    void MultiLogin()
+    {
+        NetworkManager.Instance.OnApplicationQuit();
+        SceneManager.LoadScene("Loading");
+    }
+    /// <summary>
     /// Asks the active scene's game for its current state after login, so the game screen
     /// resynchronises. Scenes not listed here send nothing.
     /// </summary>

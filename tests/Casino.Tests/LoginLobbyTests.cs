@@ -128,7 +128,9 @@ public class LoginLobbyTests
         Assert.Equal("player1", H.Text("playerName"));
         OpenTile("FunRoulette");
         GameServer.SocketLayer.Push(H.Server, "player1", "OSR", new JsonObject());
-        H.Until(() => H.Scene == "MainMenu");
+        H.Until(() => H.Scene == "Loading");
+        H.Frames(10);
+        Assert.Equal("Loading", H.Scene);
         Assert.Equal("", PlayerPrefs.GetString("username"));
     }
 
