@@ -424,7 +424,7 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 			GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<
 				NetworkManager
 			>();
-		// The round clock: nothing else starts the shared stopwatch, and "MR" sets it to second 50.
+		// The round clock until the room's GAME_TIME sets it to the server's second; "MR" sets it to second 50.
 		networkManager.ResetStopwatch();
 		// These flags arrive as strings, and a value that is not a number makes int.Parse throw
 		// here.

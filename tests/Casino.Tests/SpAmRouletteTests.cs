@@ -40,10 +40,11 @@ public class SpAmRouletteTests : IDisposable
     [Fact]
     public void FunRouletteTimer_BetsOnTwoSpots_BetOkSendsThem_ResultWinIsTaken_HistoryUpdates_Leaves()
     {
-        SpAmRoulette.FirstSecond = 45;
+        SpAmRoulette.FirstSecond = 36;
         double start = Open("FunRouletteTimer");
         var logic = UnityEngine.Object.FindObjectOfType<SpAmGameLogicTimer2>();
-        H.Until(() => logic.canAllowClick);
+        // The table's round is the server's: betting is late, 14 s before its result.
+        H.Until(() => H.Text("TimerLabel") == "Time Left: 14", 2);
         H.Do("click Chip10");
         H.Do("call Numbers/17 OnClick");
         H.Do("call Numbers/20 OnClick");
@@ -56,7 +57,7 @@ public class SpAmRouletteTests : IDisposable
         Assert.Equal("Bet are confirmed, cant change now !", H.Text("AlertMsg"));
         Assert.Equal("20", H.Text("totalBetLabel"));
 
-        H.Until(() => logic.isWheelRotating, 15);
+        H.Until(() => logic.isWheelRotating, 20);
         H.Do("trigger BaseWheel Ball");
         H.Until(() => H.Text("winLabel") == "360");
         Assert.Contains(">17<", H.Text("resultsLabel"));

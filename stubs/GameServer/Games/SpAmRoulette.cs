@@ -1,5 +1,6 @@
 // Stand-in game server: the American roulette tables of scenes "FunRouletteTimer" and "SpecialAmRouletteTimer" (numbers
 // 0-37, 37 standing for "00"). Each room has a round clock of Seconds, started at FirstSecond by the room's first request.
+// A player joining FunRouletteTimer (a request too) gets GAME_TIME {timer (the second of the round), gametime (ResultSecond), effectstime}.
 // GET_TIME answers TIME {game_name, timer}. MD {MDOS: [{bettype, betpos, betamount, maxbetlimit}]} stakes the hand (a later
 // MD in the same hand replaces it). At ResultSecond a number is drawn and each player who sent MD gets MR {result,
 // winamount, totalbet, realchips, handid} (utf; handid "0" without bets). SpecialAmRouletteTimer's win goes to the balance
@@ -37,6 +38,8 @@ namespace GameServer
 
         public override string[] Rooms => new[] { "FunRouletteTimer", "SpecialAmRouletteTimer" };
 
+        public override void Joined(Client c) { if (c.Room == "FunRouletteTimer") Handle(c, "GAME_TIME", null); }
+
         public override void Handle(Client c, string cmd, SFSObject p)
         {
             lock (tables)
@@ -56,6 +59,12 @@ namespace GameServer
                         o.PutUtfString("game_name", t.Room);
                         o.PutInt("timer", (int)(DateTime.UtcNow - t.Zero).TotalSeconds % Seconds);
                         SfsLayer.SendExt(c, "TIME", o);
+                        break;
+                    case "GAME_TIME":
+                        o.PutInt("timer", (int)(DateTime.UtcNow - t.Zero).TotalSeconds % Seconds);
+                        o.PutInt("gametime", ResultSecond);
+                        o.PutInt("effectstime", Seconds - ResultSecond);
+                        SfsLayer.SendExt(c, "GAME_TIME", o);
                         break;
                     case "MD":
                         if (t.Hand.TryGetValue(c, out var old)) users.AddBalance(c.UserName, old.Sum(b => b.amount));
