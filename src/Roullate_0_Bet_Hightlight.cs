@@ -122,9 +122,12 @@ public class Roullate_0_Bet_Hightlight : MonoBehaviour, IPointerEnterHandler, IP
             Roullate_0_Manager.Inst.TxtPlayChips.text = (int.Parse(Roullate_0_Manager.Inst.TxtPlayChips.text) + Roullate_0_Manager.Inst.Selected_Bet_Amount).ToString();
             Roullate_0_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_0_Manager.Inst.TxtTotalBalance.text) - Roullate_0_Manager.Inst.Selected_Bet_Amount).ToString();
         }
+        else
+        {
+            Roullate_0_Manager.Inst.TxtAdminText.text = "Insufficient Balance!";
+            return;
+        }
         Roullate_0_SoundManager.Inst.PlaySFX(8);
-        // This runs even when the balance check failed. The sprite then follows the unchanged
-        // stake, and an empty stake cannot be parsed.
         SetCoinSpritesFromBetAmount(float.Parse(Txt_MyBet.text));
 
 

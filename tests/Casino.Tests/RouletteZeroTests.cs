@@ -60,6 +60,11 @@ public class RouletteZeroTests
         H.Do("call Odd On_Click_Right_Mouse");
         H.Do("click BTN_REMOVE_BET");
         Assert.Equal(("", "40", "4960"), (Stake("Odd"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
+        // a chip over the balance on an empty box is refused with a message
+        H.Do("click Chip_500");
+        for (int i = 0; i < 9; i++) H.Do("call 17 ON_CLICK_LEFT_MOUSE_BUTTON");
+        H.Do("call Odd ON_CLICK_LEFT_MOUSE_BUTTON");
+        Assert.Equal(("4510", "", "460", "Insufficient Balance!"), (Stake("17"), Stake("Odd"), H.Text("TxtTotalBalance"), H.Text("TxtAdminText")));
         H.Do("click BTN_CLEAR");
         Assert.Equal(("", "", "0", "5000"), (Stake("17"), Stake("Even"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
         // the bet: sent, the stake taken, a ticket given
