@@ -854,13 +854,14 @@ public class FunTargetScript : MonoBehaviour
 			}
 			else
 			{
-				// A stake below minBet is dropped without refund here and the round becomes a demo
-				// spin. The chips taken in updateBetValues are not returned in this method.
+				// A stake below minBet is not sent and the round becomes a demo spin: its chips go back
+				// to the score and off the slots, so the next bet does not carry them.
 				if (minBetValue < minBet)
 				{
 					isDemoSpin = true;
+					GS.Inst._userData.TotalChips += totalBetValue;
 					totalBetValue = minBetValue = 0;
-					updateTexts(TEXTS.E_Bet);
+					updateTexts();
 					resetCharts();
 					resetArrayToZero();
 					workOnBetOk();

@@ -37,6 +37,14 @@ public class FunTargetTests
         H.Do("key Space");
         H.Until(() => Mesh("scoreText") == "5080.00");
         Assert.Equal(5080, H.Server.Users.GetBalance("player1"));
+        // the next round: a stake under the minimum (5) is not sent and comes back at the close
+        H.Do("click Coin_1");
+        H.Frames(2);
+        H.Do("key Alpha3");
+        H.Frames(3);
+        Assert.Equal("5079.00", Mesh("scoreText"));
+        H.Until(() => Mesh("MsgText") == "Bet Time Over.");
+        Assert.Equal("5080.00", Mesh("scoreText"));
         H.Do("key Escape");
         H.Until(() => H.Scene == "MainMenu");
         H.Frames(2);
