@@ -746,8 +746,8 @@ public class NetworkManager : MonoBehaviour
     }
 
     // The balance the games ask for ("getchips") as they leave, which the next table and the lobby show; and a timer
-    // room's clock, sent as the player joins it: the second of the round, its game time and effects time. The table
-    // reads them in its SetGameTime.
+    // room's clock, sent as the player joins it: the second of the round, its game time and effects time. A table with
+    // a SetGameTime reads them there; the others read this clock as they run.
     protected virtual void OnExtensionResponse(BaseEvent evt)
     {
         if ((string)evt.Params["cmd"] == "refreshChips")
@@ -759,7 +759,7 @@ public class NetworkManager : MonoBehaviour
         gametime = time.GetInt("gametime");
         effectstime = time.GetInt("effectstime");
         ResetStopwatch();
-        GameObject.FindGameObjectWithTag("GameController").SendMessage("SetGameTime");
+        GameObject.FindGameObjectWithTag("GameController").SendMessage("SetGameTime", null, SendMessageOptions.DontRequireReceiver);
     }
 
     public void openTeenPatiGame()
