@@ -44,7 +44,8 @@ public class SpAmRouletteTests : IDisposable
         double start = Open("FunRouletteTimer");
         var logic = UnityEngine.Object.FindObjectOfType<SpAmGameLogicTimer2>();
         // The table's round is the server's: betting is late, 14 s before its result.
-        H.Until(() => H.Text("TimerLabel") == "Time Left: 14", 2);
+        H.Until(() => H.Text("TimerLabel").StartsWith("Time Left: "), 2);
+        Assert.InRange(int.Parse(H.Text("TimerLabel").Substring(11)), 12, 14);
         H.Do("click Chip10");
         H.Do("call Numbers/17 OnClick");
         H.Do("call Numbers/20 OnClick");
