@@ -61,7 +61,7 @@ public class LobbyScript : MonoBehaviour
     }
     private void OnDestroy()
     {
-        NetworkManager.sfs.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
+        NetworkManager.sfs?.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
     }
     public void Exit()
     {
@@ -96,7 +96,7 @@ public class LobbyScript : MonoBehaviour
         networkManager.sceneName = "";
         playerName.text = networkManager.userID;
         realChips.text = networkManager.DRealChips.ToString();
-        NetworkManager.sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
+        NetworkManager.sfs?.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
         isItFirstTime = true;
         InitializeScenes();
         ParseJson();

@@ -8,7 +8,8 @@ public class LegacyClientTests
     static CSharpSocket OpenLegacyLogin()
     {
         H.Start();
-        H.Until(() => H.Scene == "Loading");
+        H.Until(() => H.Scene == "Loading" && Object.FindObjectOfType<NetworkManager>() != null);
+        H.Frames(2);
         H.Do("scene LegacyLogin");
         H.Until(() => H.Scene == "LegacyLogin" && H.Text("errorLabel") == "Please Try Login", 15);
         return Object.FindObjectOfType<CSharpSocket>();
@@ -36,6 +37,14 @@ public class LegacyClientTests
         Assert.Equal("player1", socket.userID);
         Assert.Equal("104", CSharpSocket.gameIds["triplewheel"]);
         Assert.Equal("101", CSharpSocket.gameIds["earealroulette"]);
+        // the lobby builds its menu with no SmartFox connection: its categories and their tiles
+        H.Frames(2);
+        var cats = GameObject.Find("Categories").transform;
+        Assert.Equal(new[] { "ROULETTE", "DRAW", "OTHERS" }, Enumerable.Range(0, cats.childCount).Select(i => cats.GetChild(i).name));
+        Assert.NotEmpty(Object.FindObjectsOfType<JoinRoom>());
+        H.Do("click Exit");
+        H.Until(() => H.Scene == "Loading");
+        Assert.Empty(EngineLoop.Errors);
     }
 
     [Fact]
