@@ -1,8 +1,9 @@
 // Scene "Blackjack": the Blackjack table, BJGameController (a BJGameLogic). A player picks a spot (click BetPos3 or
 // BetPos9), clicks chips (Chip10, Chip50, Chip100, Chip500, Chip1000) to stack them on it, takes the top chip back with
-// `call BetPos3 OnRightClicked`, and clicks Deal. The hand being played offers Hit, Stand, Double, Split and Insurance
-// as the server allows; a split hand goes to the deck one to the right (3 to 4, 9 to 10). History/CloseHistory and
-// Rules/CloseRules open and close the panels; Leave leaves the table.
+// `call BetPos3 OnRightClicked` or all of them with Clear, and clicks Deal; after a hand, Rebet stakes the spots' last
+// stakes again. The hand being played offers Hit, Stand, Double, Split and Insurance as the server allows; a split hand
+// goes to the deck one to the right (3 to 4, 9 to 10). History/CloseHistory and Rules/CloseRules open and close the
+// panels; Leave leaves the table.
 // Texts: txtBalance, playAmtLabel, winAmtLabel, txtHandId, AlertText; per deck N (3, 4, 9, 10, the dealer's 15):
 // chipsTotalN (its stack), cardsTotalN, insuranceN; its cards lie under cardsN and its result picture is resultN.
 using System.Linq;
@@ -73,5 +74,8 @@ public static partial class Scenes
         Btn("History", null, logic.ShowHistory);
         Btn("Rules", null, logic.ShowGameRules);
         Btn("Leave", null, logic.LevelSelect);
+        logic.BtnClear = Btn("Clear", null, logic.Clear).GetComponent<Button>();
+        logic.BtnClear.gameObject.SetActive(false);
+        Btn("Rebet", null, logic.Rebet);
     }
 }

@@ -105,6 +105,56 @@ public class BJGameController : BJGameLogic
     }
 
     /// <summary>
+    /// Takes every stake on the table back to the balance, chip by chip: the spots' stacks and totals go, and Deal and
+    /// Clear hide.
+    /// </summary>
+    public void Clear()
+    {
+        foreach (BlackjackBetRegion bet in betsPlaced.ToArray())
+        {
+            foreach (double chip in DeckRegions[bet.BetPos].DeckInfo.betsStack.ToArray())
+            {
+                RemoveLastBet(bet);
+            }
+        }
+    }
+
+    /// <summary>
+    /// After a hand, places again the stakes that its spots kept, each counted from zero. Stakes the balance can't all
+    /// cover are dropped, and the player bets afresh.
+    /// </summary>
+    public void Rebet()
+    {
+        if (!IsRebet)
+        {
+            return;
+        }
+        IsRebet = false;
+        IsRebetDone = true;
+        InsufficientWarning = false;
+        foreach (BlackjackBetRegion spot in betRegions)
+        {
+            BJDeckRegion deck = DeckRegions[spot.BetPos];
+            double kept = deck.DeckInfo.totalBetPlaced;
+            deck.DeckInfo.totalBetPlaced = 0;
+            if (kept > 0 && !InsufficientWarning)
+            {
+                PlaceBet(spot, kept);
+            }
+        }
+        IsRebetDone = false;
+        if (InsufficientWarning)
+        {
+            Clear();
+        }
+        else if (betsPlaced.Count > 0)
+        {
+            ShowDealButton(true);
+            BtnClear.gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
     /// Leaves the room and asks for the chips, as the other tables' leave does.
     /// </summary>
     public void LevelSelect()
@@ -263,8 +313,11 @@ public class BJGameController : BJGameLogic
             deck.OnGameComplete();
         }
         betsPlaced.Clear();
+        BtnClear.gameObject.SetActive(false);
         totalBetPlaced = 0;
         ClearPlayAmt();
+        // The spots keep their stakes, which Rebet places again.
+        IsRebet = betRegions.Any(s => DeckRegions[s.BetPos].DeckInfo.totalBetPlaced > 0);
         IsGameInProgress = false;
     }
 }

@@ -107,7 +107,7 @@ public class BlackjackTests : IDisposable
 
         H.Until(() => GameObject.Find("cards3").GetComponentsInChildren<Image>().Length == 0 && T("playAmtLabel") == "");
         Assert.Null(GameObject.Find("cardsTotal9"));
-        H.Do("click Chip10");
+        H.Do("click Rebet");
         Assert.NotNull(GameObject.Find("Deal"));
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
@@ -138,5 +138,64 @@ public class BlackjackTests : IDisposable
         Assert.Equal(start + 100, H.Server.Users.GetBalance("player1"));
         Assert.Equal((start + 100).ToString("0.00"), H.Text("txtBalance"));
         Assert.Empty(EngineLoop.Errors);
+    }
+
+    // Plays the dealt hand to its end, standing on each offer; then the table clears.
+    static void PlayOut()
+    {
+        while (T("winAmtLabel") == "")
+        {
+            H.Until(() => GameObject.Find("Stand") != null || T("winAmtLabel") != "");
+            if (GameObject.Find("Stand") != null) H.Do("click Stand");
+        }
+        H.Until(() => GameObject.Find("cards3").GetComponentsInChildren<Image>().Length == 0 && T("playAmtLabel") == "");
+    }
+
+    [Fact]
+    public void RebetStakesTheLastHandsStakesFromZero_ClearTakesEveryStakeBack()
+    {
+        Open("10S", "7C", "9H", "10D", "10S", "7C", "9H", "10D");
+        H.Do("click Chip100");
+        H.Do("click Deal");
+        PlayOut();
+        for (int hand = 2; ; hand++)
+        {
+            H.Do("click Chip10");
+            Assert.Equal("Please Click On Rebet", H.Text("AlertText"));
+            double before = H.Server.Users.GetBalance("player1");
+            H.Do("click Rebet");
+            Assert.Equal(("100", (before - 100).ToString("0.00")), (H.Text("chipsTotal3"), H.Text("txtBalance")));
+            if (hand == 3) break;
+            H.Do("click Deal");
+            H.Until(() => GameObject.Find("Stand") != null);
+            Assert.Equal(before - 100, H.Server.Users.GetBalance("player1"));
+            PlayOut();
+        }
+        // Clear takes the rebet's stakes back too, with chips on another spot; new chips start from zero.
+        double balance = H.Server.Users.GetBalance("player1");
+        H.Do("click BetPos9");
+        H.Do("click Chip50");
+        H.Do("click Clear");
+        Assert.Equal(balance.ToString("0.00"), H.Text("txtBalance"));
+        Assert.True(new[] { "chipsTotal3", "chipsTotal9", "Deal", "Clear" }.All(n => GameObject.Find(n) == null));
+        H.Do("click BetPos3");
+        H.Do("click Chip10");
+        Assert.Equal("10", H.Text("chipsTotal3"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void ARebetTheBalanceCantCoverIsDropped_ThePlayerBetsAfresh()
+    {
+        // The dealer's 20 beats the player's 19: the stake of 3000 is lost.
+        double start = Open("10S", "10C", "9H", "10D");
+        for (int i = 0; i < 3; i++) H.Do("click Chip1000");
+        H.Do("click Deal");
+        PlayOut();
+        H.Do("click Rebet");
+        Assert.Equal(("Not enough balance", (start - 3000).ToString("0.00")), (H.Text("AlertText"), H.Text("txtBalance")));
+        Assert.Null(GameObject.Find("Deal"));
+        H.Do("click Chip1000");
+        Assert.Equal("1000", H.Text("chipsTotal3"));
     }
 }
