@@ -20,6 +20,7 @@ public static partial class Scenes
         LCSet(logic, "RefreshButton", Btn("Refresh", null, logic.RefreshChips).GetComponent<Button>());
         LCSet(logic, "Historybutton", Btn("History", null, logic.ShowHistory).GetComponent<Button>());
         LCSet(logic, "Rulesbutton", Btn("Rules", null, logic.ShowRules).GetComponent<Button>());
+        LCSet(logic, "leavebtn", Btn("Leave", null, logic.LevelSelect).GetComponent<Button>());
         // The timer's team change also shows the team's wheel and flag.
         selector.DataHolder.wheelImg = Obj("WheelImage", null, null, typeof(Image)).GetComponent<Image>();
         selector.DataHolder.flagImg = Obj("Flag", null, null, typeof(Image)).GetComponent<Image>();

@@ -2,6 +2,7 @@
 // stake (`type inputChipAmount 10`), adds it with Plus (Minus takes it off, Clear clears) and clicks Spin: the three reels
 // (Reel1..Reel3, the result card is each reel's Card1) stop on the server's cards, the winning cards are raised
 // (ShadowForCard1..3 shown) and winAmtText/balanceLabelText show the win. The payout table (valPayout1..10) comes on entry.
+// `click Leave` goes back to the lobby.
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -38,5 +39,6 @@ public static partial class Scenes
         var menu = Btn("MenuButton", null, manager.OpenMenu);
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
         ScSet(manager, "MenuButton", menu.GetComponent<Button>());
+        ScSet(manager, "LeaveButton", Btn("Leave", null, manager.CloseGame).GetComponent<Button>());
     }
 }

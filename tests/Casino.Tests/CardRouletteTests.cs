@@ -67,7 +67,7 @@ public class CardRouletteTests : IDisposable
         H.Until(() => GameObject.Find("Rebet") != null, 10);
         H.Do("click Rebet");
         Assert.Equal(Chips(start + 180), H.Text("balanceLabel"));
-        H.Leave("call GameLogic LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -118,7 +118,7 @@ public class CardRouletteTests : IDisposable
         Assert.Equal("3", H.Text("ResultText0"));
         Assert.Equal(new[] { "", "Spade J" }, H.Text("LblWinningHand").Split('\n'));
         Assert.Equal(new[] { "", "30" }, H.Text("m_lPlayLabel").Split('\n'));
-        H.Leave("call GameLogic LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

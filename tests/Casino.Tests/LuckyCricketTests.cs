@@ -61,7 +61,7 @@ public class LuckyCricketTests : IDisposable
         // The round ends with the win announced and Rebet offered.
         H.Until(() => GameObject.Find("AlertLabel") != null && H.Text("AlertLabel") == "You Won 300", 5);
         Assert.True(GameObject.Find("Rebet") != null);
-        H.Leave("call GameLogic LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -91,7 +91,7 @@ public class LuckyCricketTests : IDisposable
         Assert.Equal((start + 280).ToString("0.00"), H.Text("balanceLabel"));
         Assert.EndsWith("\nLabuschagne (3)", H.Text("LblWinningHand"));
         Assert.Equal("3", Tmp("multiplierText"));
-        H.Leave("call GameLogic LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

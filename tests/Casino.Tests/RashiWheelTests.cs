@@ -60,7 +60,7 @@ public class RashiWheelTests
         Assert.False(GameObject.Find("BonusWinScreen").GetComponent<Animator>().GetBool("Play"));
         H.Do("click Historybutton");
         Assert.Equal(("\nPisces (2X)", "\n20", "\n220"), (H.Text("LblWinningHand"), H.Text("m_lPlayLabel"), H.Text("m_lWonLabel")));
-        H.Leave("call GameController LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
@@ -89,7 +89,7 @@ public class RashiWheelTests
         Assert.True(GameObject.Find("WinScreen").GetComponent<Animator>().GetBool("Play"));
         Assert.Equal("Total Win: 110", H.Text("WinScreenWinAmountLabel"));
         Assert.Equal(("7", false), (H.Text("History1Number"), GameObject.Find("History1Bonus") != null));
-        H.Leave("call GameController LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 }

@@ -40,7 +40,7 @@ public class ThreeReelSlotsTests
         Assert.NotNull(GameObject.Find("ShadowForCard2"));
         Assert.Null(GameObject.Find("ShadowForCard3"));
         Assert.Equal(1.25f, GameObject.Find("Reels/Reel1/Card1").transform.localScale.x, 2);
-        H.Leave("call SlotManager CloseGame");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 

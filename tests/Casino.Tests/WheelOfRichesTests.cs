@@ -62,7 +62,7 @@ public class WheelOfRichesTests : IDisposable
         Assert.Equal("0", H.Text("lastWin"));
         Assert.Equal("5360.00", H.Text("balanceLabel"));
         Assert.Equal(5360, H.Server.Users.GetBalance("player1"));
-        H.Leave("call GameLogic LevelSelect");
+        H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
 
