@@ -5,6 +5,7 @@
 // (totals 3..18). A round: `click Chip10`, `click Straight/4`, `click HiMidLow/0`, `click Btn_PlayGame`; three dice
 // (Dice1..3) roll for two seconds, then the dice and their total show in Die1Results .. TotalResults (last 8 rounds),
 // the winning spots with a bet turn green, Lbl_WinAmt and Lbl_Balance show the win and balance.
+// Btn_GameRules shows the rules with the payouts (Payout01 .. Payout25); CloseRules hides them.
 // The helper below also builds scene "DiceTwisterTimer" (Host/Scenes.DiceTwisterTimer.cs).
 using System.Linq;
 using System.Reflection;
@@ -35,6 +36,8 @@ public static partial class Scenes
             chip.GetComponent<Button>().onClick.AddListener(chip.OnClick);
         }
         logic.Chips = chips.transform;
+        // The payouts: one, two and three of a kind, hi, mid, low, even, odd, mix, the 16 totals.
+        logic.GameRules = DiceRules<UiElement>(9 + 16, logic.HideGameRules);
         logic.pfChipPlaced = EngineLoop.Prefab(Obj("pfChipPlaced", null, null, typeof(Image))).transform;
         logic.SpriteChips = new[] { 1, 2, 5, 10, 50, 100, 500, 1000, 3000 }.Select(v => new Sprite { name = v.ToString() }).ToList();
         DTSpots("Straight", DiceTwisterBetRegion.BetType.STRAIGHT, 1, 6);

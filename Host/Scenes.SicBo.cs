@@ -5,7 +5,7 @@
 // 4..17). A round: `click Chip10`, `click Single/3`, `click SmallBig/1`, `click Btn_PlayGame`; three dice (Dice1..3)
 // roll, then the total shows in Lbl_Score, the winning spots with a bet turn green (the other spots shown, yellow),
 // Lbl_WinAmt and Lbl_Balance show the win and balance. The helper below also builds scene "SicBoTimer"
-// (Host/Scenes.SicBoTimer.cs).
+// (Host/Scenes.SicBoTimer.cs). Btn_GameRules shows the rules with the payouts (Payout01 .. Payout22); CloseRules hides them.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -36,6 +36,8 @@ public static partial class Scenes
             chip.GetComponent<Button>().onClick.AddListener(chip.OnClick);
         }
         logic.Chips = chips.transform;
+        // The payouts: the three single-die matches, double, any double, triple, any triple, small, the 14 totals.
+        logic.GameRules = DiceRules<SicboUiElement>(8 + 14, logic.HideGameRules);
         logic.pfChipPlaced = EngineLoop.Prefab(Obj("pfChipPlaced", null, null, typeof(Image))).transform;
         SBSpots("Single", SicBoBetRegion.BetType.ONE_DICE, Enumerable.Range(1, 6));
         SBSpots("Double", SicBoBetRegion.BetType.DOUBLE_DICE, Enumerable.Range(1, 6));

@@ -107,6 +107,17 @@ public static partial class Scenes
         return g;
     }
 
+    // The dice tables' rules panel (GameRules): under payoutDetails a text of element type E for each payout the table
+    // lists, named in payout order (Payout01, Payout02, ...), and CloseRules, which hides the panel.
+    static GameRules DiceRules<E>(int payouts, UnityEngine.Events.UnityAction close) where E : Component
+    {
+        var rules = Obj("GameRules", null, null, typeof(GameRules)).GetComponent<GameRules>();
+        rules.payoutDetails = Obj("PayoutDetails", rules.transform, null).transform;
+        for (int i = 1; i <= payouts; i++) Obj("Payout" + i.ToString("00"), rules.payoutDetails, null, typeof(Text), typeof(E));
+        Btn("CloseRules", rules.transform, close);
+        return rules;
+    }
+
     public static GameObject Obj(string name, Transform parent, string tag, params Type[] components)
     {
         var g = new GameObject(name);

@@ -42,6 +42,11 @@ public class DiceTwisterTests : IDisposable
     public void BetOnFaceAndHi_ThreeDice_WinningSpotsHighlighted_WinAndBalance()
     {
         double start = Open();
+        // The rules list each payout ten times over: the first (one of a kind) pays 2, the last (a total of 18) 150.
+        H.Do("click Btn_GameRules");
+        H.Until(() => H.Text("Payout25") == "1500.00");
+        Assert.Equal("20.00", H.Text("Payout01"));
+        H.Do("click CloseRules");
         GameServer.DiceTwister.Rng = new Dice(4, 5, 6);
         H.Do("click Chip10");
         H.Do("click Straight/4");

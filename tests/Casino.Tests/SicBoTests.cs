@@ -35,6 +35,11 @@ public class SicBoTests : IDisposable
         H.Open("SicBo");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBo");
         H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
+        // The rules list each payout ten times over: the first (one die of the face) pays 2, the last (a total of 17) 61.
+        H.Do("click Btn_GameRules");
+        H.Until(() => H.Text("Payout22") == "610.00");
+        Assert.Equal("20.00", H.Text("Payout01"));
+        H.Do("click CloseRules");
         double start = H.Server.Users.GetBalance("player1");
         GameServer.SicBo.Rng = new Dice(3, 3, 5);
         H.Do("click Chip10");
@@ -67,7 +72,7 @@ public class SicBoTests : IDisposable
         H.Open("SicBoTimer");
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "SicBoTimer");
         H.Until(() => UnityEngine.Object.FindObjectOfType<SicBoBetRegion>().BetInfo.maxRegionLimit > 0);
-        H.Until(() => H.Text("lblTimeLeft") != "00");
+        H.Until(() => int.TryParse(H.Text("lblTimeLeft"), out int left) && left > 0);
         Assert.InRange(int.Parse(H.Text("lblTimeLeft")), 10, 12);
         double start = H.Server.Users.GetBalance("player1");
         GameServer.SicBo.Rng = new Dice(3, 3, 5);
