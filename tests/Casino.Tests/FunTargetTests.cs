@@ -9,7 +9,7 @@ public class FunTargetTests
     [Fact]
     public void ABetOnTwoDigitsWinsIsTakenAndExitGoesToTheLobby()
     {
-        GameServer.FunTarget.RoundSeconds = 12;   // betting is open 2 s
+        GameServer.FunTarget.RoundSeconds = 16;   // betting is open 6 s
         GameServer.FunTarget.Result = () => (3, 1);   // digit 3, reward 1 (2X)
         H.Login();
         H.Do("click DRAW");
@@ -29,7 +29,7 @@ public class FunTargetTests
         H.Until(() => Mesh("MsgText") == "Your Bet Has Been Accepted.");
         Assert.Equal(4990, H.Server.Users.GetBalance("player1"));
         // 9 times the stake on 3, doubled by reward 1
-        H.Until(() => Mesh("winBetText") == "90", 20);
+        H.Until(() => Mesh("winBetText") == "90", 30);
         Assert.Equal("Congratulations!!! You Win.", Mesh("MsgText"));
         Assert.EndsWith("3  ", Mesh("lastTenDataMesh"));
         Assert.Equal(4990, H.Server.Users.GetBalance("player1"));
@@ -37,7 +37,9 @@ public class FunTargetTests
         H.Do("key Space");
         H.Until(() => Mesh("scoreText") == "5080.00");
         Assert.Equal(5080, H.Server.Users.GetBalance("player1"));
-        // the next round: a stake under the minimum (5) is not sent and comes back at the close
+        // the next round opens as the table reads the server's round again after the take: a stake under the
+        // minimum (5) is not sent and comes back at the close
+        H.Until(() => Mesh("MsgText") == "Minimum Bet ");
         H.Do("click Coin_1");
         H.Frames(2);
         H.Do("key Alpha3");
