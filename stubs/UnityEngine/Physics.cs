@@ -79,9 +79,11 @@ namespace UnityEngine
 
     public struct ContactPoint { public Vector3 point { get; set; } }
     public struct RaycastHit2D { public Collider2D collider { get; set; } }
+    // As Physics: a ray at the mouse hits the 2D collider the player points at (Host's `click`), else nothing.
     public static class Physics2D
     {
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => default;
+        public static Collider2D Pointed;
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => new RaycastHit2D { collider = Pointed ? Pointed : null };
     }
 
     public struct RaycastHit
