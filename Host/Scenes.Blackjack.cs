@@ -1,6 +1,6 @@
 // Scene "Blackjack": the Blackjack table, BJGameController (a BJGameLogic). A player picks a spot (click BetPos3 or
 // BetPos9), clicks chips (Chip10, Chip50, Chip100, Chip500, Chip1000) to stack them on it, takes the top chip back with
-// `call BetPos3 OnRightClicked` or all of them with Clear, and clicks Deal; after a hand, Rebet stakes the spots' last
+// a right click on the spot (`click BetPos3 right`) or all of them with Clear, and clicks Deal; after a hand, Rebet stakes the spots' last
 // stakes again. The hand being played offers Hit, Stand, Double, Split and Insurance as the server allows; a split hand
 // goes to the deck one to the right (3 to 4, 9 to 10). History/CloseHistory and Rules/CloseRules open and close the
 // panels; Leave leaves the table.
@@ -39,6 +39,7 @@ public static partial class Scenes
             var spot = Obj("BetPos" + pos, spots, null, typeof(Image), typeof(Button), typeof(BlackjackBetRegion)).GetComponent<BlackjackBetRegion>();
             spot.BetPos = pos;
             spot.GetComponent<Button>().onClick.AddListener(spot.OnClicked);
+            spot.gameObject.AddComponent<RightClickTrigger>().onRightClick = spot.OnRightClicked;
             Obj("Highlight", spot.transform, null, typeof(SpriteRenderer));
         }
         // The hands, named by position: each with its cards and chips (which slide aside on a split), its result
@@ -77,5 +78,16 @@ public static partial class Scenes
         logic.BtnClear = Btn("Clear", null, logic.Clear).GetComponent<Button>();
         logic.BtnClear.gameObject.SetActive(false);
         Btn("Rebet", null, logic.Rebet);
+    }
+}
+
+// A right click on the object calls its listener, as a scene's event trigger for the right button would.
+public class RightClickTrigger : MonoBehaviour, UnityEngine.EventSystems.IPointerClickHandler
+{
+    public UnityEngine.Events.UnityAction onRightClick;
+
+    public void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData)
+    {
+        if (eventData.button == UnityEngine.EventSystems.PointerEventData.InputButton.Right) onRightClick();
     }
 }

@@ -1,6 +1,7 @@
 // Scene "Roulate_0": the single-zero roulette table. Bet boxes are named by their bet key (a player adds a chip with
-// `call 17 ON_CLICK_LEFT_MOUSE_BUTTON` and takes it off with `call 17 On_Click_Right_Mouse`, as the mouse would over the
-// box), chips Chip_<value>, the table's buttons BTN_*, and the history/report panel opened by BTN_INFO.
+// `click 17` and takes the box's stake off with `click 17 right`, or with `click 17` after BTN_REMOVE_BET: the manager
+// raycasts for the box under the mouse), chips Chip_<value>, the table's buttons BTN_*, and the history/report panel
+// opened by BTN_INFO.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -28,13 +29,14 @@ public static partial class Scenes
         }
         strip.AddComponent<Roullate_0_10Card_History>();
 
-        // The bet boxes, named by bet key; the chip image under each starts hidden (scale 0) with its stake text below.
+        // The bet boxes, named by bet key, each with the 2D collider the manager's raycast hits; the chip image under each
+        // starts hidden (scale 0) with its stake text below.
         var board = Obj("Board", null, null);
         var boxes = new List<Roullate_0_Bet_Hightlight>();
         var outside = new[] { "_1st12", "_2st12", "_3st12", "_1to18", "_19to36", "_2to1_1", "_2to1_2", "_2to1_3", "Even", "Odd", "Red_c", "Black_c" };
         foreach (string key in Enumerable.Range(0, 37).Select(n => n.ToString()).Concat(outside))
         {
-            var box = Obj(key, board.transform, null, typeof(Image));
+            var box = Obj(key, board.transform, null, typeof(Image), typeof(BoxCollider2D));
             var chip = Obj("Box_" + key, box.transform, null, typeof(Image));
             chip.transform.localScale = Vector3.zero;
             Obj("Stake_" + key, chip.transform, null, typeof(Text));

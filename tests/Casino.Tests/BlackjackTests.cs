@@ -45,7 +45,7 @@ public class BlackjackTests : IDisposable
         H.Frames(1);
         Assert.Equal(3, GameObject.FindObjectsOfType<ChipAnimationScript>().Length);
 
-        H.Do("call BetPos9 OnRightClicked");
+        H.Do("click BetPos9 right");
         Assert.Equal(("500", "600", (start - 600).ToString("0.00")), (H.Text("chipsTotal9"), T("playAmtLabel"), H.Text("txtBalance")));
         // Nothing is sent: the server's balance stays.
         Assert.Equal(start, H.Server.Users.GetBalance("player1"));

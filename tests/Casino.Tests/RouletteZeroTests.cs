@@ -37,10 +37,17 @@ public class RouletteZeroTests
     // What the stake of 10 on each of 17, first dozen, Even, Odd and 0 wins on n.
     static int Win(int n) => (n == 17 ? 360 : 0) + (n >= 1 && n <= 12 ? 30 : 0) + (n > 0 && n % 2 == 0 ? 20 : 0) + (n % 2 == 1 ? 20 : 0) + (n == 0 ? 360 : 0);
 
+    // A click on a box: the mouse's press and its release, a frame each.
+    static void Click(string box)
+    {
+        H.Do("click " + box);
+        H.Frames(2);
+    }
+
     static void BetTens()
     {
         H.Do("click Chip_10");
-        foreach (string box in new[] { "17", "_1st12", "Even", "Odd", "0" }) H.Do("call " + box + " ON_CLICK_LEFT_MOUSE_BUTTON");
+        foreach (string box in new[] { "17", "_1st12", "Even", "Odd", "0" }) Click(box);
     }
 
     static int Result() => int.Parse(H.Text("Hist_9"));
@@ -52,19 +59,23 @@ public class RouletteZeroTests
         NextBetting();
         // the board: chips on boxes, Double, Remove, Clear
         H.Do("click Chip_5");
-        foreach (string box in new[] { "17", "_1st12", "Even", "Odd", "0" }) H.Do("call " + box + " ON_CLICK_LEFT_MOUSE_BUTTON");
+        foreach (string box in new[] { "17", "_1st12", "Even", "Odd", "0" }) Click(box);
         Assert.Equal(("5", "25", "4975"), (Stake("17"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
         H.Do("click BTN_DOUBLE");
         Assert.Equal(("10", "10", "50", "4950"), (Stake("17"), Stake("Odd"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
         H.Do("click BTN_REMOVE_BET");
-        H.Do("call Odd On_Click_Right_Mouse");
+        Click("Odd");
         H.Do("click BTN_REMOVE_BET");
         Assert.Equal(("", "40", "4960"), (Stake("Odd"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
+        // a right click takes the box's stake off
+        H.Do("click Even right");
+        H.Frames(2);
+        Assert.Equal(("", "30", "4970"), (Stake("Even"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
         // a chip over the balance on an empty box is refused with a message
         H.Do("click Chip_500");
-        for (int i = 0; i < 9; i++) H.Do("call 17 ON_CLICK_LEFT_MOUSE_BUTTON");
-        H.Do("call Odd ON_CLICK_LEFT_MOUSE_BUTTON");
-        Assert.Equal(("4510", "", "460", "Insufficient Balance!"), (Stake("17"), Stake("Odd"), H.Text("TxtTotalBalance"), H.Text("TxtAdminText")));
+        for (int i = 0; i < 9; i++) Click("17");
+        Click("Odd");
+        Assert.Equal(("4510", "", "470", "Insufficient Balance!"), (Stake("17"), Stake("Odd"), H.Text("TxtTotalBalance"), H.Text("TxtAdminText")));
         H.Do("click BTN_CLEAR");
         Assert.Equal(("", "", "0", "5000"), (Stake("17"), Stake("Even"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
         // the bet: sent, the stake taken, a ticket given
