@@ -3,7 +3,9 @@
 // `click table1`, `click table2`, `click Start`; five numbers are drawn and marked on the tickets (the cell's Image), the
 // win per ticket in WinAmtLable1..6, the total in winLabel, the balance in balanceLabel. After a win: `click Take`, or
 // `click Big` / `click Small` to double up on a card (shown on Card), or `click Jackpot` when the stars (tags "0".."9")
-// give one. `click Clear` takes the stakes off, `click Leave` leaves the room.
+// give one. `click Clear` takes the stakes off, `click table1/ClearOneBet` (.. table6/ClearOneBet) one chip of that table,
+// `click Leave` leaves the room. History shows the rounds (hist_NoLabel .. hist_WonLabel in HistoryWindow), CloseHistory
+// hides them; Rules shows BingoRules, CloseRules hides it.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +18,9 @@ public static partial class Scenes
         var tables = new Button[6];
         for (int t = 0; t < 6; t++)
         {
-            tables[t] = Btn("table" + (t + 1), null, stakes[t]).GetComponent<Button>();
+            string name = "table" + (t + 1);
+            tables[t] = Btn(name, null, stakes[t]).GetComponent<Button>();
+            Btn("ClearOneBet", tables[t].transform, () => logic.ClearOneBet(name));   // takes one chip off the table
             var ticket = Obj("Ticket" + (t + 1), null, "Ticket");
             for (int n = 1; n <= 26; n++)
             {
@@ -35,8 +39,15 @@ public static partial class Scenes
         (logic.m_tTakeButton, logic.m_tBigButton, logic.m_tSmallButton) = (logic.takeButton.transform, logic.bigButton.transform, logic.smallButton.transform);
         logic.RefreshButton = Btn("Refresh", null, logic.RefreshChips);
         Btn("Leave", null, logic.LevelSelect);
-        Obj("BingoRules", null, null);
-        Obj("HistoryWindow", null, null);
+        logic.ButtonRules = Btn("Rules", null, logic.ShowRules).GetComponent<Button>();
+        Btn("CloseRules", Obj("BingoRules", null, null).transform, logic.HideRules);
+        logic.ButtonHistory = Btn("History", null, logic.ShowHistory).GetComponent<Button>();
+        var history = Obj("HistoryWindow", null, null).transform;
+        Btn("CloseHistory", history, logic.HideHistory);
+        // The history's columns, a line a round.
+        Text Column(string field) => Obj(field, history, null, typeof(Text)).GetComponent<Text>();
+        (logic.hist_NoLabel, logic.hist_HandIDLabel, logic.hist_ResultLabel) = (Column("hist_NoLabel"), Column("hist_HandIDLabel"), Column("hist_ResultLabel"));
+        (logic.hist_PlayPositionLabel, logic.hist_TotalBetLabel, logic.hist_WonLabel) = (Column("hist_PlayPositionLabel"), Column("hist_TotalBetLabel"), Column("hist_WonLabel"));
         Obj("AlertBox", null, null);
         Obj("AlertMsg", null, null, typeof(Text));
         for (int i = 0; i < 10; i++) Obj("Star" + i, null, i.ToString(), typeof(Image));

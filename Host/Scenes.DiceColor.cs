@@ -2,7 +2,8 @@
 // (Yellow 1, Green 2, Black 3, Red 4, White 5, Blue 6). A round: `click Chip10`, `click Red`, `click Blue`, `click Spin`;
 // three dice roll, their colours go to the history strip (Result1..Result5), the faces shown light up (face1..face6),
 // youWinSprite or tryAgainSprite shows, the win in paidAmt, the balance in balanceLabel. `click Double` doubles the
-// stakes, `click Clear` takes them off, `click Leave` leaves the room.
+// stakes, `click Clear` takes them off, `click Leave` leaves the room. History shows the rounds (m_lNoLabel .. m_lWonLabel
+// in HistoryWindow), CloseHistory hides them; Rules shows RulesWindow, CloseRules hides it.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,8 +28,15 @@ public static partial class Scenes
         logic.RefreshButton = Btn("Refresh", null, logic.RefreshChips);
         Btn("Leave", null, logic.LevelSelect);
         logic.otherScript = Obj("Atlas", null, null, typeof(BingoAtlas));
-        Obj("RulesWindow", null, null);
-        Obj("HistoryWindow", null, null);
+        Btn("Rules", null, logic.ShowRules);
+        Btn("CloseRules", Obj("RulesWindow", null, null).transform, logic.HideRules);
+        Btn("History", null, logic.ShowHistory);
+        var history = Obj("HistoryWindow", null, null).transform;
+        Btn("CloseHistory", history, logic.HideHistory);
+        // The history's columns, a line a round.
+        Text Column(string field) => Obj(field, history, null, typeof(Text)).GetComponent<Text>();
+        (logic.m_lNoLabel, logic.m_lHandIDLabel, logic.m_lResultLabel) = (Column("m_lNoLabel"), Column("m_lHandIDLabel"), Column("m_lResultLabel"));
+        (logic.m_lPlayLabel, logic.m_lWonLabel) = (Column("m_lPlayLabel"), Column("m_lWonLabel"));
         Obj("AlertBox", null, null);
         Obj("AlertMsg", null, null, typeof(Text));
         Obj("BetRegion", null, null);

@@ -6,6 +6,7 @@
 // (Dice1..3) roll for two seconds, then the dice and their total show in Die1Results .. TotalResults (last 8 rounds),
 // the winning spots with a bet turn green, Lbl_WinAmt and Lbl_Balance show the win and balance.
 // Btn_GameRules shows the rules with the payouts (Payout01 .. Payout25); CloseRules hides them.
+// Btn_History shows the rounds played (HistoryRows); CloseHistory hides them.
 // The helper below also builds scene "DiceTwisterTimer" (Host/Scenes.DiceTwisterTimer.cs).
 using System.Linq;
 using System.Reflection;
@@ -46,6 +47,7 @@ public static partial class Scenes
         DTSpots("Total", DiceTwisterBetRegion.BetType.TOTAL, 0, 16);
         var history = logic.History = Obj("History", null, null, typeof(GameHistory)).GetComponent<GameHistory>();
         history.lblHistory = Obj("HistoryRows", history.transform, null, typeof(Text)).GetComponent<Text>();
+        Btn("CloseHistory", history.transform, logic.HideHistory);
         var menu = Btn("MenuButton", null);
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
         typeof(BetRegionGameLogic).GetField("MenuButton", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(logic, menu.GetComponent<Button>());

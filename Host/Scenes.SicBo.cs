@@ -6,6 +6,7 @@
 // roll, then the total shows in Lbl_Score, the winning spots with a bet turn green (the other spots shown, yellow),
 // Lbl_WinAmt and Lbl_Balance show the win and balance. The helper below also builds scene "SicBoTimer"
 // (Host/Scenes.SicBoTimer.cs). Btn_GameRules shows the rules with the payouts (Payout01 .. Payout22); CloseRules hides them.
+// Btn_History shows the rounds played (HistoryRows); CloseHistory hides them.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -48,6 +49,7 @@ public static partial class Scenes
         SBSpots("Sum", SicBoBetRegion.BetType.SUM, Enumerable.Range(0, 14));
         var history = logic.History = Obj("History", null, null, typeof(GameHistory)).GetComponent<GameHistory>();
         history.lblHistory = Obj("HistoryRows", history.transform, null, typeof(Text)).GetComponent<Text>();
+        Btn("CloseHistory", history.transform, logic.HideHistory);
         var menu = Btn("MenuButton", null);
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
         typeof(SicboBetRegionGameLogic).GetField("MenuButton", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(logic, menu.GetComponent<Button>());

@@ -62,6 +62,8 @@ public class DiceTwisterTests : IDisposable
         Assert.Equal(Color.white, Spot("Straight/1"));
         Assert.Equal((start + 35).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 35, H.Server.Users.GetBalance("player1"));
+        SicBoTests.HistoryClosed_RebetTaken("4     5     6    20    55", "Straight/5");
+        Assert.Equal((start + 5).ToString(), H.Text("Lbl_Balance"));
         H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }

@@ -22,6 +22,20 @@ public class SicBoTests : IDisposable
         GameServer.RoundClock.FirstSecond = 0;
     }
 
+    // After a round on a dice table (SicBo, DiceTwister): the history lists the round (its row ends with the dice, bet and
+    // win); once it is closed, the table takes the rebet (20) and a chip of 10 on the spot.
+    internal static void HistoryClosed_RebetTaken(string row, string spot)
+    {
+        H.Until(() => GameObject.Find("Btn_Rebet") != null);
+        H.Do("click Btn_History");
+        Assert.EndsWith(row, H.Text("HistoryRows"));
+        H.Do("click CloseHistory");
+        Assert.Null(GameObject.Find("HistoryRows"));
+        H.Do("click Btn_Rebet");
+        H.Do("click " + spot);
+        Assert.Equal("30", H.Text("Lbl_BetAmt"));
+    }
+
     static Color Spot(string path) => GameObject.Find(path.Split('/')[0]).transform.Find(path.Split('/')[1]).GetComponent<Image>().color;
 
     // 10 on the face 3 and 10 on big; dice 3 3 5 (11, big, two 3s): 10 x 3 + 10 x 2 = 50 won; the score, the winning
@@ -57,6 +71,8 @@ public class SicBoTests : IDisposable
         Assert.Equal(Color.white, Spot("Single/1"));
         Assert.Equal((start + 30).ToString(), H.Text("Lbl_Balance"));
         Assert.Equal(start + 30, H.Server.Users.GetBalance("player1"));
+        HistoryClosed_RebetTaken("3     3     5    20    50", "Single/5");
+        Assert.Equal(start.ToString(), H.Text("Lbl_Balance"));
         H.Leave("click Btn_LeaveRoom");
         Assert.Empty(EngineLoop.Errors);
     }
