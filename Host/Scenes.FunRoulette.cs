@@ -1,6 +1,7 @@
 // The FunRoulette scene: the table's 159 bet slots (Slot_<i>, each listing the wheel numbers it covers, 37 = 00), the 38
 // number glows, the five history labels, and the objects the mouse ray picks by name: chips Coin_<value>, the chart
-// and the BetOk/Take/Exit buttons.
+// and the BetOk/Take/Exit buttons, CancelBetButton (takes every stake back) and CancelSpecificBetButton (the selected
+// slot's stake).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -39,6 +40,6 @@ public static partial class Scenes
         fr.lastFiveDataMesh = Enumerable.Range(1, 5).Select(i => Obj("LastResult" + i, null, null, typeof(TextMesh)).GetComponent<TextMesh>()).ToArray();
         var coins = new[] { 1, 5, 10, 50, 100, 500, 1000 }.Select(v => Obj("Coin_" + v, null, null, typeof(BoxCollider))).ToList();
         fr.currentSelectedCoin = coins[0].transform;
-        foreach (string b in new[] { "BetOkButton", "TakeButton", "ExitButton" }) Obj(b, null, null, typeof(BoxCollider));
+        foreach (string b in new[] { "BetOkButton", "TakeButton", "ExitButton", "CancelBetButton", "CancelSpecificBetButton" }) Obj(b, null, null, typeof(BoxCollider));
     }
 }

@@ -1,6 +1,7 @@
 // The FunTarget scene: the ten digit boxes betNumber_<d> with their stake labels, the digits' server keys, the reward
-// logos, and the objects the mouse ray picks by name: chips Coin_<value> (each with its highlight as first child) and
-// the betOk/Take/Exit buttons.
+// logos, and the objects the mouse ray picks by name: chips Coin_<value> (each with its highlight as first child), the
+// betOk/Take/Exit buttons, CancelBetButton (takes every stake back) and CancelSpecificBetButton (the last digit's
+// stake).
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -19,6 +20,6 @@ public static partial class Scenes
         var coins = new[] { 1, 5, 10, 50, 100, 500, 1000 }.Select(v => Obj("Coin_" + v, null, null, typeof(BoxCollider))).ToList();
         foreach (GameObject coin in coins) Obj("Highlight", coin.transform, null, typeof(SpriteRenderer));
         ft.currentHighlighted = coins[0].transform.GetChild(0);
-        foreach (string b in new[] { "betOkButton", "TakeButton", "ExitButton" }) Obj(b, null, null, typeof(BoxCollider));
+        foreach (string b in new[] { "betOkButton", "TakeButton", "ExitButton", "CancelBetButton", "CancelSpecificBetButton" }) Obj(b, null, null, typeof(BoxCollider));
     }
 }

@@ -1,7 +1,9 @@
 // Scene "FunTargetTimer": the 0-9 bonus wheel on a 49 s round (40 s of betting, the last 5 red), over SmartFox
 // (SingleChanceTimerLogic2). A player picks a chip (click Chip2..Chip3000), stakes on numbers (click Board/3), may
 // confirm with Bet; the stakes go out as MD in the red zone, the wheel stops on MR's number with its bonus
-// (txtBonus), the win shows in lastWin and TakeWin collects it. Prev (rebet), Clear, Double, Leave.
+// (txtBonus), the win shows in lastWin and TakeWin collects it. Prev (rebet), Clear, Double, Leave. Historybutton opens
+// HistoryWindow (a column per field of the past rounds) and Rulesbutton RulesWindow; CloseHistory and CloseRules close
+// them.
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -64,6 +66,10 @@ public static partial class Scenes
         ScSet(logic, "betButton", Btn("Bet", null, logic.OnClickBet));
         ScSet(logic, "takeWinButton", Btn("TakeWin", null, logic.OnWinTaken));
         ScSet(logic, "leaveTable", Btn("Leave", null, logic.LevelSelect).GetComponent<Button>());
+        ScSet(logic, "Historybutton", Btn("Historybutton", null, logic.ShowHistory).GetComponent<Button>());
+        ScSet(logic, "Rulesbutton", Btn("Rulesbutton", null, logic.ShowRules).GetComponent<Button>());
+        Btn("CloseHistory", ScHistoryWindow(logic).transform, logic.HideHistory);
+        ScRulesWindow(logic, logic.HideRules);
         logic.alertBox = Obj("AlertBox", null, null).transform;
         Obj("AlertText", logic.alertBox, null, typeof(Text));
 

@@ -2,6 +2,9 @@
 // A player picks a chip (click Chip5..Chip500), stakes on a number with its key (`key Alpha3` or `key Keypad3`), on all
 // odd numbers with Odd (Even for the even ones), and clicks Spin (or Enter): the wheel stops on the server's number with
 // its bonus, the win shows (lastWin, the win screens) and the balance follows; Repeat (Rebet), Clear, Double, Leave.
+// AutoSpinUp and AutoSpinDown set the spins a Spin plays (txtAutoSpinAmount), StopAutoSpin stops them. Historybutton
+// opens HistoryWindow (a column per field of the past spins, and HistoryTab) and Rulesbutton RulesWindow; CloseHistory
+// and CloseRules close them.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,6 +57,8 @@ public static partial class Scenes
         Btn("Even", null, () => logic.OddEvenBet(false));
         ScSet(logic, "spinButton", Btn("Spin", null, logic.SendBetInfo).GetComponent<Button>());
         ScSet(logic, "stopAutoSpinButton", Btn("StopAutoSpin", null, logic.StopAutoSpin).GetComponent<Button>());
+        ScSet(logic, "autoIncreaseButton", Btn("AutoSpinUp", null, logic.IncreaseAutoSpin).GetComponent<Button>());
+        ScSet(logic, "autoDecreaseButton", Btn("AutoSpinDown", null, logic.DecreaseAutoSpin).GetComponent<Button>());
         ScSet(logic, "clearButton", Btn("Clear", null, logic.ClearAllBet).GetComponent<Button>());
         ScSet(logic, "doubleButton", Btn("Double", null, logic.DoubleBet).GetComponent<Button>());
         var rebet = Btn("Repeat", null, logic.Rebet);
@@ -69,6 +74,16 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, menu.transform, null, typeof(Image));
         ScSet(logic, "Menubutton", menu.GetComponent<Button>());
         logic.Arrow = Obj("Arrow", null, null, typeof(SpriteRenderer));
+        // The windows and their tabs. The script's ShowHistory and HideHistory leave the window as it is: the buttons
+        // show and hide it.
+        var history = ScHistoryWindow(logic);
+        ScSet(logic, "histImage", Btn("HistoryTab", history.transform, logic.onClickOnHistoryButton).GetComponent<Image>());
+        Btn("CloseHistory", history.transform, logic.HideHistory, () => history.SetActive(false));
+        history.SetActive(false);
+        ScSet(logic, "historybtn", Btn("Historybutton", null, logic.ShowHistory, () => history.SetActive(true)).GetComponent<Button>());
+        var rules = ScRulesWindow(logic, logic.HideRules);
+        ScSet(logic, "ruleImage", Obj("RulesTab", rules.transform, null, typeof(Image)).GetComponent<Image>());
+        ScSet(logic, "rulesbtn", Btn("Rulesbutton", null, logic.ShowRules).GetComponent<Button>());
         logic.alertBox = Obj("AlertBox", null, null).transform;
         Obj("AlertText", logic.alertBox, null, typeof(Text));
 

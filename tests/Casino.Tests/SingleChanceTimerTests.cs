@@ -62,7 +62,9 @@ public class SingleChanceTimerTests
         Assert.Equal(("360", "2X"), (H.Text("BonusWinScreenWinAmountLabel"), H.Text("BonusWinScreenBonusLabel")));
         Assert.Equal(("7", "2X"), (H.Text("History1Number"), H.Text("History1Bonus")));
         Assert.StartsWith("SC", H.Text("HandIdLabel"));
+        H.Do("click Historybutton");
         Assert.Equal("\n360", H.Text("m_lWonLabel"));
+        H.Do("click CloseHistory");
 
         // Next round: Rebet puts the same stakes back, and they go out again.
         H.Until(() => H.Text("Countdown") == "", 10);
