@@ -1,9 +1,13 @@
 // Scene "ERoulette": the European roulette table (NERGameLogic). Spots are named by their position within their group
-// (Straight/0..36, Split/1..57, Street/1..12, Corner/1..22, Line/1..11: call Straight/17 OnClick); the ball drops
-// into the wheel with `trigger Wheel Ball`.
+// (Straight/0..36, Split/1..57, Street/1..12, Corner/1..22, Line/1..11: click Straight/17); the ball drops into the
+// wheel with `trigger Wheel Ball`. History and Rules open their windows (CloseHistory, CloseRules close them); Refresh
+// takes a top-up in; AutoSpinPlus and AutoSpinMinus step the auto-spin count.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -23,13 +27,16 @@ public static partial class Scenes
         gl.rebetButton = Btn("Rebet", null, gl.Rebet);
         gl.StopButton = Btn("Stop", null, gl.stopautoplay);
         Btn("Close", null, gl.LevelSelect);
+        gl.RefreshButton = Btn("Refresh", null, gl.RefreshChips);
+        ERSet(gl, "autoSpinPlusBtn", Btn("AutoSpinPlus", null, gl.autoSpinPlus).GetComponent<Button>());
+        ERSet(gl, "autoSpinMinusBtn", Btn("AutoSpinMinus", null, gl.autoSpinMinus).GetComponent<Button>());
+        RouletteWindows(gl);
         var chips = new UnityEngine.Events.UnityAction[] { gl.AddChip2, gl.AddChip5, gl.AddChip10, gl.AddChip50, gl.AddChip100, gl.AddChip500, gl.AddChip1k, gl.AddChip3k };
         string[] values = { "2", "5", "10", "50", "100", "500", "1000", "3000" };
         gl.betChips = values.Select((v, i) => Btn("Chip" + v, null, chips[i]).GetComponent<Button>()).ToArray();
         gl.SpriteChips = values.Select(v => new Sprite { name = v }).ToList();
         gl.pfChipPlaced = EngineLoop.Prefab(Obj("pfChipPlaced", null, null, typeof(Image))).transform;
         Obj("Toggle", null, null, typeof(Toggle));
-        Obj("HistoryWindow", null, null);
         Obj("BetRegion", null, null);
         gl.AlertBox = Obj("AlertBox", null, null);
         Obj("AlertMsg", gl.AlertBox.transform, null, typeof(Text));
@@ -50,7 +57,8 @@ public static partial class Scenes
             Transform parent = (GameObject.Find(group) ?? Obj(group, null, null)).transform;
             return Enumerable.Range(first, count).Select(n =>
             {
-                var s = Obj(n.ToString(), parent, null, typeof(Image), typeof(NERAllBets)).GetComponent<NERAllBets>();
+                var s = Obj(n.ToString(), parent, null, typeof(Image), typeof(Button), typeof(NERAllBets)).GetComponent<NERAllBets>();
+                s.GetComponent<Button>().onClick.AddListener(s.OnClick);
                 s.betType = type;
                 s.minBetLimit = 2;
                 s.maxBetLimit = 10000;
@@ -63,5 +71,28 @@ public static partial class Scenes
         rename.STREETObjects = Spots("Street", NERAllBets.BetType.STREET, 1, 12);
         rename.CORNERObjects = Spots("Corner", NERAllBets.BetType.CORNER, 1, 22);
         rename.LINEObjects = Spots("Line", NERAllBets.BetType.LINE, 1, 11);
+    }
+
+    // The roulette tables' History and Rules, by the names their scripts use: History and Rules (ButtonHistory,
+    // ButtonRules where the script has them) open HistoryWindow (m_gHistory), which holds the history columns the script
+    // fills and CloseHistory, and RulesWindow (m_gRulesWindow), which holds CloseRules. Returns the rules window.
+    static GameObject RouletteWindows(MonoBehaviour gl)
+    {
+        UnityAction Call(string method) => (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), gl, method);
+        void Set(string field, object value)
+        {
+            if (gl.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) ERSet(gl, field, value);
+        }
+        var history = Obj("HistoryWindow", null, null);
+        foreach (string column in new[] { "m_lNoLabel", "m_lBallPosLabel", "m_lPlayLabel", "m_lWonLabel", "m_lHandIDLabel" })
+            ERSet(gl, column, Obj(column, history.transform, null, typeof(Text)).GetComponent<Text>());
+        Btn("CloseHistory", history.transform, Call("HideHistory"));
+        Set("m_gHistory", history);
+        var rules = Obj("RulesWindow", null, null);
+        Btn("CloseRules", rules.transform, Call("HideRules"));
+        ERSet(gl, "m_gRulesWindow", rules);
+        Set("ButtonHistory", Btn("History", null, Call("ShowHistory")).GetComponent<Button>());
+        Set("ButtonRules", Btn("Rules", null, Call("ShowRules")).GetComponent<Button>());
+        return rules;
     }
 }

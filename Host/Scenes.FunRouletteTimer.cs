@@ -1,6 +1,7 @@
 // Scene "FunRouletteTimer": the American roulette table on a timer, SpAmGameLogicTimer2 with the SpAm*Timer2 helpers.
-// A bet: `click Chip10`, `call Numbers/17 OnClick`; `click BetOK` sends the bets; the wheel stops after
-// `trigger BaseWheel Ball`; `click TakeWin`; `click LeaveTable`.
+// A bet: `click Chip10`, `click Numbers/17` (`click Numbers/17 right` takes a chip off); `click BetOK` sends the bets;
+// the wheel stops after `trigger BaseWheel Ball`; `click TakeWin`; `click LeaveTable`. History and Rules (the payouts)
+// open their windows (CloseHistory, CloseRules); Refresh takes a top-up in.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -24,7 +25,8 @@ public static partial class Scenes
         string[] numbers = new string[38];
         for (int i = 0; i < 38; i++)
         {
-            var spot = Obj(numbers[i] = i.ToString(), results.numParent, null, typeof(BoxCollider), typeof(SpAmAllBetsTimer2)).GetComponent<SpAmAllBetsTimer2>();
+            var spot = Obj(numbers[i] = i.ToString(), results.numParent, null, typeof(BoxCollider), typeof(Image), typeof(Button), typeof(SpAmAllBetsTimer2)).GetComponent<SpAmAllBetsTimer2>();
+            spot.GetComponent<Button>().onClick.AddListener(spot.OnClick);
             spot.betType = SpAmAllBetsTimer2.BetType.STRAIGHT;
             spot.maxBetLimit = 5000;
         }
@@ -41,11 +43,16 @@ public static partial class Scenes
         logic.doubleButton = Btn("Double", null, logic.DoubleBet);
         logic.rebetButton = Btn("Rebet", null, logic.Rebet);
         logic.leaveTable = Btn("LeaveTable", null, logic.LevelSelect).GetComponent<Button>();
+        logic.RefreshButton = Btn("Refresh", null, logic.RefreshChips);
+        logic.m_CUICamera = Obj("UICamera", null, null, typeof(Camera));
+        // The rules window shows the payouts the script writes as it opens.
+        var rules = RouletteWindows(logic).transform;
+        foreach (string bet in new[] { "straight", "split", "street", "corner", "dozen", "evenodd", "six", "zerofivebets" })
+            ERSet(logic, "payoutfor" + bet, Obj("payoutfor" + bet, rules, null, typeof(Text)).GetComponent<Text>());
         // The menu button's fourth child is its icon, tinted each round.
         logic.Menubutton = Obj("Menubutton", null, null, typeof(Button)).GetComponent<Button>();
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, logic.Menubutton.transform, null, typeof(Image));
         Obj("pink_circle", null, null, typeof(Image));
-        Obj("HistoryWindow", null, null);
         Obj("AlertMsg", Obj("AlertBox", null, null).transform, null, typeof(Text));
     }
 

@@ -1,6 +1,7 @@
 // Scene "SpecialAmRouletteTimer": the American roulette table on the server's clock, SpAmGameLogicTimer with the
-// SpAm*Timer helpers. A bet: `click Chip10`, `call Numbers/17 OnClick`, taken off with `call Numbers/17 RCRemoveBet`;
-// the bets go when betting closes; the wheel stops after `trigger BaseWheel Ball`; `click Leave`.
+// SpAm*Timer helpers. A bet: `click Chip10`, `click Numbers/17`, taken off with `click Numbers/17 right`; the bets go
+// when betting closes; the wheel stops after `trigger BaseWheel Ball`; `click Leave`. History and Rules open their
+// windows (CloseHistory, CloseRules); Refresh takes a top-up in.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,7 +24,8 @@ public static partial class Scenes
         string[] numbers = new string[38];
         for (int i = 0; i < 38; i++)
         {
-            var spot = Obj(numbers[i] = i.ToString(), results.numParent, null, typeof(SpAmAllBetsTimer)).GetComponent<SpAmAllBetsTimer>();
+            var spot = Obj(numbers[i] = i.ToString(), results.numParent, null, typeof(Image), typeof(Button), typeof(SpAmAllBetsTimer)).GetComponent<SpAmAllBetsTimer>();
+            spot.GetComponent<Button>().onClick.AddListener(spot.OnClick);
             spot.betType = SpAmAllBetsTimer.BetType.STRAIGHT;
             spot.maxBetLimit = 5000;
         }
@@ -38,5 +40,6 @@ public static partial class Scenes
         logic.rebetButton = Btn("Rebet", null, logic.Rebet);
         logic.RefreshButton = Btn("Refresh", null, logic.RefreshChips);
         Btn("Leave", null, logic.LevelSelect);
+        RouletteWindows(logic);
     }
 }

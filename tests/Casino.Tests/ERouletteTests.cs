@@ -31,8 +31,8 @@ public class ERouletteTests
         Open();
         // a chip above what is left is refused with the game's message; clearing gives the stake back
         H.Do("click Chip3000");
-        H.Do("call Straight/5 OnClick");
-        H.Do("call Straight/6 OnClick");
+        H.Do("click Straight/5");
+        H.Do("click Straight/6");
         Assert.Equal("Insufficient Balance To Place Bet", H.Text("AlertMsg"));
         Assert.Equal("3000", H.Text("totalBetLabel"));
         Assert.Equal("2000.00", H.Text("balanceLabel"));
@@ -43,8 +43,8 @@ public class ERouletteTests
         int r = results[0], street = (r + 2) / 3;
         double Win(int x) => (x == r ? 360 : 0) + ((x + 2) / 3 == street && x > 0 ? 120 : 0);
         H.Do("click Chip10");
-        H.Do("call Straight/" + r + " OnClick");
-        H.Do("call Street/" + street + " OnClick");
+        H.Do("click Straight/" + r);
+        H.Do("click Street/" + street);
         Assert.Equal("20", H.Text("totalBetLabel"));
         Assert.Equal("4980.00", H.Text("balanceLabel"));
         H.Do("click Spin");
@@ -81,15 +81,15 @@ public class ERouletteTests
     {
         Open();
         H.Do("click Chip10");
-        H.Do("call Straight/1 OnClick");
-        H.Do("call Straight/2 OnClick");
+        H.Do("click Straight/1");
+        H.Do("click Straight/2");
         H.Server.Users.AddBalance("player1", -4990);
         H.Do("click Spin");
         H.Until(() => GameObject.Find("AlertMsg") != null);
         Assert.Equal("Internal server problem occured please try again", H.Text("AlertMsg"));
         Assert.Equal("5000.00", H.Text("balanceLabel"));
         Assert.Equal("", H.Text("totalBetLabel"));
-        H.Do("call Straight/3 OnClick");
+        H.Do("click Straight/3");
         Assert.Equal("10", H.Text("totalBetLabel"));
         Assert.Equal(10, H.Server.Users.GetBalance("player1"));
     }

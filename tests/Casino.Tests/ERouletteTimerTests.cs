@@ -21,7 +21,7 @@ public class ERouletteTimerTests
     static string Balance(double b) => string.Format("{0:00.00}", b);
 
     // Pick a chip, 10 on 17 and 10 on red, Clear, the same again and Double; the bets go out at the close; the spin's
-    // number stops the wheel once the ball meets it; result, win, balance and history; Replay next round; Leave.
+    // number stops the wheel once the ball meets it; result, win and balance; Replay next round; History; Leave.
     static void PlayRound(string scene, int left, Func<int> numberToStop)
     {
         try
@@ -55,12 +55,14 @@ public class ERouletteTimerTests
             Assert.Equal(4960 + win, H.Server.Users.GetBalance("player1"));
             Assert.Equal(Balance(4960 + win), H.Text("balanceLabel"));
             Assert.Contains(shown, H.Text("previousResultsLabel"));
-            Assert.EndsWith("\n" + shown, H.Text("m_lBallPosLabel"));
 
             H.Until(() => GameObject.Find("Replay") != null, 12);
             H.Do("click Replay");
             Assert.Equal(Balance(4920 + win), H.Text("balanceLabel"));
             Assert.Equal("40", H.Text("totalBetLabel"));
+            H.Do("click History");
+            Assert.EndsWith("\n" + shown, H.Text("m_lBallPosLabel"));
+            H.Do("click CloseHistory");
             H.Leave("click Leave");
             Assert.Equal(4960 + win, H.Server.Users.GetBalance("player1"));
             Assert.Empty(EngineLoop.Errors);

@@ -75,8 +75,11 @@ public class RouletteNeighboursTests : IDisposable
         Assert.Equal("<color=#11F02EFF>360</color>", H.Text("winLabel"));
         Assert.Equal(Chips(start + 340), H.Text("balanceLabel"));
         Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
+        H.Until(() => GameObject.Find("History").GetComponent<UnityEngine.UI.Button>().interactable, 15);
+        H.Do("click History");
         Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
         Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+        H.Do("click CloseHistory");
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }

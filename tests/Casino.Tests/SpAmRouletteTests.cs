@@ -47,14 +47,16 @@ public class SpAmRouletteTests : IDisposable
         H.Until(() => H.Text("TimerLabel").StartsWith("Time Left: "), 2);
         Assert.InRange(int.Parse(H.Text("TimerLabel").Substring(11)), 12, 14);
         H.Do("click Chip10");
-        H.Do("call Numbers/17 OnClick");
-        H.Do("call Numbers/20 OnClick");
+        H.Do("click Numbers/17");
+        H.Do("click Numbers/20");
+        H.Do("click Numbers/5");
+        H.Do("click Numbers/5 right");
         Assert.Equal("20", H.Text("totalBetLabel"));
         Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
 
         H.Do("click BetOK");
         H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
-        H.Do("call Numbers/5 OnClick");
+        H.Do("click Numbers/5");
         Assert.Equal("Bet are confirmed, cant change now !", H.Text("AlertMsg"));
         Assert.Equal("20", H.Text("totalBetLabel"));
 
@@ -63,16 +65,18 @@ public class SpAmRouletteTests : IDisposable
         H.Until(() => H.Text("winLabel") == "360");
         Assert.Contains(">17<", H.Text("resultsLabel"));
         Assert.Equal(start - 20, H.Server.Users.GetBalance("player1"));
-        Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
-        Assert.Equal(new[] { "", "20" }, H.Text("m_lPlayLabel").Split('\n'));
-        Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
 
         H.Do("click TakeWin");
         H.Until(() => H.Text("balanceLabel") == Chips(start + 340));
         Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
 
-        // Leaving is open again once the next round's betting is.
+        // History and leaving are open again once the next round's betting is.
         H.Until(() => logic.leaveTable.interactable, 15);
+        H.Do("click History");
+        Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
+        Assert.Equal(new[] { "", "20" }, H.Text("m_lPlayLabel").Split('\n'));
+        Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+        H.Do("click CloseHistory");
         H.Leave("click LeaveTable");
     }
 
@@ -84,15 +88,15 @@ public class SpAmRouletteTests : IDisposable
         var logic = UnityEngine.Object.FindObjectOfType<SpAmGameLogicTimer>();
         H.Until(() => logic.BetAcceptFlag);
         H.Do("click Chip10");
-        H.Do("call Numbers/17 OnClick");
-        H.Do("call Numbers/17 OnClick");
-        H.Do("call Numbers/20 OnClick");
-        H.Do("call Numbers/20 RCRemoveBet");
+        H.Do("click Numbers/17");
+        H.Do("click Numbers/17");
+        H.Do("click Numbers/20");
+        H.Do("click Numbers/20 right");
         Assert.Equal("20", H.Text("totalBetLabel"));
         Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
 
         H.Until(() => !logic.BetAcceptFlag);
-        H.Do("call Numbers/5 OnClick");
+        H.Do("click Numbers/5");
         Assert.Equal("No More Play Please", H.Text("AlertLabel"));
         Assert.Equal(start, H.Server.Users.GetBalance("player1"));
         H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
@@ -102,9 +106,11 @@ public class SpAmRouletteTests : IDisposable
         H.Until(() => H.Text("winLabel") == "720");
         Assert.Equal(Chips(start + 700), H.Text("balanceLabel"));
         Assert.Equal(start + 700, H.Server.Users.GetBalance("player1"));
+        H.Do("click History");
         Assert.Equal("17", H.Text("m_lBallPosLabel"));
         Assert.Equal("20", H.Text("m_lPlayLabel"));
         Assert.Equal("720", H.Text("m_lWonLabel"));
+        H.Do("click CloseHistory");
         H.Frames(5);
         Assert.Equal(" 17", H.Text("resultsLabel"));
         Assert.Contains("17", string.Concat(logic.pr));
