@@ -53,7 +53,6 @@ public class LuckyCricketTests : IDisposable
         Assert.Equal(start + 280, H.Server.Users.GetBalance("player1"));
         Assert.Equal((start + 280).ToString("0.00"), H.Text("balanceLabel"));
         Assert.Equal("300", H.Text("winLabel"));
-        Assert.EndsWith("\nLabuschagne (3X)", H.Text("LblWinningHand"));
         Assert.Equal("3", Tmp("multiplierText"));
         Assert.Equal("3X", H.Text("txtBonus"));
         Assert.Equal("4", H.Text("ResultName0"));
@@ -61,6 +60,13 @@ public class LuckyCricketTests : IDisposable
         // The round ends with the win announced and Rebet offered.
         H.Until(() => GameObject.Find("AlertLabel") != null && H.Text("AlertLabel") == "You Won 300", 5);
         Assert.True(GameObject.Find("Rebet") != null);
+        // History hides Rebet until its close is clicked; then Rebet stakes the bets again.
+        H.Do("click History");
+        Assert.EndsWith("\nLabuschagne (3X)", H.Text("LblWinningHand"));
+        Assert.Null(GameObject.Find("Rebet"));
+        H.Do("click CloseHistory");
+        H.Do("click Rebet");
+        Assert.Equal((start + 260).ToString("0.00"), H.Text("balanceLabel"));
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
@@ -89,8 +95,13 @@ public class LuckyCricketTests : IDisposable
         H.Until(() => H.Text("lastWin") == "300", 15);
         Assert.Equal(start + 280, H.Server.Users.GetBalance("player1"));
         Assert.Equal((start + 280).ToString("0.00"), H.Text("balanceLabel"));
-        Assert.EndsWith("\nLabuschagne (3)", H.Text("LblWinningHand"));
         Assert.Equal("3", Tmp("multiplierText"));
+        // The history rows show in the history window, until its close is clicked.
+        H.Until(() => GameObject.Find("History").GetComponent<UnityEngine.UI.Button>().interactable);
+        H.Do("click History");
+        Assert.EndsWith("\nLabuschagne (3)", H.Text("LblWinningHand"));
+        H.Do("click CloseHistory");
+        Assert.Null(GameObject.Find("LblWinningHand"));
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
