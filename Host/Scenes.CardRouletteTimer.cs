@@ -1,7 +1,8 @@
 // Scene "CardRouletteTimer": Card Roulette on the server's round clock (JQKTimerLogic with TimerGameModule and
 // TimerControllerModule), on the table of Scenes.CardRoulette.cs. A player picks a chip and clicks cards while the
 // countdown (countDownTxt) runs; at 5 seconds left betting closes and the bets go, the wheel stops on the round's result,
-// the win, bonus, history and balance show, and the next round starts. Rebet puts the last bets back.
+// the win, bonus, history and balance show, and the next round starts. Rebet puts the last bets back. Odd, Even,
+// HistoryButton, CloseHistory, RulesButton and CloseRules work as on CardRoulette (no auto-spin here).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

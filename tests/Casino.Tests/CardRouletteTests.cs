@@ -59,12 +59,14 @@ public class CardRouletteTests : IDisposable
         Assert.Equal(Chips(start + 200), H.Text("balanceLabel"));
         Assert.Equal("3", H.Text("ResultText0"));
         Assert.Equal("2X", H.Text("ResultBonus0"));
+
+        // The history window shows the round; the next round starts from Rebet, which stakes the same bets again.
+        H.Until(() => GameObject.Find("Rebet") != null, 10);
+        H.Do("click HistoryButton");
         Assert.Equal(new[] { "", "Spade J (2X)" }, H.Text("LblWinningHand").Split('\n'));
         Assert.Equal(new[] { "", "20" }, H.Text("m_lPlayLabel").Split('\n'));
         Assert.Equal(new[] { "", "220" }, H.Text("m_lWonLabel").Split('\n'));
-
-        // The next round starts from Rebet, which stakes the same bets again.
-        H.Until(() => GameObject.Find("Rebet") != null, 10);
+        H.Do("click CloseHistory");
         H.Do("click Rebet");
         Assert.Equal(Chips(start + 180), H.Text("balanceLabel"));
         H.Leave("click Leave");
@@ -116,8 +118,11 @@ public class CardRouletteTests : IDisposable
         Assert.Equal(Chips(start + 190), H.Text("balanceLabel"));
         Assert.Equal(start + 190, H.Server.Users.GetBalance("player1"));
         Assert.Equal("3", H.Text("ResultText0"));
+        H.Until(() => GameObject.Find("HistoryButton").GetComponent<UnityEngine.UI.Button>().interactable);
+        H.Do("click HistoryButton");
         Assert.Equal(new[] { "", "Spade J" }, H.Text("LblWinningHand").Split('\n'));
         Assert.Equal(new[] { "", "30" }, H.Text("m_lPlayLabel").Split('\n'));
+        H.Do("click CloseHistory");
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
