@@ -53,7 +53,10 @@ public class WheelOfRichesTests : IDisposable
         Assert.Equal(new[] { "", "5" }, H.Text("HistoryResult").Split('\n'));
         H.Do("click CloseHistory");
 
-        // Rebet stakes the same bets again; 12 (pink) loses both.
+        // Rules hides Rebet until its close is clicked; then Rebet stakes the same bets again; 12 (pink) loses both.
+        H.Do("click Rules");
+        Assert.Null(GameObject.Find("Rebet"));
+        H.Do("click CloseRules");
         H.Do("click Rebet");
         Assert.Equal("5360.00", H.Text("balanceLabel"));
         H.Do("click Spin");
