@@ -24,8 +24,11 @@ public class ThreeReelSlotsTests
         H.Login();
         H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
         H.Open("ThreeReelSlots");
-        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "ThreeReelSlots" && Tmp("valPayout1") != "");
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "ThreeReelSlots");
+        H.Do("click Rules");
+        H.Until(() => Tmp("valPayout1") != "");
         Assert.Equal(("100", "80", "2"), (Tmp("valPayout1"), Tmp("valPayout2"), Tmp("valPayout10")));
+        H.Do("click CloseRules");
 
         H.Do("type inputChipAmount 10");
         H.Do("click Plus");
