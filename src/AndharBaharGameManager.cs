@@ -228,7 +228,7 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
     }
 
     /// <summary>
-    /// Used between hands, after each deal. nextHandStart is in milliseconds and is passed on
+    /// Used when the player joins between hands. nextHandStart is in milliseconds and is passed on
     /// as the delay before the card controller starts.
     /// </summary>
     public void DoTheWaitingGamePlay(ISFSObject dataObject)
@@ -470,6 +470,8 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
         }
         // Clears the current hand without touching the rebet copy, because the flag is false.
         ClearAllBets(false);
+        // A rebet lasts one hand; its chips are hidden above and its total is kept to offer again.
+        bIsRebet = false;
         Debug.Log($"card Name is{ dataObj.GetDump()}");
         //This calls the card controller
         cardsDetailsSubScription?.Invoke(dataObj, next);
@@ -791,10 +793,12 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
         JSONObject placeBet = new JSONObject();
         JSONObject jsonData = new JSONObject();
         JSONObject data = new JSONObject();
-        Debug.Log(allBets.Size().ToString());
-        for (int i = 0; i < allBets.Size(); i++)
+        // A rebet hand's stakes stand in the rebet copy.
+        SFSArray bets = bIsRebet ? PreviousallBets : allBets;
+        Debug.Log(bets.Size().ToString());
+        for (int i = 0; i < bets.Size(); i++)
         {
-            tempBetRegion = (SFSObject)allBets.GetSFSObject(i);
+            tempBetRegion = (SFSObject)bets.GetSFSObject(i);
             var tempBetPosition = tempBetRegion.GetUtfString(betPosition);
             var tempbetAmt = tempBetRegion.GetDouble(betAmount);
 
@@ -861,6 +865,7 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
             {
                 previousBetsInfoAndar.Clear();
                 previousBetsInfoBahar.Clear();
+                PreviousallBets = new SFSArray();
             }
         }
         // To Check if the users has placed any bets or Not.
@@ -1295,7 +1300,7 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
                 AndarBaharCardsDetailSubScription?.Invoke(obj);
                 StartCoroutine(WinningDetails(obj));
                 StartCoroutine(AppendCardToHistory(obj, (float)delayAtStartCount));
-                DoTheWaitingGamePlay(obj);
+                StartCoroutine(StartCardController(obj, true, (float)delayAtStartCount));
                 timerController.StartTimer((float)delayAtStartCount / 1000, true, timerLimit, this);
                 break;
             case "ANDAR_BAHAR_PLACE_BET":

@@ -170,7 +170,8 @@ namespace Sfs2X.Entities.Data
         internal JsonArray ToNode() => new JsonArray(items.Select(v => v.ToNode()).ToArray());
 
         public void AddSFSObject(ISFSObject val) => items.Add(new SfsValue("o", val));
-        public ISFSObject GetSFSObject(int index) => (ISFSObject)items[index].Value;
+        // Null past the end, as AndharBaharGameManager.CheckOverRideBets expects of an empty array.
+        public ISFSObject GetSFSObject(int index) => index < items.Count ? (ISFSObject)items[index].Value : null;
         public void RemoveElementAt(int index) => items.RemoveAt(index);
         public int Size() => items.Count;
 

@@ -10,6 +10,29 @@ public class AndarBaharTests
 
     static List<Image> Dealt() => GameObject.Find("Cards").GetComponentsInChildren<Image>().ToList();
 
+    // Waits for the hand to be dealt, until the last (highlighted) card, whose rank is the dealer card's; the winning
+    // side's stake comes back doubled, on the table and on the server, and the result leads the past results.
+    static (string side, string dealer, double balance) Hand(double andar, double bahar, double staked)
+    {
+        string before = H.Text("previousResultText");
+        H.Until(() => Dealt().Count > 0, 15);
+        string dealer = Card(GameObject.Find("houseCard").GetComponent<Image>());
+        H.Until(() => Dealt().Any(i => i.color == Color.green), 40);
+        List<string> cards = Dealt().Select(Card).ToList();
+        string side = cards.Count % 2 == 1 ? "Bahar" : "Andar";
+        Assert.Equal(dealer.Substring(0, dealer.Length - 1), cards.Last().Substring(0, cards.Last().Length - 1));
+        double win = 2 * (side == "Andar" ? andar : bahar);
+        H.Until(() => H.Text("WinAmountText") != "", 10);
+        Assert.Equal(win.ToString(), H.Text("WinAmountText"));
+        Assert.Equal((staked + win).ToString("0.00"), H.Text("balanceText"));
+        Assert.Equal(staked + win, H.Server.Users.GetBalance("player1"));
+        H.Until(() => H.Text("previousResultText") != before, 10);
+        return (side, dealer, staked + win);
+    }
+
+    // The next hand opens with its countdown, and Rebet is offered.
+    static void Opened() => H.Until(() => GameObject.Find("Rebet").GetComponent<Button>().interactable && H.Text("Countdown") != "", 40);
+
     // The lobby's room for this game has no name, so the scene is loaded directly after the login.
     static void Join(string user, string pass)
     {
@@ -37,23 +60,33 @@ public class AndarBaharTests
         // until the last (highlighted) one.
         H.Until(() => H.Server.Users.GetBalance("player1") == 4850, 15);
         Assert.True(int.Parse(H.Text("Countdown")) <= 3);
-        H.Until(() => Dealt().Count > 0, 15);
-        string dealer = Card(GameObject.Find("houseCard").GetComponent<Image>());
-        H.Until(() => Dealt().Any(i => i.color == Color.green), 40);
-        List<string> cards = Dealt().Select(Card).ToList();
-        string side = cards.Count % 2 == 1 ? "Bahar" : "Andar";
-        Assert.Equal(dealer.Substring(0, dealer.Length - 1), cards.Last().Substring(0, cards.Last().Length - 1));
-
-        // The winning side's stake comes back doubled; the result leads the past results.
-        double win = side == "Andar" ? 200 : 100;
-        H.Until(() => H.Text("WinAmountText") != "", 10);
-        Assert.Equal(win.ToString(), H.Text("WinAmountText"));
-        Assert.Equal((4850 + win).ToString("0.00"), H.Text("balanceText"));
-        Assert.Equal(4850 + win, H.Server.Users.GetBalance("player1"));
-        H.Until(() => H.Text("previousResultText") != before, 10);
+        var (side, dealer, balance) = Hand(100, 50, 4850);
         var results = H.Text("previousResultText").Split("  ");
         Assert.Equal(side + "-" + dealer, results[0]);
         Assert.Equal(before.Split("  ").SkipLast(1), results.Skip(1));
+
+        // The next hand: Rebet stakes the same bets again, and they go to the server with the hand.
+        Opened();
+        H.Do("click Rebet");
+        Assert.Equal(("150", (balance - 150).ToString("0.00")), (H.Text("playAmountText"), H.Text("balanceText")));
+        H.Until(() => H.Server.Users.GetBalance("player1") == balance - 150, 15);
+        balance = Hand(100, 50, balance - 150).balance;
+
+        // The hand after that takes a fresh chip.
+        Opened();
+        H.Do("click 10");
+        H.Do("click Bahar");
+        Assert.Equal(("10", (balance - 10).ToString("0.00")), (H.Text("playAmountText"), H.Text("balanceText")));
+        Assert.Equal(new[] { "10" }, Object.FindObjectsOfType<Image>().Where(i => i.name == "PlacedChip(Clone)" && i.gameObject.activeInHierarchy).Select(i => i.sprite.name));
+        H.Until(() => H.Server.Users.GetBalance("player1") == balance - 10, 15);
+        balance = Hand(0, 10, balance - 10).balance;
+
+        // Rebet then stakes that hand's chip alone.
+        Opened();
+        H.Do("click Rebet");
+        Assert.Equal(("10", (balance - 10).ToString("0.00")), (H.Text("playAmountText"), H.Text("balanceText")));
+        H.Until(() => H.Server.Users.GetBalance("player1") == balance - 10, 15);
+        Hand(0, 10, balance - 10);
 
         H.Until(() => GameObject.Find("Exit").GetComponent<Button>().interactable);
         H.Leave("click Exit");
