@@ -1,5 +1,6 @@
 // Scene "ERoulette": the European roulette table (NERGameLogic). Spots are named by their position within their group
-// (Straight/0..36, Split/1..57, Street/1..12, Corner/1..22, Line/1..11: click Straight/17); the ball drops into the
+// (Straight/0..36, Split/1..57, Street/1..12, Corner/1..22, Line/1..11, and the outside bets RED/1, BLACK/2, EVEN/3,
+// ODD/4, 1to18/5, 19to36/6, 1st12/1..3rd12/3, Column1/1..Column3/3: click Straight/17); the ball drops into the
 // wheel with `trigger Wheel Ball`. History and Rules open their windows (CloseHistory, CloseRules close them); Refresh
 // takes a top-up in; AutoSpinPlus and AutoSpinMinus step the auto-spin count.
 using System;
@@ -50,7 +51,8 @@ public static partial class Scenes
         bm._ball = gl.ballPosition = Obj("Ball", bm.transform, "Player", typeof(Rigidbody), typeof(SphereCollider)).transform;
         for (int i = 0; i <= 36; i++) Obj(i.ToString(), wheel.transform, null, typeof(NERBallCollisionForce));
 
-        // The inside bets, their server codes given by NERouletteObjectRename in list order.
+        // The bet spots: inside bets get their server codes from NERouletteObjectRename (in list order); an outside bet's
+        // code is the numbers it covers, as the game logic counts them (getnos).
         var rename = Obj("ObjectRename", null, null, typeof(NERouletteObjectRename)).GetComponent<NERouletteObjectRename>();
         List<NERAllBets> Spots(string group, NERAllBets.BetType type, int first, int count)
         {
@@ -62,6 +64,7 @@ public static partial class Scenes
                 s.betType = type;
                 s.minBetLimit = 2;
                 s.maxBetLimit = 10000;
+                if (type == NERAllBets.BetType.OTHER || type >= NERAllBets.BetType.DOZEN) ERSet(s, "serverBetPos", string.Join("-", gl.getnos((int)type, n)));
                 return s;
             }).ToList();
         }
@@ -71,6 +74,10 @@ public static partial class Scenes
         rename.STREETObjects = Spots("Street", NERAllBets.BetType.STREET, 1, 12);
         rename.CORNERObjects = Spots("Corner", NERAllBets.BetType.CORNER, 1, 22);
         rename.LINEObjects = Spots("Line", NERAllBets.BetType.LINE, 1, 11);
+        string[] outside = { "RED", "BLACK", "EVEN", "ODD", "1to18", "19to36" };
+        for (int i = 0; i < 6; i++) Spots(outside[i], NERAllBets.BetType.OTHER, i + 1, 1);
+        for (int i = 1; i <= 3; i++) Spots(new[] { "", "1st12", "2nd12", "3rd12" }[i], NERAllBets.BetType.DOZEN, i, 1);
+        for (int i = 1; i <= 3; i++) Spots("Column" + i, NERAllBets.BetType.COLUMN, i, 1);
     }
 
     // The roulette tables' History and Rules, by the names their scripts use: History and Rules (ButtonHistory,

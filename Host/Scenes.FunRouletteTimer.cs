@@ -1,7 +1,10 @@
 // Scene "FunRouletteTimer": the American roulette table on a timer, SpAmGameLogicTimer2 with the SpAm*Timer2 helpers.
-// A bet: `click Chip10`, `click Numbers/17` (`click Numbers/17 right` takes a chip off); `click BetOK` sends the bets;
+// A bet: `click Chip10`, `click Numbers/17` (`click Numbers/17 right` takes a chip off), and so on the other bets
+// (SpAmOtherBets: Split/5, Dozen/2, Outside/1 ...); `click BetOK` sends the bets;
 // the wheel stops after `trigger BaseWheel Ball`; `click TakeWin`; `click LeaveTable`. History and Rules (the payouts)
 // open their windows (CloseHistory, CloseRules); Refresh takes a top-up in.
+using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -31,6 +34,7 @@ public static partial class Scenes
             spot.maxBetLimit = 5000;
         }
         Resources.AddFolder("AudioClips", numbers);
+        SpAmOtherBets(typeof(SpAmAllBetsTimer2), typeof(BoxCollider));
         Obj("BetRegion", null, null);
         Obj("GlobalToolTip", null, null, typeof(GlobalToolTip));
         var chip = Obj("Chip", null, null);
@@ -54,6 +58,29 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++) Obj("MenuItem" + i, logic.Menubutton.transform, null, typeof(Image));
         Obj("pink_circle", null, null, typeof(Image));
         Obj("AlertMsg", Obj("AlertBox", null, null).transform, null, typeof(Text));
+    }
+
+    // The board's other bets by group, each spot named by its position in it as getnos counts them: Split/1..57,
+    // Street/1..12, Corner/1..22, Five/1..9, Line/1..11, Dozen/1..3, Column/1..3 and Outside/1..6 (red, black, even,
+    // odd, 1to18, 19to36).
+    static readonly (string group, int type, int count)[] OtherBets =
+        { ("Split", 2, 57), ("Street", 3, 12), ("Corner", 4, 22), ("Five", 5, 9), ("Line", 6, 11), ("Dozen", 7, 3), ("Column", 8, 3), ("Outside", 0, 6) };
+
+    // The American tables' other bets: spots of the given class, a click betting and a right click taking the stake off
+    // as on Numbers.
+    static void SpAmOtherBets(Type spot, params Type[] with)
+    {
+        foreach (var (group, type, count) in OtherBets)
+        {
+            var parent = Obj(group, null, null).transform;
+            for (int n = 1; n <= count; n++)
+            {
+                var s = Obj(n.ToString(), parent, null, with.Concat(new[] { typeof(Image), typeof(Button), spot }).ToArray()).GetComponent(spot);
+                s.GetComponent<Button>().onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), s, "OnClick"));
+                ERSet(s, "betType", Enum.ToObject(spot.GetField("betType").FieldType, type));
+                ERSet(s, "maxBetLimit", 5000);
+            }
+        }
     }
 
     // The chip buttons Chip2 .. Chip3k, each choosing its chip.

@@ -56,6 +56,10 @@ public static partial class Scenes
             R0Set(chip.GetComponent<Roullate_0_Bet_Selection>(), "MyValue", v);
         }
 
+        // The chips in play start at 0, as the manager sets them each round.
+        m.TxtPlayChips = Obj("TxtPlayChips", null, null, typeof(Text)).GetComponent<Text>();
+        m.TxtPlayChips.text = "0";
+
         var ac = Obj("Toggle_AC", null, null, typeof(Toggle)).GetComponent<Toggle>();
         ac.onValueChanged.AddListener(m.AC);
         R0Set(m, "Toggle_AC", ac);
@@ -73,7 +77,12 @@ public static partial class Scenes
         Obj("Game_InfoContent", panel.transform, null);
         Obj("DetailsHeader_History", panel.transform, null);
         Obj("DetailsHeader_Report", panel.transform, null);
-        Obj("FullDetailsBox", panel.transform, null);
+        var details = Obj("FullDetailsBox", panel.transform, null);
+        // The chosen row's details, the dates of the list and the two tabs' backgrounds.
+        foreach (string f in new[] { "Txt_TicketID_Details", "Txt_GameID_Details", "Txt_PlaayedAmount_Details", "Txt_Won_Details", "Txt_Results_Details" })
+            R0Set(info, f, Obj(f, details.transform, null, typeof(Text)).GetComponent<Text>());
+        foreach (string f in new[] { "TxtFrom_CAL", "Txt_To_CAL" }) R0Set(info, f, Obj(f, panel.transform, null, typeof(Text)).GetComponent<Text>());
+        foreach (string f in new[] { "BG_GAMEHISTORY", "BG_GAMEREPORT" }) R0Set(info, f, Obj(f, panel.transform, null, typeof(Image)).GetComponent<Image>());
         var cal = Obj("CalendarController", panel.transform, null, typeof(CalendarController)).GetComponent<CalendarController>();
         cal._calendarPanel = Obj("CalendarPanel", cal.transform, null);
         cal._calendarPanel.SetActive(false);

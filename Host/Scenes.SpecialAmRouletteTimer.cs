@@ -1,5 +1,6 @@
 // Scene "SpecialAmRouletteTimer": the American roulette table on the server's clock, SpAmGameLogicTimer with the
-// SpAm*Timer helpers. A bet: `click Chip10`, `click Numbers/17`, taken off with `click Numbers/17 right`; the bets go
+// SpAm*Timer helpers. A bet: `click Chip10`, `click Numbers/17`, taken off with `click Numbers/17 right`, and so on
+// the other bets (SpAmOtherBets in Scenes.FunRouletteTimer.cs: Split/5, Dozen/2, Outside/1 ...); the bets go
 // when betting closes; the wheel stops after `trigger BaseWheel Ball`; `click Leave`. History and Rules open their
 // windows (CloseHistory, CloseRules); Refresh takes a top-up in.
 using UnityEngine;
@@ -30,6 +31,7 @@ public static partial class Scenes
             spot.maxBetLimit = 5000;
         }
         Resources.AddFolder("AudioClips", numbers);
+        SpAmOtherBets(typeof(SpAmAllBetsTimer));
         Obj("BetRegion", null, null);
         var chip = Obj("Chip", null, null);
         Obj("Text", chip.transform, null, typeof(Text));

@@ -39,20 +39,22 @@ public class ERouletteTests
         H.Do("click Clear");
         Assert.Equal("5000.00", H.Text("balanceLabel"));
 
-        // 10 on the first result's number and 10 on its street: 36 and 12 times the stake come back
+        // 10 on the first result's number, 10 on its street and 10 on red: 36, 12 and 2 times the stake come back
         int r = results[0], street = (r + 2) / 3;
-        double Win(int x) => (x == r ? 360 : 0) + ((x + 2) / 3 == street && x > 0 ? 120 : 0);
+        int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
+        double Win(int x) => (x == r ? 360 : 0) + ((x + 2) / 3 == street && x > 0 ? 120 : 0) + (red.Contains(x) ? 20 : 0);
         H.Do("click Chip10");
         H.Do("click Straight/" + r);
         H.Do("click Street/" + street);
-        Assert.Equal("20", H.Text("totalBetLabel"));
-        Assert.Equal("4980.00", H.Text("balanceLabel"));
+        H.Do("click RED/1");
+        Assert.Equal("30", H.Text("totalBetLabel"));
+        Assert.Equal("4970.00", H.Text("balanceLabel"));
         H.Do("click Spin");
         BallDrops();
         Assert.Equal(r.ToString(), Shown("resultsLabel"));
-        Assert.Equal("You Won  : 480", Shown("winLabel"));
-        Assert.Equal("5460.00", H.Text("balanceLabel"));
-        Assert.Equal(5460, H.Server.Users.GetBalance("player1"));
+        Assert.Equal("You Won  : " + Win(r), Shown("winLabel"));
+        Assert.Equal((4970 + Win(r)).ToString("0.00"), H.Text("balanceLabel"));
+        Assert.Equal(4970 + Win(r), H.Server.Users.GetBalance("player1"));
 
         // auto-spin: the table is replayed 10 times, then the toggle turns off
         H.Do("click Toggle");
@@ -67,7 +69,7 @@ public class ERouletteTests
         H.Run(4);
         Assert.False(GameObject.Find("Toggle").GetComponent<UnityEngine.UI.Toggle>().isOn);
         Assert.Equal("10", H.Text("autospinvalue"));
-        double balance = 5460 + results.Skip(1).Sum(x => Win(x) - 20);
+        double balance = 4970 + Win(r) + results.Skip(1).Sum(x => Win(x) - 30);
         Assert.Equal(balance, H.Server.Users.GetBalance("player1"));
         Assert.Equal(balance.ToString("00.00"), H.Text("balanceLabel"));
 

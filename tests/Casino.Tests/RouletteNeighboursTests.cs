@@ -46,8 +46,8 @@ public class RouletteNeighboursTests : IDisposable
 
     static string Chips(double amount) => string.Format("{0:00.00}", amount);
 
-    // The clock is the server's (second 37 of 50 s of betting, not the unsynced -1); 10 on 17 and 10 on 20 stay on the
-    // table until the closing seconds, then go out in one MD; PMR turns the 2D wheel to 17, which shows the number when
+    // The clock is the server's (second 37 of 50 s of betting, not the unsynced -1); 10 on 17, 10 on 20 and 10 on the
+    // second dozen stay on the table until the closing seconds, then go out in one MD; PMR turns the 2D wheel to 17, which shows the number when
     // it stops there; MR's win and balance show then.
     [Fact]
     public void Timer_ClockFromServer_TwoBetsSentAtClose_WheelStopsOnResult_WinAndBalance()
@@ -57,11 +57,12 @@ public class RouletteNeighboursTests : IDisposable
         H.Do("click Chip10");
         H.Do("click Straight/17");
         H.Do("click Straight/20");
-        Assert.Equal("20", H.Text("totalBetLabel"));
-        Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
+        H.Do("click Dozen/2");
+        Assert.Equal("30", H.Text("totalBetLabel"));
+        Assert.Equal(Chips(start - 30), H.Text("balanceLabel"));
         Assert.Equal(start, H.Server.Users.GetBalance("player1"));
 
-        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20, 8);
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 30, 8);
         Assert.InRange(Left(), 0, 9);
         var logic = UnityEngine.Object.FindObjectOfType<NERGameLogicTimer>();
         H.Until(() => logic.isWheelRotating, 15);
@@ -72,13 +73,13 @@ public class RouletteNeighboursTests : IDisposable
         H.Until(() => H.Text("winLabel") != "", 30);
         Assert.Equal("17", GameObject.Find("HighLightText").GetComponent<TMPro.TextMeshProUGUI>().text);
         Assert.Equal(" 17", H.Text("resultsLabel"));
-        Assert.Equal("<color=#11F02EFF>360</color>", H.Text("winLabel"));
-        Assert.Equal(Chips(start + 340), H.Text("balanceLabel"));
-        Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
+        Assert.Equal("<color=#11F02EFF>390</color>", H.Text("winLabel"));
+        Assert.Equal(Chips(start + 360), H.Text("balanceLabel"));
+        Assert.Equal(start + 360, H.Server.Users.GetBalance("player1"));
         H.Until(() => GameObject.Find("History").GetComponent<UnityEngine.UI.Button>().interactable, 15);
         H.Do("click History");
         Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
-        Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+        Assert.Equal(new[] { "", "390" }, H.Text("m_lWonLabel").Split('\n'));
         H.Do("click CloseHistory");
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);

@@ -55,7 +55,15 @@ public class RouletteZeroTests
     [Fact]
     public void BetsPlayARoundWinIsClaimedAndTheBoardButtonsWork()
     {
+        // a box clicked in the pause before the first round's timer starts takes the chip (the one worth 1 is picked at
+        // start); a right click takes it off
+        GameServer.RouletteZero.PauseSeconds = 5;
         Open();
+        GameServer.RouletteZero.PauseSeconds = 1;
+        Click("17");
+        Assert.Equal(("1", "1", "4999"), (Stake("17"), H.Text("TxtPlayChips"), H.Text("TxtTotalBalance")));
+        H.Do("click 17 right");
+        Assert.Empty(exceptions);
         NextBetting();
         // the board: chips on boxes, Double, Remove, Clear
         H.Do("click Chip_5");
@@ -105,6 +113,7 @@ public class RouletteZeroTests
         Assert.Equal((System.DateTime.Now.ToString("d/M/yyyy"), "50", win.ToString()), (H.Text("TxtDate"), H.Text("TxtPlay"), H.Text("TxtWin")));
         Assert.Equal(4950 + win, Balance);
         H.Do("click BTN_CLOSE_INFO");
+        H.Until(() => GameObject.Find("Txt_TicketID_Details") == null, 2);
         // the next round files the last one in the table's history; Repeat puts the last bet back on the board
         NextBetting();
         Assert.Equal((ticket, "50", win.ToString(), "Win"), (H.Text("handId"), H.Text("play"), H.Text("win"), H.Text("status")));

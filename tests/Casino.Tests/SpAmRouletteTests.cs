@@ -51,31 +51,33 @@ public class SpAmRouletteTests : IDisposable
         H.Do("click Numbers/20");
         H.Do("click Numbers/5");
         H.Do("click Numbers/5 right");
-        Assert.Equal("20", H.Text("totalBetLabel"));
-        Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
+        H.Do("click Split/17");
+        Assert.Equal("30", H.Text("totalBetLabel"));
+        Assert.Equal(Chips(start - 30), H.Text("balanceLabel"));
 
         H.Do("click BetOK");
-        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 30);
         H.Do("click Numbers/5");
         Assert.Equal("Bet are confirmed, cant change now !", H.Text("AlertMsg"));
-        Assert.Equal("20", H.Text("totalBetLabel"));
+        Assert.Equal("30", H.Text("totalBetLabel"));
 
+        // 17 pays 36 times and the split of 17 and 20 18 times.
         H.Until(() => logic.isWheelRotating, 20);
         H.Do("trigger BaseWheel Ball");
-        H.Until(() => H.Text("winLabel") == "360");
+        H.Until(() => H.Text("winLabel") == "540");
         Assert.Contains(">17<", H.Text("resultsLabel"));
-        Assert.Equal(start - 20, H.Server.Users.GetBalance("player1"));
+        Assert.Equal(start - 30, H.Server.Users.GetBalance("player1"));
 
         H.Do("click TakeWin");
-        H.Until(() => H.Text("balanceLabel") == Chips(start + 340));
-        Assert.Equal(start + 340, H.Server.Users.GetBalance("player1"));
+        H.Until(() => H.Text("balanceLabel") == Chips(start + 510));
+        Assert.Equal(start + 510, H.Server.Users.GetBalance("player1"));
 
         // History and leaving are open again once the next round's betting is.
         H.Until(() => logic.leaveTable.interactable, 15);
         H.Do("click History");
         Assert.Equal(new[] { "", "17" }, H.Text("m_lBallPosLabel").Split('\n'));
-        Assert.Equal(new[] { "", "20" }, H.Text("m_lPlayLabel").Split('\n'));
-        Assert.Equal(new[] { "", "360" }, H.Text("m_lWonLabel").Split('\n'));
+        Assert.Equal(new[] { "", "30" }, H.Text("m_lPlayLabel").Split('\n'));
+        Assert.Equal(new[] { "", "540" }, H.Text("m_lWonLabel").Split('\n'));
         H.Do("click CloseHistory");
         H.Leave("click LeaveTable");
     }
@@ -92,24 +94,26 @@ public class SpAmRouletteTests : IDisposable
         H.Do("click Numbers/17");
         H.Do("click Numbers/20");
         H.Do("click Numbers/20 right");
-        Assert.Equal("20", H.Text("totalBetLabel"));
-        Assert.Equal(Chips(start - 20), H.Text("balanceLabel"));
+        H.Do("click Outside/4");
+        Assert.Equal("30", H.Text("totalBetLabel"));
+        Assert.Equal(Chips(start - 30), H.Text("balanceLabel"));
 
         H.Until(() => !logic.BetAcceptFlag);
         H.Do("click Numbers/5");
         Assert.Equal("No More Play Please", H.Text("AlertLabel"));
         Assert.Equal(start, H.Server.Users.GetBalance("player1"));
-        H.Until(() => H.Server.Users.GetBalance("player1") == start - 20);
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 30);
 
+        // 17 pays 36 times and odd twice.
         H.Until(() => logic.isWheelRotating, 10);
         H.Do("trigger BaseWheel Ball");
-        H.Until(() => H.Text("winLabel") == "720");
-        Assert.Equal(Chips(start + 700), H.Text("balanceLabel"));
-        Assert.Equal(start + 700, H.Server.Users.GetBalance("player1"));
+        H.Until(() => H.Text("winLabel") == "740");
+        Assert.Equal(Chips(start + 710), H.Text("balanceLabel"));
+        Assert.Equal(start + 710, H.Server.Users.GetBalance("player1"));
         H.Do("click History");
         Assert.Equal("17", H.Text("m_lBallPosLabel"));
-        Assert.Equal("20", H.Text("m_lPlayLabel"));
-        Assert.Equal("720", H.Text("m_lWonLabel"));
+        Assert.Equal("30", H.Text("m_lPlayLabel"));
+        Assert.Equal("740", H.Text("m_lWonLabel"));
         H.Do("click CloseHistory");
         H.Frames(5);
         Assert.Equal(" 17", H.Text("resultsLabel"));
