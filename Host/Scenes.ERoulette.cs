@@ -1,8 +1,9 @@
 // Scene "ERoulette": the European roulette table (NERGameLogic). Spots are named by their position within their group
 // (Straight/0..36, Split/1..57, Street/1..12, Corner/1..22, Line/1..11, and the outside bets RED/1, BLACK/2, EVEN/3,
-// ODD/4, 1to18/5, 19to36/6, 1st12/1..3rd12/3, Column1/1..Column3/3: click Straight/17); the ball drops into the
-// wheel with `trigger Wheel Ball`. History and Rules open their windows (CloseHistory, CloseRules close them); Refresh
-// takes a top-up in; AutoSpinPlus and AutoSpinMinus step the auto-spin count.
+// ODD/4, 1to18/5, 19to36/6, 1st12/1..3rd12/3, Column1/1..Column3/3, and the bets beside zero Five/2, 3, 5, 6, 8, 9:
+// click Straight/17); the ball drops into the wheel with `trigger Wheel Ball`. History and Rules open their windows
+// (CloseHistory, CloseRules close them); Refresh takes a top-up in; AutoSpinPlus and AutoSpinMinus step the auto-spin
+// count.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,7 +65,7 @@ public static partial class Scenes
                 s.betType = type;
                 s.minBetLimit = 2;
                 s.maxBetLimit = 10000;
-                if (type == NERAllBets.BetType.OTHER || type >= NERAllBets.BetType.DOZEN) ERSet(s, "serverBetPos", string.Join("-", gl.getnos((int)type, n)));
+                if (type == NERAllBets.BetType.OTHER || type == NERAllBets.BetType.ZERO || type >= NERAllBets.BetType.DOZEN) ERSet(s, "serverBetPos", string.Join("-", gl.getnos((int)type, n)));
                 return s;
             }).ToList();
         }
@@ -78,6 +79,7 @@ public static partial class Scenes
         for (int i = 0; i < 6; i++) Spots(outside[i], NERAllBets.BetType.OTHER, i + 1, 1);
         for (int i = 1; i <= 3; i++) Spots(new[] { "", "1st12", "2nd12", "3rd12" }[i], NERAllBets.BetType.DOZEN, i, 1);
         for (int i = 1; i <= 3; i++) Spots("Column" + i, NERAllBets.BetType.COLUMN, i, 1);
+        foreach (int n in new[] { 2, 3, 5, 6, 8, 9 }) Spots("Five", NERAllBets.BetType.ZERO, n, 1);
     }
 
     // The roulette tables' History and Rules, by the names their scripts use: History and Rules (ButtonHistory,

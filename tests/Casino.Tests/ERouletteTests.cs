@@ -25,8 +25,8 @@ public class ERouletteTests
     [Fact]
     public void BetTwoSpotsSpinAutoSpinRefuseOverBalanceAndLeave()
     {
-        GameServer.ERoulette.Random = new System.Random(3);
-        var wheel = new System.Random(3);
+        GameServer.ERoulette.Random = new System.Random(14);
+        var wheel = new System.Random(14);
         int[] results = Enumerable.Range(0, 11).Select(_ => wheel.Next(37)).ToArray();
         Open();
         // a chip above what is left is refused with the game's message; clearing gives the stake back
@@ -39,22 +39,24 @@ public class ERouletteTests
         H.Do("click Clear");
         Assert.Equal("5000.00", H.Text("balanceLabel"));
 
-        // 10 on the first result's number, 10 on its street and 10 on red: 36, 12 and 2 times the stake come back
+        // 10 on the first result's number (1), 10 on its street, 10 on red and 10 beside zero on 0-1: 36, 12, 2 and 18
+        // times the stake come back
         int r = results[0], street = (r + 2) / 3;
         int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
-        double Win(int x) => (x == r ? 360 : 0) + ((x + 2) / 3 == street && x > 0 ? 120 : 0) + (red.Contains(x) ? 20 : 0);
+        double Win(int x) => (x == r ? 360 : 0) + ((x + 2) / 3 == street && x > 0 ? 120 : 0) + (red.Contains(x) ? 20 : 0) + (x <= 1 ? 180 : 0);
         H.Do("click Chip10");
         H.Do("click Straight/" + r);
         H.Do("click Street/" + street);
         H.Do("click RED/1");
-        Assert.Equal("30", H.Text("totalBetLabel"));
-        Assert.Equal("4970.00", H.Text("balanceLabel"));
+        H.Do("click Five/2");
+        Assert.Equal("40", H.Text("totalBetLabel"));
+        Assert.Equal("4960.00", H.Text("balanceLabel"));
         H.Do("click Spin");
         BallDrops();
         Assert.Equal(r.ToString(), Shown("resultsLabel"));
         Assert.Equal("You Won  : " + Win(r), Shown("winLabel"));
-        Assert.Equal((4970 + Win(r)).ToString("0.00"), H.Text("balanceLabel"));
-        Assert.Equal(4970 + Win(r), H.Server.Users.GetBalance("player1"));
+        Assert.Equal((4960 + Win(r)).ToString("0.00"), H.Text("balanceLabel"));
+        Assert.Equal(4960 + Win(r), H.Server.Users.GetBalance("player1"));
 
         // auto-spin: the table is replayed 10 times, then the toggle turns off
         H.Do("click Toggle");
@@ -69,7 +71,7 @@ public class ERouletteTests
         H.Run(4);
         Assert.False(GameObject.Find("Toggle").GetComponent<UnityEngine.UI.Toggle>().isOn);
         Assert.Equal("10", H.Text("autospinvalue"));
-        double balance = 4970 + Win(r) + results.Skip(1).Sum(x => Win(x) - 30);
+        double balance = 4960 + Win(r) + results.Skip(1).Sum(x => Win(x) - 40);
         Assert.Equal(balance, H.Server.Users.GetBalance("player1"));
         Assert.Equal(balance.ToString("00.00"), H.Text("balanceLabel"));
 

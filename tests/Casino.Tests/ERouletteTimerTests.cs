@@ -20,7 +20,7 @@ public class ERouletteTimerTests
 
     static string Balance(double b) => string.Format("{0:00.00}", b);
 
-    // Pick a chip, 10 on 17 and 10 on red, Clear, the same again and Double; the bets go out at the close; the spin's
+    // Pick a chip, 10 on 17 and 10 on red, Clear, the same again with 10 on 0-00 and Double; the bets go out at the close; the spin's
     // number stops the wheel once the ball meets it; result, win and balance; Replay next round; History; Leave.
     static void PlayRound(string scene, int left, Func<int> numberToStop)
     {
@@ -36,11 +36,12 @@ public class ERouletteTimerTests
             Assert.Equal(Balance(5000), H.Text("balanceLabel"));
             H.Do("click Straight/17");
             H.Do("click RED/1");
+            H.Do("click Five/1");
             H.Do("click Double");
-            Assert.Equal(Balance(4960), H.Text("balanceLabel"));
-            Assert.Equal("40", H.Text("totalBetLabel"));
+            Assert.Equal(Balance(4940), H.Text("balanceLabel"));
+            Assert.Equal("60", H.Text("totalBetLabel"));
 
-            H.Until(() => H.Server.Users.GetBalance("player1") == 4960, left);
+            H.Until(() => H.Server.Users.GetBalance("player1") == 4940, left);
             H.Until(() => numberToStop() >= 0, 10);
             int n = numberToStop();
             H.Frames(2);
@@ -48,23 +49,23 @@ public class ERouletteTimerTests
             H.Do("trigger Wheel/Pockets/" + n + " Ball");
             H.Until(() => H.Text("winLabel") != "");
             int[] red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
-            double win = (n == 17 ? 720 : 0) + (red.Contains(n) ? 40 : 0);
+            double win = (n == 17 ? 720 : 0) + (red.Contains(n) ? 40 : 0) + (n == 0 || n == 37 ? 360 : 0);
             string shown = n == 37 ? "00" : n.ToString();
             Assert.Equal(shown, Regex.Replace(H.Text("resultsLabel"), "<[^>]*>", "").Trim());
             Assert.Contains("You Won  : " + win, H.Text("winLabel"));
-            Assert.Equal(4960 + win, H.Server.Users.GetBalance("player1"));
-            Assert.Equal(Balance(4960 + win), H.Text("balanceLabel"));
+            Assert.Equal(4940 + win, H.Server.Users.GetBalance("player1"));
+            Assert.Equal(Balance(4940 + win), H.Text("balanceLabel"));
             Assert.Contains(shown, H.Text("previousResultsLabel"));
 
             H.Until(() => GameObject.Find("Replay") != null, 12);
             H.Do("click Replay");
-            Assert.Equal(Balance(4920 + win), H.Text("balanceLabel"));
-            Assert.Equal("40", H.Text("totalBetLabel"));
+            Assert.Equal(Balance(4880 + win), H.Text("balanceLabel"));
+            Assert.Equal("60", H.Text("totalBetLabel"));
             H.Do("click History");
             Assert.EndsWith("\n" + shown, H.Text("m_lBallPosLabel"));
             H.Do("click CloseHistory");
             H.Leave("click Leave");
-            Assert.Equal(4960 + win, H.Server.Users.GetBalance("player1"));
+            Assert.Equal(4940 + win, H.Server.Users.GetBalance("player1"));
             Assert.Empty(EngineLoop.Errors);
         }
         finally { ERouletteTimerGame.JoinTimer = 60; ERouletteMiniTimerGame.JoinTimer = 40; }
