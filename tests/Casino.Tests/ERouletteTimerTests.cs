@@ -57,7 +57,7 @@ public class ERouletteTimerTests
             Assert.Equal(Balance(4940 + win), H.Text("balanceLabel"));
             Assert.Contains(shown, H.Text("previousResultsLabel"));
 
-            H.Until(() => GameObject.Find("Replay") != null, 12);
+            H.Until(() => GameObject.Find("Replay") != null && int.TryParse(H.Text("TimerLabel").Replace("Time Left: ", ""), out int s) && s > 10, 12);
             H.Do("click Replay");
             Assert.Equal(Balance(4880 + win), H.Text("balanceLabel"));
             Assert.Equal("60", H.Text("totalBetLabel"));

@@ -1,6 +1,6 @@
 // Stand-in game server: Lucky 36 Timer (ROULETTE_ZERO_3D_TWO_*, 60 s of betting in a 69 s cycle) and Lucky 36 mini
 // Timer (ROULETTE_ZERO_3D_ONE_*, 40 s in 49 s), wheel 0-37 (37 = "00"). Each player's table clock starts at GAME_INFO
-// with JoinTimer seconds of betting left; the spin comes a second after betting closes. A bet key lists the numbers
+// with JoinTimer seconds of betting left; the spin comes as betting closes. A bet key lists the numbers
 // it covers ("17", "1-3-5-...") and pays stake*36/count when the result is among them.
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ namespace GameServer
                         if (t == null)
                         {
                             t = tables[c] = new Table { Start = DateTime.UtcNow.AddSeconds(Join - Betting) };
-                            double first = Betting + 1 - Elapsed(t);
+                            double first = Betting - Elapsed(t);
                             t.Spin = new Timer(_ => Spin(c), null, TimeSpan.FromSeconds(first < 0 ? first + Cycle : first), TimeSpan.FromSeconds(Cycle));
                         }
                         SocketLayer.Reply(c, en, new JsonObject
@@ -54,7 +54,7 @@ namespace GameServer
                     case "PLACE_BET":
                         var stakes = (data["card_details"] as JsonObject ?? new JsonObject()).Select(p => (p.Key, (double)p.Value)).ToList();
                         double total = stakes.Sum(s => s.Item2);
-                        if (t == null || Elapsed(t) >= Betting + 1 || total <= 0 || total > c.Server.Users.GetBalance(c.UserName))
+                        if (t == null || Elapsed(t) >= Betting || total <= 0 || total > c.Server.Users.GetBalance(c.UserName))
                         {
                             SocketLayer.Reply(c, en, new JsonObject { ["err"] = true }, true, "Bet refused");
                             return;
