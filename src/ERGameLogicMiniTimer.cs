@@ -742,7 +742,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
 
         if (!totflag)
         {
-            if (tot >= 0 && tot <= 40)
+            if (tot >= 0 && tot <= 42)
             {
                 if ((totalBet > 0) && !bIsnewBet)
                 {

@@ -789,7 +789,7 @@ ReloginLabel;
             }
             if (!totflag)
             {
-                if (tot >= 0 && tot <= totalTimer)
+                if (tot >= 0 && tot <= totalTimer + 1)
                 {
                     if (totalBet > 0 && !bIsnewBet)
                     {
