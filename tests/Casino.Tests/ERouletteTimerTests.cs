@@ -15,8 +15,11 @@ public class ERouletteTimerTests
         H.Login();
         ERouletteTimerGame.JoinTimer = ERouletteMiniTimerGame.JoinTimer = left;
         HostCommands.Click(UnityEngine.Object.FindObjectsOfType<JoinRoom>().First(t => t.roomName == scene).gameObject);
-        H.Until(() => H.Scene == scene && GameObject.Find("TimerLabel") != null && int.TryParse(H.Text("TimerLabel").Replace("Time Left: ", ""), out int s) && s <= left);
+        H.Until(() => H.Scene == scene && GameObject.Find("TimerLabel") != null && TimeLeft() <= left);
     }
+
+    // The seconds of betting the table's timer shows; none once betting has closed.
+    static int? TimeLeft() => int.TryParse(H.Text("TimerLabel").Replace("Time Left: ", ""), out int s) ? s : null;
 
     static string Balance(double b) => string.Format("{0:00.00}", b);
 
@@ -57,7 +60,7 @@ public class ERouletteTimerTests
             Assert.Equal(Balance(4940 + win), H.Text("balanceLabel"));
             Assert.Contains(shown, H.Text("previousResultsLabel"));
 
-            H.Until(() => GameObject.Find("Replay") != null && int.TryParse(H.Text("TimerLabel").Replace("Time Left: ", ""), out int s) && s > 10, 12);
+            H.Until(() => GameObject.Find("Replay") != null && TimeLeft() > 10, 12);
             H.Do("click Replay");
             Assert.Equal(Balance(4880 + win), H.Text("balanceLabel"));
             Assert.Equal("60", H.Text("totalBetLabel"));
