@@ -118,9 +118,10 @@ public static class H
     {
         var o = Console.Out;
         var w = new StringWriter();
-        Console.SetOut(w);
+        var sync = TextWriter.Synchronized(w);   // the server's threads may still be writing to it as it is read
+        Console.SetOut(sync);
         try { HostCommands.Execute(command); }
         finally { Console.SetOut(o); }
-        return w.ToString();
+        lock (sync) return w.ToString();
     }
 }
