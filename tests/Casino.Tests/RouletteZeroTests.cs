@@ -151,6 +151,6 @@ public class RouletteZeroTests
         H.Until(() => GameObject.Find("Game_InfoContent").transform.GetChild(0).name.StartsWith("PFB_GAME_REPORT"));
         Assert.Equal(4950 + win, Balance);
         Assert.Empty(EngineLoop.Errors);
-        Assert.Empty(exceptions);
+        Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));   // each exception's whole text: message and stack
     }
 }
