@@ -14,7 +14,7 @@ using UnityEngine.UI;
 /// </summary>
 public abstract class DigitWheelGameManager : MonoBehaviour
 {
-	protected SmartFox sfxServer = NetworkManager.sfs;
+	protected SmartFox sfxServer = NetworkManager.sfs;   // null after the older TCP client's login, which makes no SmartFox connection
 	protected NetworkManager networkManager;
 	/// <summary>
 	/// The bets as they go to the server, each with its chip in allChips at the same index.
@@ -45,7 +45,7 @@ public abstract class DigitWheelGameManager : MonoBehaviour
 	protected virtual void Start()
 	{
 		networkManager = GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>();
-		sfxServer.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
+		sfxServer?.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
 		dBalance = networkManager.DRealChips;
 		rebetButton.SetActive(false);
 		AlertLabel.gameObject.SetActive(false);
@@ -55,7 +55,7 @@ public abstract class DigitWheelGameManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		sfxServer.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
+		sfxServer?.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
 	}
 
 	public void ShowAlert(string msg)
