@@ -14,10 +14,11 @@ public class AndharBaharBetRegion : MonoBehaviour,IBetRegion
     // Activate Bet Button on Click//
     public void OnClick()
     {
-        // The alert does not end the click; the checks below still run.
-        if (AndharBaharGameManager.Instance.dBalance <= AndharBaharGameManager.Instance.minBet) 
+        // The alert ends the click; no bet is sent.
+        if (AndharBaharGameManager.Instance.dBalance < AndharBaharGameManager.Instance.minBet) 
         {
             AndharBaharGameManager.Instance.ShowAlert("Insufficient Balance To Place Bet!!", true, 1);
+            return;
             
         }
         if (AndharBaharGameManager.Instance.BetAmt == 0 && AndharBaharGameManager.Instance.canBet && AndharBaharGameManager.Instance.dBalance >= AndharBaharGameManager.Instance.minBet) 
