@@ -62,9 +62,8 @@ public class BetRegionGameLogicTimer : BetRegionGameLogic
    // The purpose of this method is to correct the timer based on to total time and the actual time
     public void SetCorrectTimer(int timer)
     {
-        // Shifts timervalue so TotalElapsedTime equals GameTime, e.g. GameTime 45, total 40 adds
-        // 5. The timer argument is not read.
-        var timeElapsed = GameTime - TotalElapsedTime;
+        // Shifts timervalue so TotalElapsedTime equals timer, e.g. timer 45, total 40 adds 5.
+        var timeElapsed = timer - TotalElapsedTime;
         timervalue += timeElapsed;
     }
 
