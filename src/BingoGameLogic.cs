@@ -914,9 +914,9 @@ public class BingoGameLogic : BingoGameManager
 
             // bisnewBet means the stakes from the last draw are still on the tickets but not yet
             // charged for the next one. The first new chip therefore charges the whole
-            // carried-over totalBet as well. If that already uses the full balance, nothing more
-            // can be added.
-            if (bisnewBet && totalBet == dBalance) {
+            // carried-over totalBet as well. If the balance does not cover that total plus the new
+            // stake, nothing is added.
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet1))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -983,7 +983,7 @@ public class BingoGameLogic : BingoGameManager
                 return;
             }
 
-            if (bisnewBet && totalBet == dBalance) {
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet2))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -1049,7 +1049,7 @@ public class BingoGameLogic : BingoGameManager
                 return;
             }
 
-            if (bisnewBet && totalBet == dBalance) {
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet3))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -1113,7 +1113,7 @@ public class BingoGameLogic : BingoGameManager
                 return;
             }
 
-            if (bisnewBet && totalBet == dBalance) {
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet4))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -1178,7 +1178,7 @@ public class BingoGameLogic : BingoGameManager
                 return;
             }
 
-            if (bisnewBet && totalBet == dBalance) {
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet5))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -1244,7 +1244,7 @@ public class BingoGameLogic : BingoGameManager
                 return;
             }
 
-            if (bisnewBet && totalBet == dBalance) {
+            if (bisnewBet && (totalBet == dBalance || !newBetCovered(tbet6))) {
                 ShowTweenLabel("Insufficient Balance");
                 return;
             }
@@ -1281,6 +1281,11 @@ public class BingoGameLogic : BingoGameManager
             inputBet = 0;
         }
 	}
+
+    private bool newBetCovered(double tbet) {
+        double add = isinputBet ? inputBet : (tbet < initialBet ? initialBet : minbet);
+        return dBalance - totalBet >= add;
+    }
 
     void PlayAudio(AudioClip clip, bool loop) {
 
@@ -1456,7 +1461,7 @@ public class BingoGameLogic : BingoGameManager
 		} else if (cmd == "refreshChips") {
 			// Top-ups are only accepted between hands (state 0). Betting and most buttons stay
 			// blocked until the player accepts through RefreshChips.
-			if ((UnityEngine.Application.loadedLevelName == loadlevelName) && getState() == 0) {
+			if ((UnityEngine.Application.loadedLevelName == loadlevelName) && getState() == 0 && HashId == this.GetHashCode()) {
 				isRefreshChips = true;
 				if(!isRefreshTaken) {
 					try {
