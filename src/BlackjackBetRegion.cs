@@ -87,9 +87,14 @@ public class BlackjackBetRegion : MonoBehaviour
 			{
 				case TouchPhase.Began:
 					m_bPressed = true;
+					m_bRemoveBet = false;
+					m_fTimer = 0;
 					break;
-				// Only a cancelled touch resets the press; Ended does not, so removal mode stays
-				// armed afterwards.
+				// Ended stops the press timer but keeps removal armed until the next touch begins,
+				// so the releasing tap can still withdraw a chip.
+				case TouchPhase.Ended:
+					m_bPressed = false;
+					break;
 				case TouchPhase.Canceled:
 					m_bPressed = false;
 					m_bRemoveBet = false;
