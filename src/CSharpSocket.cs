@@ -14,6 +14,7 @@ using Debug = UnityEngine.Debug;
 using ArrayList = System.Collections.ArrayList;
 using System.Timers;
 using System.Threading;
+using System.Globalization;
 
 
 
@@ -724,7 +725,7 @@ public class CSharpSocket : MonoBehaviour
                         if (datarray[i].Contains("URW"))
                         {
                             
-                                dRealChips = double.Parse(datarray[i].Split('=')[1]);
+                                dRealChips = double.Parse(datarray[i].Split('=')[1], CultureInfo.InvariantCulture);
                             i = datarray.Length + 10;
                         }
                     }
@@ -841,7 +842,7 @@ public class CSharpSocket : MonoBehaviour
 
                 if (response.Contains("RNAME=20") && response.Contains("URW="))
                 {
-                    dRealChips = (double.Parse(response.Split(new String[] { "URW=" }, StringSplitOptions.None)[1].Split('&')[0]));
+                    dRealChips = (double.Parse(response.Split(new String[] { "URW=" }, StringSplitOptions.None)[1].Split('&')[0], CultureInfo.InvariantCulture));
                 }
 
                 break;
@@ -989,6 +990,13 @@ public class CSharpSocket : MonoBehaviour
 
             SocketPacket socketData = (SocketPacket)asyn.AsyncState;
             int iRx = socketData.thisSocket.EndReceive(asyn);
+
+            if (iRx == 0)
+            {
+                connected = false;
+                socketclosed = true;
+                return;
+            }
 
             if (iRx > 0)
             {
@@ -1193,7 +1201,7 @@ public class CSharpSocket : MonoBehaviour
         string toSend1="CSID="+sessionId;
         int cnrequestid= 7;
 
-        toSend1=toSend1+"&CN="+cnrequestid+"&MV="+10+"&MAMT="+dRealChips.ToString()+"&MPOS=0&TID="+gameid+"&MD=null";
+        toSend1=toSend1+"&CN="+cnrequestid+"&MV="+10+"&MAMT="+dRealChips.ToString(CultureInfo.InvariantCulture)+"&MPOS=0&TID="+gameid+"&MD=null";
         
         writeRequest(toSend1, 7);
     }

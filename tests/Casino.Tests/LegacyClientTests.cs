@@ -63,4 +63,28 @@ public class LegacyClientTests
         H.Do("call CSharpSocket OnApplicationQuit");
         H.Until(() => !H.Server.Legacy.LoggedIn.ContainsKey("player1"));
     }
+
+    // On a device whose numbers take a decimal comma, the balance is still read and sent in the wire's format.
+    [Fact]
+    public void BalanceIsReadAndSentInTheWireFormatUnderADecimalCommaCulture()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            CSharpSocket socket = OpenLegacyLogin();
+            H.Server.Users.AddBalance("player1", 0.5);
+            LogIn("player1", "secret1");
+            H.Until(() => H.Scene == "MainMenu");
+            Assert.Equal(5000.5, socket.DRealChips);
+            H.Do("call CSharpSocket sendGameJoinRequest TripleWheel");
+            H.Until(() => H.Server.Legacy.Received.Any(m => m.Contains("&CN=7&")));
+            Assert.Contains(H.Server.Legacy.Received, m => m.Contains("&MAMT=5000.5&"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
 }
