@@ -85,13 +85,15 @@ public class CWBetRegion : MonoBehaviour {
         {
             Touch touch = Input.GetTouch(0);
                 if (touch.phase == TouchPhase.Began)
+            {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+                m_fTimer = 0.0f;
+            }
 
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
-                m_fTimer = 0.0f;
             }
 			if(m_bPressed)
 			{
