@@ -71,10 +71,11 @@ public class CWDeckRegion : MonoBehaviour
 	/// <param name="betamt"></param>
 	void UpdateChips(double betamt)
 	{
-		// A total of zero or less clears every chip and hides nothing else.
+		// A total of zero or less clears every chip and hides the total panel.
 		if(betamt <= 0)
 		{
 			RemoveChips();
+			ShowTotalChips(false);
 			return;
 		}
 
