@@ -120,7 +120,8 @@ public class CardsController : MonoBehaviour
             lastCard = go;
         }
         continueBlinking = true;
-        HighlightCard(lastCard);
+        if (lastCard != null)
+            HighlightCard(lastCard);
         distributionOperationStarted = false;
         IsDistributingDone = true;
         DistributionDone?.Invoke();
@@ -212,13 +213,20 @@ public class CardsController : MonoBehaviour
 
     /// <summary>
     /// Unity passes true when the app pauses. This stops dealing and any house card flip in
-    /// progress.
+    /// progress. On resume, an interrupted deal is laid out again.
     /// </summary>
     void OnApplicationPause(bool focus)
     {
         if (focus)
         {
             StopAllCoroutines();
+        }
+        else if (distributionOperationStarted)
+        {
+            ClearDeck();
+            AndarBaharPos[0].position = baharStartPos;
+            AndarBaharPos[1].position = andarStartPos;
+            StartCoroutine(OnFocusTweenRoutine(MergerdCards));
         }
     }
     /// <summary>
