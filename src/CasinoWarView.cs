@@ -615,22 +615,22 @@ public class CasinoWarView : CasinoWarElement//will be calling model to accompli
     }
 
     /// <summary>
-    /// The guard checks the main list even when clearing the tie list, so tie chips are only
-    /// replaced while main chips exist.
+    /// The guard checks the chosen list, so its chips are replaced whenever it holds any. The next
+    /// stack starts at the base.
     /// </summary>
     void UpdatePreviouoslyPlacedChips(bool isForTieBet = false)
     {
         var list = isForTieBet == true ? app.playerModel.TieBetPlacedList : app.playerModel.betPlacedList;
 
-        if (app.playerModel.betPlacedList.Count > 0)
+        if (list.Count > 0)
         {
             foreach (var item in list)
             {
                 Destroy(item.gameObject);
             }
             list.RemoveRange(0, list.Count);
-            verticalDist = 0;
         }
+        verticalDist = 0;
     }
 
     /// <summary>
