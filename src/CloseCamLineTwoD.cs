@@ -79,8 +79,8 @@ public class CloseCamLineTwoD : MonoBehaviour
 
         if (rotate)
         {
-            // Turns 150 degrees per second about z.
-            wheelAngle.z += Time.deltaTime * 150f;
+            // Turns 150 degrees per second about z, never more per frame than the remaining angle.
+            wheelAngle.z += Mathf.Min(Time.deltaTime * 150f, angle);
             wheel.transform.eulerAngles = wheelAngle;
         }
 
