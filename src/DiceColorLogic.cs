@@ -1692,7 +1692,7 @@ public class DiceColorLogic : DiceColorManager
         {
             // When the table still holds the last round's bets, doubling first stakes their
             // existing total.
-            if ((dBalance - totalBet) > 0 && newBet)
+            if ((dBalance - totalBet) >= 0 && newBet)
             {
                 dBalance -= totalBet;
             }
@@ -1724,6 +1724,9 @@ public class DiceColorLogic : DiceColorManager
                     dBalance -= tempAmt;
                     if (dBalance < 0)
                     {
+                        totalBet -= tempAmt;
+                        dBalance += tempAmt;
+                        balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance) + "";
                         break;
                     }
 
@@ -1737,6 +1740,9 @@ public class DiceColorLogic : DiceColorManager
                     dBalance -= currentBet;
                     if (dBalance < 0)
                     {
+                        totalBet -= currentBet;
+                        dBalance += currentBet;
+                        balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance) + "";
                         break;
                     }
 

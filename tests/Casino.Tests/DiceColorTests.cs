@@ -64,4 +64,26 @@ public class DiceColorTests : IDisposable
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
+
+    // Double after a lost round stakes the kept bets again, and doubles them only as far as the balance covers: with
+    // 20 left for the kept 20, the 20 is taken and nothing more.
+    [Fact]
+    public void DiceColor_DoubleAfterALoss_TakesTheKeptBetsAsFarAsTheBalanceCovers()
+    {
+        DiceColor.Rng = new Faces(2, 3, 5);
+        H.Login();
+        H.Until(() => NetworkManager.sfs.LastJoinedRoom?.Name == "MainMenu");
+        H.Server.Users.AddBalance("player1", 40 - H.Server.Users.GetBalance("player1"));
+        NetworkManager.sfs.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new Sfs2X.Entities.Data.SFSObject()));
+        H.Until(() => NetworkManager.Instance.DRealChips == 40);
+        H.Open("DiceColor");
+        H.Until(() => H.Text("balanceLabel") == " 40");
+        H.Do("click Chip10");
+        H.Do("click Red");
+        H.Do("click Blue");
+        H.Do("click Spin");
+        H.Until(() => H.Text("paidAmt") == "0.0", 10);
+        H.Do("click Double");
+        Assert.Equal(("20", "00.00"), (H.Text("totalBetLabel"), H.Text("balanceLabel")));
+    }
 }
