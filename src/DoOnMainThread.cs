@@ -10,9 +10,18 @@ public class DoOnMainThread : MonoBehaviour {
     public virtual void Update()
     {
         //Must be done on the main thread
-        while (ExecuteOnMainThread.Count > 0)
+        while (true)
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            Action action;
+            lock (ExecuteOnMainThread)
+            {
+                if (ExecuteOnMainThread.Count == 0)
+                {
+                    break;
+                }
+                action = ExecuteOnMainThread.Dequeue();
+            }
+            action.Invoke();
         }
     }
 
