@@ -15,6 +15,7 @@ public class DownloadChecker : MonoBehaviour
     GameObject lable;
 
     string xmlFileNamePath = @"http://lobby.example/unity3d/lobbyDetails.xml";
+    string xmlText;
     public int version;
 
     void Start()
@@ -38,7 +39,7 @@ public class DownloadChecker : MonoBehaviour
         bool result = false;
         try
         {
-            using (XmlReader reader = XmlReader.Create(xmlFileNamePath))
+            using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(xmlText)))
             {
 
                 while (reader.Read() && !result)
@@ -100,6 +101,11 @@ public class DownloadChecker : MonoBehaviour
         Debug.Log("IsVersionCached:5>" + Caching.IsVersionCached(BundleURL, 5));
 
         Debug.Log("Caching Ready:" + Caching.ready);
+
+        WWW xmlWww = new WWW(xmlFileNamePath);
+        yield return xmlWww;
+        xmlText = xmlWww.error == null ? xmlWww.text : null;
+        xmlWww.Dispose();
         
         if (getGameVersion())
         {

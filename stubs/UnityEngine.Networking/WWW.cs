@@ -15,14 +15,20 @@ namespace UnityEngine
         AssetBundle bundle;
         float done;
 
-        WWW(string url) { this.url = url; }
+        WWW(string url, bool fromCache) { this.url = url; }
+
+        // Downloads url at once; text reads the reply as UTF-8 when it is done.
+        public WWW(string url) : this(url, false)
+        {
+            WebFetch.Run(() => new HttpRequestMessage(HttpMethod.Get, url), cts.Token, p => done = p, (code, data, err) => Finish(data, err));
+        }
 
         public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
 
         // A bundle cached under this url and version is read from disk; otherwise it is downloaded and cached.
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
-            var w = new WWW(url);
+            var w = new WWW(url, true);
             if (Caching.IsVersionCached(url, version))
             {
                 byte[] data = Caching.Load(url, version);
@@ -48,6 +54,7 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public float progress => done;
         public string error { get; private set; }
+        public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
         public AssetBundle assetBundle => bundle ??= AssetBundle.FromBytes(url, bytes);
         public override bool keepWaiting => !isDone;
 

@@ -12,7 +12,9 @@ public class DownloadsTests
         H.Do("scene Downloads");
         H.Until(() => H.Scene == "Downloads");
         H.Do("click Download");
-        // DownloadChecker can't read the bundles' version list: it says so and downloads nothing.
+        // DownloadChecker can't read the bundles' version list: it says so once the request fails,
+        // and downloads nothing.
+        H.Until(() => H.Text("percent") != "", 20);
         Assert.Equal("Game Version not found at Server", H.Text("percent"));
         Assert.Equal(0f, GameObject.Find("greenBar").GetComponent<UnityEngine.UI.Image>().fillAmount);
         // LoadBundlesScene's download fails; the coroutine stops at the missing bundle, the program runs on.
