@@ -31,27 +31,26 @@ public class DrawCards : MonoBehaviour
             // Random.Range with int arguments excludes the upper bound, so any index from 0 to
             // cards.Count - 1 can be picked.
             GameObject cardInstance = Instantiate(cards[Random.Range(0, cards.Count)], new Vector3(0, 0, 0), Quaternion.identity);
-            StartCoroutine(LerpPosition(cardInstance.transform.position,playerArea.transform.position, 5));
+            StartCoroutine(LerpPosition(cardInstance.transform, playerArea.transform.position, 5));
         }
 
 
 
     }
 
-    IEnumerator LerpPosition(Vector2 startPosition, Vector2 targetPosition, float duration)
+    IEnumerator LerpPosition(Transform card, Vector2 targetPosition, float duration)
     {
         float time = 0;
         Vector2 startPos = deckPosition.transform.position;
-        // The third MoveTowards argument is a maximum distance in world units, not a fraction; it
-        // grows from 0 toward 1 as time approaches duration.
+        // The third Lerp argument is a fraction; it grows from 0 toward 1 as time approaches duration.
         while (time < duration)
         {
-            transform.position = Vector2.MoveTowards(startPos, targetPosition, time / duration);
+            card.position = Vector2.Lerp(startPos, targetPosition, time / duration);
             time += Time.deltaTime;
             yield return null;
         }
         // Snaps to the target after the loop, because the last frame's step can stop short of it.
-        transform.position = targetPosition;
+        card.position = targetPosition;
     }
     IEnumerator LerpFunction(Quaternion endValue, float duration, GameObject CAR)
     {
