@@ -1275,6 +1275,8 @@ public class ERGameLogic : ERGameManager {
 				m_sHandID = "-----";
 				ShowTweenLabel ("Internal server problem occured please try again");
 				bIsnewBet = true;
+				bIsWheelRotating = false;
+				isWheelRotating = false;
 				ClearAllBet ();
 				ButtonHistory.interactable = true;
 				ButtonRules.interactable = true;
