@@ -1650,8 +1650,8 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
 
     /// <summary>
     /// Wallet top-ups during a round. Right at 40 or in 36-40 nothing is applied mid-send; after
-    /// the spin the amount either waits for the refresh button or is held for the spin end. Repeat
-    /// top-ups add to refreshAmt.
+    /// the spin the amount either waits for the refresh button or is held for the spin end. A later
+    /// wallet replaces the pending one.
     /// </summary>
     void RefreshGameChips(JSONObject evt)
     {
@@ -1694,7 +1694,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 {
 
                     double tempTotal = double.Parse(evt.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
-                    refreshAmt += tempTotal;
+                    refreshAmt = tempTotal;
                     return;
                 }
 
@@ -1737,7 +1737,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             {
 
                 double tempTotal = double.Parse(evt.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
-                refreshAmt += tempTotal;
+                refreshAmt = tempTotal;
             }
 
         }
@@ -2793,16 +2793,16 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
        
     }
     /// <summary>
-    /// Applies a pending top-up and re-splits the balance into whole and fractional parts.
+    /// Replaces the balance with the pending wallet total, less this round's stake when it is not
+    /// yet in that wallet, and re-splits it into whole and fractional parts.
     /// </summary>
     void stopBlinkRefresh()
     {
         StopCoroutine("blinkButton");
         isRefreshChips = false;
         RefreshButton.SetActive(false);
-        dBalance += refreshAmt;
+        double_dBalance = refreshAmt - (bIsnewBet ? totalBet : 0);
         refreshAmt = 0;
-        double_dBalance = dBalance + fractdBalance;
         dBalance = (int)double_dBalance;
         fractdBalance = double_dBalance - dBalance;
         balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance));
