@@ -460,6 +460,7 @@ ReloginLabel;
     private bool isleavetableClick;
     private bool isrefreshcame;
     private bool isinvalidres;
+    private bool isNetworkAlertShown;
     private bool toolStatus;
     [SerializeField]
     private GameObject tooltip;
@@ -669,6 +670,7 @@ ReloginLabel;
 
         if (isinvalidres)
         {
+            isinvalidres = false;
             quitApplicationHere();
         }
 
@@ -966,7 +968,15 @@ ReloginLabel;
     {
         if (SocketHandler.Inst.socketopen == false)
         {
-            showAlertBox("Please Wait Network is not Responding", 2);
+            if (!isNetworkAlertShown)
+            {
+                isNetworkAlertShown = true;
+                showAlertBox("Please Wait Network is not Responding", 2);
+            }
+        }
+        else
+        {
+            isNetworkAlertShown = false;
         }
     }
     void checkNetWork1()
