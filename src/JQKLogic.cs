@@ -126,6 +126,8 @@ public class JQKLogic : JQKGameManager
 
     bool isDirty;
 
+    bool isNetworkAlertShown;
+
     int m_indexBonusResult;
 
     void Awake()
@@ -242,8 +244,9 @@ public class JQKLogic : JQKGameManager
 
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
             showAlertBoxNW("Please Wait Network is not Responding",2);
         }
     }
@@ -1036,11 +1039,19 @@ public class JQKLogic : JQKGameManager
             
             
             // A hand id of "0" means the server refused the bets. The wheel does not start, and
-            // the bet buttons stay as they were.
+            // the bet buttons are shown again.
             if (handId == "0")
             {            
                 ShowAlert("ERROR - Server response: " + serverResponse);
                 Debug.Log("server res is :"+serverResponse);
+                bIsWheelRotating = false;
+                isWaitingForResponse = false;
+                stopAutoSpinButton.gameObject.SetActive(false);
+                spinButton.gameObject.SetActive(true);
+                EnableClearButton(true);
+                EnableDoubleButton(true);
+                EnableWindows(true);
+                EnableAutoSpinButton(true);
                 return;
             }
 

@@ -87,6 +87,11 @@ public class CardRouletteTests : IDisposable
         Assert.Equal(0, H.Server.Users.GetBalance("player1"));
         Assert.Equal("", H.Text("lastWin"));
         Assert.Null(GameObject.Find("ResultText0"));
+        // The table plays on: with the chips back, the same bet spins.
+        H.Server.Users.AddBalance("player1", start);
+        H.Do("click Spin");
+        H.Until(() => H.Text("lastWin") != "", 20);
+        Assert.Equal(start - 10 + double.Parse(H.Text("lastWin")), H.Server.Users.GetBalance("player1"));
     }
 
     [Fact]
