@@ -2002,10 +2002,15 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
                     ShowAlert("Max Bet limit would be exceeded for one or more bets");
                     return;
                 }
+                if (!bIsnewBet && (dBalance - totalBet - totalBet) < 0)
+                {
+                    ShowAlert("Insufficient balance to Double");
+                    return;
+                }
                 bool didBalHaveBet = false;
                 // Carried-over bets from the last spin are charged once more before doubling.
                 // bIsnewBet is then set, so they count as this round's stake.
-                if ((dBalance - totalBet) > 0 && !bIsnewBet)
+                if ((dBalance - totalBet) >= 0 && !bIsnewBet)
                 {
                     dBalance -= totalBet;
                     didBalHaveBet = true;
