@@ -1390,10 +1390,14 @@ public class LCTimerLogic : LCGameManager
 
     /// <summary>
     /// Keeps drawing random slots until one holds the server's bonus value. If no slot holds that
-    /// value, it recurses without end.
+    /// value, a random slot is returned.
     /// </summary>
     private int GetSelectedSlotId()
     {
+        if (!SuffledValues.Contains(bonusResultttt))
+        {
+            return UnityEngine.Random.Range(0, SuffledValues.Count);
+        }
         int val = UnityEngine.Random.Range(0, SuffledValues.Count);
         if (SuffledValues[val] == bonusResultttt)
         {
@@ -1559,11 +1563,11 @@ public class LCTimerLogic : LCGameManager
             GetComponent<AudioSource>().Play();
         }
 
-        // During a pending refresh, the balance from the refresh message wins over the result's
-        // balance.
-        if (!isRefreshChips)
+        // A refresh still waiting for the Refresh button is left out of the result's balance, as
+        // the button adds it; one that arrived while the wheel was busy gives the balance itself.
+        if (!isRefreshChips || isRefreshTaken)
         {
-            SetBalanceAmout(arrivedBalance);
+            SetBalanceAmout(arrivedBalance - refreshAmt);
         }
         else
         {
@@ -2150,6 +2154,11 @@ public class LCTimerLogic : LCGameManager
             {
                 // A carried-over bet is charged once here before the loop charges the doubled
                 // part.
+                if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+                {
+                    ShowAlert("Insufficient balance to Double", 1);
+                    return;
+                }
                 if (dBalance - totalBet > 0 && !bIsnewBet)
                 {
                     dBalance -= totalBet;

@@ -86,6 +86,10 @@ public class LuckyCricketTests : IDisposable
         Assert.Contains("Flag: [AustraliaFlag]", H.Do("show"));
         Assert.Equal("20", H.Text("totalBetLabel"));
         Assert.Equal((start - 20).ToString("0.00"), H.Text("balanceLabel"));
+        // Chips added from outside while betting is open wait for Refresh: the result's balance leaves them out.
+        H.Server.Users.TopUp("player1", 100);
+        NetworkManager.sfs.Send(new Sfs2X.Requests.ExtensionRequest("getchips", new Sfs2X.Entities.Data.SFSObject()));
+        H.Until(() => GameObject.Find("Refresh") != null);
 
         H.Until(() => !logic.BetAcceptFlag, 15);
         H.Do("click Players/5");
@@ -93,9 +97,11 @@ public class LuckyCricketTests : IDisposable
         Assert.Equal("20", H.Text("totalBetLabel"));
 
         H.Until(() => H.Text("lastWin") == "300", 15);
-        Assert.Equal(start + 280, H.Server.Users.GetBalance("player1"));
+        Assert.Equal(start + 380, H.Server.Users.GetBalance("player1"));
         Assert.Equal((start + 280).ToString("0.00"), H.Text("balanceLabel"));
         Assert.Equal("3", Tmp("multiplierText"));
+        H.Do("click Refresh");
+        Assert.Equal((start + 380).ToString("0.00"), H.Text("balanceLabel"));
         // The history rows show in the history window, until its close is clicked.
         H.Until(() => GameObject.Find("History").GetComponent<UnityEngine.UI.Button>().interactable);
         H.Do("click History");
