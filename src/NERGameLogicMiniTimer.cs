@@ -1159,15 +1159,16 @@ private  static int HashId = -1;
             updateBetamounts(theson, amt);
             balanceLabel.text = string.Format("{0:00.00}", dBalance+ fractdBalance)
                 ;
-            Transform ob = Instantiate(pfChipPlaced);
-            // A chip sprite must exist whose name equals the amount's string form, for example
-            // "500". A clamped, non-chip amount makes First throw.
-            ob.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
-            ob.SetParent(placement, false);
-            ob.localScale = new Vector3(1, 1, 1);
-            ob.position = _betPosition;
-            ob.localEulerAngles = new Vector3(0, 0, 0);
-            allBetsInfo.Add(new betInfo(ob, null, _maxBet));
+            // The amount is drawn as a stack of chip images, so a clamped amount with no single
+            // matching chip sprite still gets chips.
+            chipPos = _betPosition;
+            List<double> chipAmts = FindChips(amt);
+            List<Transform> obTrans = new List<Transform>();
+            foreach (double amount in chipAmts)
+            {
+                obTrans.Add(InstantiateChip(amount, pfChipPlaced));
+            }
+            allBetsInfo.Add(new betInfo(obTrans, null, _maxBet));
             SFSObject o = new SFSObject();
             o.PutInt(betType, _betType);
             o.PutUtfString(betPosition, _betPos);
