@@ -932,6 +932,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 				{
 					totflag = true;
 					betAcceptFlag = false;
+					refreshatend = false;
 				}
 				TimerLabel.text = "Time Left: " + (totalTimer - tot);
 			}
@@ -1135,7 +1136,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		numberNames.Add(6, "6,13,17,27,34");
 		numberNames.Add(7, "7,12,18,28,29");
 		numberNames.Add(8, "8,10,11,23,30");
-		numberNames.Add(9, "9,14,20,22,31");
+		numberNames.Add(9, "9,14,18,22,31");
 		numberNames.Add(10, "5,8,10,23,24");
 		numberNames.Add(11, "8,11,13,30,36");
 		numberNames.Add(12, "3,7,12,28,35");
@@ -1330,17 +1331,30 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		int[] bets_on = getnos(_betType, int.Parse(_betPos));
 		updateBetamounts(bets_on, num);
 		balanceLabel.text = $"{dBalance + fractdBalance:00.00}";
-		Transform transform = UnityEngine.Object.Instantiate(pfChipPlaced);
 		// The sprite is found by name equal to the amount text. An amount with no matching sprite,
-		// such as a capped remainder, makes First throw.
-		transform.GetComponent<Image>().sprite = SpriteChips.First((Sprite x) => x.name.Equals(num.ToString()));
-		transform.SetParent(placement, worldPositionStays: false);
-		transform.localScale = new Vector3(1.4f, 1.8f, 1f);
-		transform.position = _betPosition;
-		transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+		// such as a capped remainder, is shown as a stack of standard chips.
 		// allBetsInfo and allBets are index-aligned. Every removal and replacement must touch both
 		// at the same index.
-		allBetsInfo.Add(new betInfo(transform, null, _maxBet));
+		if (SpriteChips.Any((Sprite x) => x.name.Equals(num.ToString())))
+		{
+			Transform transform = UnityEngine.Object.Instantiate(pfChipPlaced);
+			transform.GetComponent<Image>().sprite = SpriteChips.First((Sprite x) => x.name.Equals(num.ToString()));
+			transform.SetParent(placement, worldPositionStays: false);
+			transform.localScale = new Vector3(1.4f, 1.8f, 1f);
+			transform.position = _betPosition;
+			transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+			allBetsInfo.Add(new betInfo(transform, null, _maxBet));
+		}
+		else
+		{
+			chipPos = _betPosition;
+			List<Transform> chipList = new List<Transform>();
+			foreach (double item in FindChips(num))
+			{
+				chipList.Add(InstantiateChip(item, pfChipPlaced));
+			}
+			allBetsInfo.Add(new betInfo(chipList, null, _maxBet));
+		}
 		SFSObject sFSObject = new SFSObject();
 		sFSObject.PutInt(betType, _betType);
 		sFSObject.PutUtfString(betPosition, _betPos);

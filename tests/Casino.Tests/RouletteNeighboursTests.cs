@@ -85,6 +85,25 @@ public class RouletteNeighboursTests : IDisposable
         Assert.Empty(EngineLoop.Errors);
     }
 
+    // The neighbour bet on 9 stakes 10 on each of 9, 14, 18, 22 and 31, its neighbours on the wheel; the ball on 18
+    // pays that straight.
+    [Fact]
+    public void Timer_NeighbourBetOnNineStakesItsWheelNeighbours()
+    {
+        RouletteNeighbours.Rng = new Always(18);
+        double start = Open("RouletteNeighboursTimer", 37);
+        H.Do("click Chip10");
+        H.Do("click Neighbours/9");
+        Assert.Equal("50", H.Text("totalBetLabel"));
+        H.Until(() => H.Server.Users.GetBalance("player1") == start - 50, 8);
+        var logic = UnityEngine.Object.FindObjectOfType<NERGameLogicTimer>();
+        H.Until(() => logic.isWheelRotating, 15);
+        H.Do("trigger Wheel Ball");
+        H.Until(() => H.Text("winLabel") != "", 30);
+        Assert.Equal("<color=#11F02EFF>360</color>", H.Text("winLabel"));
+        Assert.Equal(start + 310, H.Server.Users.GetBalance("player1"));
+    }
+
     // The same round on the short clock (second 27 of 35): here the wheel turns until the ball meets it, and the number,
     // win and balance show 3 s later; Leave leaves the room, asks for the chips and goes back to the lobby.
     [Fact]
