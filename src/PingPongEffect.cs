@@ -13,7 +13,7 @@ public class PingPongEffect : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float x = minScale + Mathf.PingPong(Time.time * speed, maxScale) * (maxScale- minScale);
+        float x = minScale + Mathf.PingPong(Time.time * speed, 1.0f) * (maxScale- minScale);
         transform.localScale = new Vector3(x, x, x);
         transform.Rotate(0f,0f, rotSpeed * Time.deltaTime);
     }
