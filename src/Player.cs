@@ -24,7 +24,7 @@ public class Player {
         }
         if (BalanceChanged != null)
         {
-            BalanceChanged(_balance);
+            BalanceChanged(balance);
         }
     }
 
