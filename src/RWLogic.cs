@@ -901,6 +901,14 @@ public class RWLogic : RWGameManager
                 if (this.handId == "0")
                 {
                     ShowAlert("ERROR - Server response: " + comment, true);
+                    isWaitingForResponse = false;
+                    bIsWheelRotating = false;
+                    stopAutoSpinButton.gameObject.SetActive(false);
+                    spinButton.gameObject.SetActive(true);
+                    EnableClearButton(true);
+                    EnableDoubleButton(true);
+                    EnableWindows(true);
+                    EnableAutoSpinButton(true);
                     return;
                 }
                 Debug.Log("in Rashi wheel : handId : " + this.handId);
