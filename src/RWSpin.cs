@@ -137,9 +137,9 @@ public class RWSpin : MonoBehaviour
 
 
             var checkAngle = System.MathF.Round(angle, 1);
-            // Notifies the game only once, when the rounded angle is in (0.6, 0.8]. isStopped
+            // Notifies the game only once, when the rounded angle first reaches 0.8 or less. isStopped
             // blocks repeats.
-            if (checkAngle <= 0.8 && checkAngle > 0.6 && !isStopped)
+            if (checkAngle <= 0.8 && !isStopped)
             {
                 gameLogic.CheckIfWheelHasStop();
                 isStopped = true;
