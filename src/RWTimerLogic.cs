@@ -1429,9 +1429,11 @@ public class RWTimerLogic : RWGameManager, IGameManager
             GetComponent<AudioSource>().Play();
         }
 
-        if (!isRefreshChips)
+        // A refresh still waiting for the Refresh button is left out of the result's balance, as
+        // the button adds it; one that arrived while the wheel was busy gives the balance itself.
+        if (!isRefreshChips || isRefreshTaken)
         {
-            SetBalanceAmout(arrivedBalance);
+            SetBalanceAmout(arrivedBalance - refreshAmt);
         }
         else
         {
@@ -2011,12 +2013,17 @@ public class RWTimerLogic : RWGameManager, IGameManager
                 ShowAlert("Max Bet limit would be exceeded for one or more bets");
                 return;
             }
-            if (dBalance - totalBet > 0)
+            if (dBalance - totalBet >= 0)
             {
                 // Stakes carried from the last spin are charged once before doubling, and the
                 // table is then treated as a new bet.
                 if (!bIsnewBet)
                 {
+                    if (dBalance - totalBet - totalBet < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double");
+                        return;
+                    }
                     dBalance -= totalBet;
                 }
             }
