@@ -606,6 +606,7 @@ public class Roullate_0_Manager : MonoBehaviour
                 {
                     JSONObject chips = new JSONObject(PlayerPrefs.GetString("lastChips0_data"));
                     JSONObject bet = new JSONObject(PlayerPrefs.GetString("lastBet0_data"));
+                    Last_BETBOX_LIST.Clear();
                     for (int i = 0; i < chips.Count; i++)
                     {
                         Last_BETBOX_LIST.Add(AllBox_LIST[int.Parse(chips[i].ToString())]);
