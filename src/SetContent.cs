@@ -31,6 +31,7 @@ public class SetContent : MonoBehaviour
         {
             stringResutlLabel.gameObject.SetActive(true);
             cardsSpriteParent.gameObject.SetActive(false);
+            this.result.text = string.Join(", ", result);
         }
         else
         {
@@ -39,8 +40,11 @@ public class SetContent : MonoBehaviour
             cardsSpriteParent.gameObject.SetActive(true);
             foreach (Transform cardsSprite in cardsSpriteParent)
             {
-                // result must have at least as many entries as there are card slots under
-                // cardsSpriteParent, or result[i] throws.
+                // Slots beyond the number of entries in result are left untouched.
+                if (i >= result.Count)
+                {
+                    break;
+                }
                 cardsSprite.GetComponent<Image>().sprite = SpriteManager.Instance.GetSpriteOfName(result[i]);
                
                 // With several cards each slot is shown; with a single card only each slot's first
