@@ -249,7 +249,7 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
 
     void Update(){
         // Only the first touch is read; once its press timer passes 0.5 seconds, the remove flag
-        // stays set until the touch is cancelled.
+        // stays set until the touch ends or is cancelled.
         if(Input.touchCount>0){
             Touch TouchBegan = Input.GetTouch(0);
            
@@ -257,7 +257,7 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
                     m_bPressed = true;
             }
             
-            if(TouchBegan.phase == TouchPhase.Canceled){
+            if(TouchBegan.phase == TouchPhase.Canceled || TouchBegan.phase == TouchPhase.Ended){
                 m_bPressed = false;
                 m_bRemoveBet = false;
                 m_fTimer=0.0f;
