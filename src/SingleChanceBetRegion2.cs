@@ -249,13 +249,19 @@ public class SingleChanceBetRegion2 : MonoBehaviour, IPointerEnterHandler, IPoin
 
     void Update(){
 
-        // A held first touch sets the remove flag after 0.5 seconds; it is cleared only on a
-        // cancelled touch.
+        // A held first touch sets the remove flag after 0.5 seconds; it is cleared when the next
+        // touch begins or on a cancelled touch.
         if(Input.touchCount>0){
             Touch TouchBegan = Input.GetTouch(0);
            
             if(TouchBegan.phase == TouchPhase.Began){
                 m_bPressed = true;
+                m_bRemoveBet = false;
+                m_fTimer=0.0f;
+            }
+            
+            if(TouchBegan.phase == TouchPhase.Ended){
+                m_bPressed = false;
             }
             
             if(TouchBegan.phase == TouchPhase.Canceled){
