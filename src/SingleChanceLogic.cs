@@ -2123,9 +2123,10 @@ public class SingleChanceLogic : SingleChanceGameManager
             }
 
             // actual call for doubling items.. if balance is sufficient..
-            if (((dBalance - totalBet) > 0) && (!bIsnewBet))
+            if (((dBalance - totalBet) >= 0) && (!bIsnewBet))
             {
                 dBalance = dBalance - totalBet;
+                balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance)).ToString();
             }         
             bIsnewBet = true;
 
@@ -2157,7 +2158,11 @@ public class SingleChanceLogic : SingleChanceGameManager
                         _betAmt = allBetsInfo[i].maxBet;
                         dBalance -= diff;
                         if (dBalance < 0)
+                        {
+                            dBalance += diff;
+                            totalBet -= diff;
                             break;
+                        }
                         balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance)).ToString();
                     }
                     else
@@ -2165,7 +2170,11 @@ public class SingleChanceLogic : SingleChanceGameManager
                         totalBet += _betAmt;
                         dBalance -= _betAmt;
                         if (dBalance < 0)
+                        {
+                            totalBet -= _betAmt;
+                            dBalance += _betAmt;
                             break;
+                        }
                         balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance)).ToString();
                         _betAmt += _betAmt;
                     }
@@ -2235,7 +2244,6 @@ public class SingleChanceLogic : SingleChanceGameManager
                 ShowAlert("Max Bet limit would be exceeded for one or more bets", 1, true);
                 return;
             }
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2247,6 +2255,7 @@ public class SingleChanceLogic : SingleChanceGameManager
                 if (odd ? ((i + 1) % 2 == 0) : (i % 2 == 0))
                     AddSFSBetObject(betRegions[i]);
             }
+            bIsnewBet = true;
         }
         else
         {
