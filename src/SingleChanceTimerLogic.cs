@@ -1179,9 +1179,9 @@ public class SingleChanceTimerLogic : SingleChanceGameManager, IGameManager
                 }
                 else
                 {
-                    // GetField(...).ToString() keeps the JSON quotes, so this comparison matches
-                    // only if the comment text is serialized without surrounding quotes.
-                    if (eventObject.GetField("comment").ToString().Equals("Request Arrived At Invalid Time", StringComparison.OrdinalIgnoreCase))
+                    // GetField(...).ToString() keeps the JSON quotes, so they are trimmed before
+                    // the comment text is compared.
+                    if (eventObject.GetField("comment").ToString().Trim('"').Equals("Request Arrived At Invalid Time", StringComparison.OrdinalIgnoreCase))
                         ShowAlert("Play request did not reach the server in time,Play amount not deducted", 10);
                 }
                 break;
@@ -2221,7 +2221,7 @@ public class SingleChanceTimerLogic : SingleChanceGameManager, IGameManager
             return;
         }
 
-        if (dBalance - totalBet >= 0)
+        if (dBalance - totalBet - (bIsnewBet ? 0 : totalBet) >= 0)
         {
             // The doubled table total must stay within the total limit.
             double totalAmt = (totalBet + totalBet);
@@ -2325,7 +2325,7 @@ public class SingleChanceTimerLogic : SingleChanceGameManager, IGameManager
                 }
             }
         }
-        else if ((dBalance - totalBet) <= 0)
+        else
         {
             ShowAlert("Insufficient balance to Double");
         }
