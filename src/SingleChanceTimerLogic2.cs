@@ -2145,6 +2145,11 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
                 ShowAlert("Max Bet limit would be exceeded for one or more bets");
                 return;
             }
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0.0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
             // The first double after a spin charges the previous stake again before adding the
             // doubled amounts.
             if (dBalance - totalBet > 0.0 && !bIsnewBet)
