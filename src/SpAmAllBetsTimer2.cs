@@ -78,13 +78,18 @@ public class SpAmAllBetsTimer2 : MonoBehaviour, IPointerEnterHandler, IPointerEx
             }
             if (m_bRemoveBet)
             {
+                if (gameLogic.betSentToServer || gameLogic.betsPlaced || gameLogic.betConfirmed)
+                {
+                    gameLogic.ShowTweenLabel("Bet are confirmed, cant cancel now !");
+                    return;
+                }
                 gameLogic.RemoveBet((int)betType, betPos);
                 return;
             }
             if (!gameLogic.BIsWheelRotating() && !gameLogic.BIsTableMaxBetLimit())
             {
-                // Adding a bet is refused once betSentToServer is set. Removal in OnClick is not
-                // gated by this flag.
+                // Adding a bet is refused once betSentToServer is set. Removal in OnClick is
+                // also refused by this flag.
                 if (gameLogic.betSentToServer)
                 {
                     gameLogic.ShowTweenLabel("Bet are confirmed, cant change now !");
@@ -253,6 +258,11 @@ public class SpAmAllBetsTimer2 : MonoBehaviour, IPointerEnterHandler, IPointerEx
         if (gameLogic.BetAmt() == 0)
         {
             gameLogic.ShowTweenLabel("Please select a Chip before placing bets!");
+            return;
+        }
+        if (gameLogic.betsPlaced || gameLogic.betConfirmed)
+        {
+            gameLogic.ShowTweenLabel("Bet are confirmed, cant cancel now !");
             return;
         }
         gameLogic.RemoveBet((int)betType, betPos);
