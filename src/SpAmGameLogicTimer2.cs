@@ -1246,11 +1246,14 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 					}
 					else if (tot >= redZone + 1 && tot < totalTimer + 1) {
                         tempDBalance= dataObj.GetDouble("realchips");
+                        double_dBalance=tempDBalance;
+                        dBalance=(int)double_dBalance;
+                        fractdBalance=double_dBalance - dBalance;
 						balanceLabel.text = tempDBalance + "";
 						isRefreshChips = false;
 						ShowTweenLabel("Refresh chips accepted");
 					}
-					else {
+					else if (tot <= 60) {
 						if (refreshatend) {
 							isRefreshChips = true;
 							if (!isRefreshTaken) {
@@ -1276,8 +1279,7 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
 
 						}
 					}
-                    // After second 60 the refresh is handled again with the after-stop rules, even
-                    // if the branch above already handled it.
+                    // After second 60 the refresh is handled here with the after-stop rules.
                     if (tot > 60)
                     {
                         if (refreshatend)
@@ -1978,7 +1980,7 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
             ShowTweenLabel("Spot play Reached MaxBet ");
             return ;
 		}
-        if(totalBet > dBalance){
+        if((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance){
             ShowTweenLabel("Insufficient Balance!");
             return ;
         }
