@@ -327,6 +327,8 @@ public class ThreeReelSlotManager : MonoBehaviour
             betAmt = double.Parse(inputChipAmount.text);
         winAmtText.text = "";
         minusBtn.interactable = true;
+        if (reelController.reelRotationComplete)
+            tempTotalBet = 0;
         if (CheckBetValidness(betAmt, true))
         {
             // The first press after a spin starts a new total at this amount instead of adding to
@@ -387,6 +389,7 @@ public class ThreeReelSlotManager : MonoBehaviour
 
                 // The first press after a spin starts from a zero total.
                 totalBetAmt = 0;
+                tempTotalBet = 0;
                  if(betAmt> totalBetAmt && !_isPlusClicked)
                 {
                     playAmtText.text = "0".ToString();
@@ -459,9 +462,10 @@ public class ThreeReelSlotManager : MonoBehaviour
     }
     public void ClearAllBet()
     {
-        // The stake goes back to the balance only when IncreaseBet took it. On a repeat spin the
+        // The stake goes back to the balance only when IncreaseBet took it: before the first spin,
+        // or after a press that followed the last spin. On a repeat spin with no such press the
         // stake has not been taken yet, because SendBetDetails has not run.
-        if(!bisRebet)
+        if(!bisRebet || !reelController.reelRotationComplete)
         dBalance += totalBetAmt;
         totalBetAmt = 0;
         tempTotalBet = 0;

@@ -43,6 +43,12 @@ public class ThreeReelSlotsTests
         Assert.NotNull(GameObject.Find("ShadowForCard2"));
         Assert.Null(GameObject.Find("ShadowForCard3"));
         Assert.Equal(1.25f, GameObject.Find("Reels/Reel1/Card1").transform.localScale.x, 2);
+        // The next round's stake is taken at Plus, and Clear gives it back.
+        H.Do("type inputChipAmount 20");
+        H.Do("click Plus");
+        Assert.Equal(("20", "4990.00"), (Tmp("playAmtText"), Tmp("balanceLabelText")));
+        H.Do("click Clear");
+        Assert.Equal("5010.00", Tmp("balanceLabelText"));
         H.Leave("click Leave");
         Assert.Empty(EngineLoop.Errors);
     }
