@@ -191,6 +191,7 @@ public class TimerController : MonoBehaviour
                 }
                 AndharBaharGameManager.Instance.isStarted = false; //To make sure timer is not Running
                 firstOccuremce = true;
+                isShown = false;
                 Debug.Log("it switched isStarted to false");
             }
         }
