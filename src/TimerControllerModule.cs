@@ -199,8 +199,8 @@ public class TimerControllerModule : MonoBehaviour
         }
 
         // This loop never advances timeValue itself; it relies on RunTimerTick to push it past
-        // timerLimit and end the loop.
-        while (timeValue <= timerLimit)
+        // timerLimit, after which Update clears runTimer and the loop ends.
+        while (timeValue <= timerLimit && runTimer)
         {
             var value = Mathf.Abs(timeValue - timerLimit);
 
