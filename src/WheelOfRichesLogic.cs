@@ -174,6 +174,7 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
 			m_aspect = Camera.main.aspect;
 			SetWheelPosition ();
 		}
+		HandleShortcutKeys ();
 	}
 
 	private void SetWheelPosition()
@@ -370,6 +371,10 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
 	void FixedUpdate()
 	{
 		checkNetwork ();
+	}
+
+	private void HandleShortcutKeys()
+	{
 		// Clear and Double shortcuts act only when no window is open, betting is allowed and their
 		// buttons are shown. Enter and Rebet rely on the checks inside their methods.
 		if (Input.GetKeyDown (KeyCode.C) && !isWindowOpened && IsReady && (clearButton.gameObject.active)) {
