@@ -32,9 +32,8 @@ public class SicBoBetRegionGameLogicTimer : SicboBetRegionGameLogic
     }
     public void SetCorrectTimer(int timer)
     {
-        // Shifts timervalue so that TotalElapsedTime equals GameTime right now; the timer argument
-        // is not read.
-        int offset = (GameTime - TotalElapsedTime);
+        // Shifts timervalue so that TotalElapsedTime equals timer right now.
+        int offset = (timer - TotalElapsedTime);
         timervalue = timervalue + offset;
     }
     public int UpdateTimerValue(int timeElapsed)
