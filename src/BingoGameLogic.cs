@@ -2729,8 +2729,11 @@ public class BingoGameLogic : BingoGameManager
         }
     }
 
+	bool isNetworkAlertShown;
+
 	void checkNetWork() {
-		if(!sfxServer.IsConnected) {
+		if(!sfxServer.IsConnected && !isNetworkAlertShown) {
+			isNetworkAlertShown = true;
 			showAlertBox("Please Wait Network is not Responding",2);
 			StartCoroutine(reLoadLoginScreen());
 		}
