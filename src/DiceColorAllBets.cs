@@ -51,8 +51,7 @@ public class DiceColorAllBets : MonoBehaviour
             return;
         }
 
-        // Set by Update once a touch has been held 0.5 s; the release that ends the hold resets it
-        // in the same frame, so this depends on OnClick firing before that Update.
+        // Set by Update once a touch has been held 0.5 s; it stays set until the next touch begins.
         if (m_bRemoveBet)
         {
             if (gameLogic.BIsDiceRotating())
@@ -94,13 +93,15 @@ public class DiceColorAllBets : MonoBehaviour
         var currentTouch = Input.GetTouch(0);
 
         if (currentTouch.phase == TouchPhase.Began)
+        {
             m_bPressed = true;
+            m_bRemoveBet = false;
+            m_fTimer = 0.0f;
+        }
 
         if (currentTouch.phase == TouchPhase.Ended)
         {
             m_bPressed = false;
-            m_bRemoveBet = false;
-            m_fTimer = 0.0f;
         }
 
         if (m_bPressed)
