@@ -655,6 +655,13 @@ public class DiceColorLogic : DiceColorManager
                 }
             }
         }
+        if (!isWindowopend)
+        {
+            if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
     }
 
     /// <summary>
@@ -1614,13 +1621,6 @@ public class DiceColorLogic : DiceColorManager
     void FixedUpdate()
     {
         checkNetWork();
-        if (!isWindowopend)
-        {
-            if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-            {
-                ClearAllBet();
-            }
-        }
     }
 
     /// <summary>
@@ -1926,14 +1926,16 @@ public class DiceColorLogic : DiceColorManager
         hideAlertBox();
     }
 
+    bool isNetworkAlertShown;
+
     /// <summary>
-    /// Called every FixedUpdate, so a lost connection starts a new reload coroutine each step until
-    /// the scene changes.
+    /// Called every FixedUpdate; a lost connection shows the notice and starts the reload once.
     /// </summary>
     private void checkNetWork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
             showAlertBox("Please Wait Network is not Responding", 2);
             StartCoroutine(reLoadLoginScreen());
         }
