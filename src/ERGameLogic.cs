@@ -158,6 +158,7 @@ public class ERGameLogic : ERGameManager {
 	public GameObject m_gUICam;
 	private bool isleavetable;
 	private bool isinvalidres;
+	private bool isNetworkAlertShown;
 	private bool isleavetableClick;
 	private bool isrefreshcame;
 	private Toggle m_Toggle;
@@ -569,6 +570,19 @@ public class ERGameLogic : ERGameManager {
 		if(Input.GetKeyDown(KeyCode.D)&&doubleButton.activeSelf){
 			DoubleBet();
 		}
+		if (Input.GetKeyDown (KeyCode.C) && clearButton.activeSelf)
+		{
+			ClearAllBet ();
+		}
+		// Enter sends the bets only while the Spin button is showing, the same condition as
+		// clicking it.
+		if (Input.GetKeyDown (KeyCode.Return) || Input.GetKeyDown (KeyCode.KeypadEnter))
+		{
+			if (spinButton.activeSelf)
+			{
+				sendBetsInfo ();
+			}
+		}
 
 		// Server replies arrive on the network callback; they only set flags here and the scene
 		// work runs on the next Update on the main thread.
@@ -590,6 +604,7 @@ public class ERGameLogic : ERGameManager {
 		}
 		if (isinvalidres)
 		{
+			isinvalidres = false;
 			quitApplicationHere ();
 		}
 		if (toolStatus)
@@ -649,28 +664,15 @@ public class ERGameLogic : ERGameManager {
 		{
 			baseWheel.setFinalRotationFlag (false);
 		}
-
-		if (Input.GetKeyDown (KeyCode.C) && clearButton.activeSelf)
-		{
-			ClearAllBet ();
-		}
-		// Enter sends the bets only while the Spin button is showing, the same condition as
-		// clicking it.
-		if (Input.GetKeyDown (KeyCode.Return) || Input.GetKeyDown (KeyCode.KeypadEnter))
-		{
-			if (spinButton.activeSelf)
-			{
-				sendBetsInfo ();
-			}
-		}
 	}
 
 	//proceed if player pressed yes , if no, redirect to login screen
 
 	private void checkNetWork ()
 	{
-		if (sfxServer.IsConnected == false)
+		if (sfxServer.IsConnected == false && !isNetworkAlertShown)
 		{
+			isNetworkAlertShown = true;
 			showAlertBox ("Please Wait Network is not Responding", 2);
 			networkManager.reLoadLoginScreen ();
 		}
@@ -879,17 +881,15 @@ public class ERGameLogic : ERGameManager {
 		updateBetamounts (a, amt);
 
 		balanceLabel.text = string.Format ("{0:00.00}", dBalance + fractdBalance);
-		Transform chip = Object.Instantiate (pfChipPlaced);
-		// Changing the image to the first portion
-		chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
-
-		chip.SetParent(placement, false);
-		chip.localScale = new Vector3(1f, 1f, 1f);
-		chip.position = _betPosition;
-
-		chip.localEulerAngles = new Vector3(0, 0, 0);
-
-		allBetsInfo.Add (new betInfo (chip, null, _maxBet));
+		// The amount is drawn as a stack of chip images, so a clamped amount with no single
+		// matching chip sprite still gets chips.
+		chipPos = _betPosition;
+		List<Transform> plchip = new List<Transform> ();
+		foreach (double cb in FindChips (amt))
+		{
+			plchip.Add (InstantiateChip (cb, pfChipPlaced));
+		}
+		allBetsInfo.Add (new betInfo (plchip, null, _maxBet));
 
 		// Creating the bet object
 		SFSObject bet = new SFSObject ();
@@ -1282,7 +1282,7 @@ public class ERGameLogic : ERGameManager {
 				ButtonRules.interactable = true;
 			}
 		}
-		if (cmd == "refreshChips" && Application.loadedLevelName == loadLevelLabel)
+		if (cmd == "refreshChips" && Application.loadedLevelName == loadLevelLabel && HashId == GetHashCode())
 		{
 			if (getIsAutoPlay ())
 			{
@@ -2112,7 +2112,7 @@ public class ERGameLogic : ERGameManager {
 			ShowTweenLabel ("SomeBets Will Reach MaxBet Limit, While Doing Double");
 			return;
 		}
-		if (totalBet > dBalance)
+		if ((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance)
 		{
 			ShowTweenLabel ("Insufficient Balance!");
 			return;
