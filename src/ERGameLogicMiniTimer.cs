@@ -570,6 +570,8 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
         }
         if ((Input.GetKeyDown(KeyCode.D)) && doubleButton.active)
             DoubleBet();
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+            ClearAllBet();
 
         if (wheelResultArrived)
         {
@@ -600,6 +602,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
 
         if (isinvalidres)
         {
+            isinvalidres = false;
 
             quitApplicationHere();
         }
@@ -905,9 +908,6 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             }
 
         }
-       
-        if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-            ClearAllBet();
 
     }
 
@@ -916,8 +916,15 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
     {
         if (!SocketHandler.Inst.socketopen)
         {
-            showAlertBox("Please Wait Network is not Responding", 2);
-            
+            if (!isNetworkAlertShown)
+            {
+                isNetworkAlertShown = true;
+                showAlertBox("Please Wait Network is not Responding", 2);
+            }
+        }
+        else
+        {
+            isNetworkAlertShown = false;
         }
 
     }
@@ -1131,20 +1138,18 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 updateBetamounts(nos, amt);
 
                 balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance));
-                Transform chipCopySfs = Instantiate(pfChipPlaced) as Transform;
-                // The sprite lookup needs amt to equal a chip face; an amount clamped to _maxBet
-                // or to the balance throws here if no sprite carries that name.
-                chipCopySfs.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
-                chipCopySfs.SetParent(placement, false);
-                chipCopySfs.localScale = new Vector3(1.5f, 1.5f, 1);
-                chipCopySfs.position = _betPosition;
-
-
-                chipCopySfs.localEulerAngles = new Vector3(0f, 0f, 0f);
+                // The amount is drawn as a stack of chip images, so an amount clamped to _maxBet
+                // or to the balance still gets chips.
+                chipPos = _betPosition;
+                List<Transform> chipStack = new List<Transform>();
+                foreach (double cb in FindChips(amt))
+                {
+                    chipStack.Add(InstantiateChip(cb, pfChipPlaced));
+                }
 
                 // allBetsInfo and allBets are appended together and must stay index-aligned;
                 // RemoveBet, DoubleBet and CheckForOverrideBet index one by the other's position.
-                allBetsInfo.Add(new betInfo(chipCopySfs, null, _maxBet));
+                allBetsInfo.Add(new betInfo(chipStack, null, _maxBet));
 
                 SFSObject sfsObj = new SFSObject();
                 sfsObj.PutInt(betType, _betType);
@@ -2642,7 +2647,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             return;
         }
 
-        if (totalBet > dBalance)
+        if ((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance)
         {
             ShowTweenLabel("Insufficient Balance!",1);
             return;
@@ -3184,6 +3189,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
     private bool isleavetableClick;
     private bool isrefreshcame = false;
     private bool isinvalidres = false;
+    private bool isNetworkAlertShown;
 
 
     private string handid;
