@@ -644,6 +644,13 @@ ReloginLabel;
                 DoubleBet();
             }
         }
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            if (clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
 
         if (wheelResultArrived)
         {
@@ -954,13 +961,6 @@ ReloginLabel;
                     getTime();
                 }
             }
-            if (Input.GetKeyDown(KeyCode.C))
-            {
-                if (clearButton.active)
-                {
-                    ClearAllBet();
-                }
-            }
         }
     }
 
@@ -1161,16 +1161,15 @@ ReloginLabel;
         updateBetamounts(actBetAmt, tempAmt);
         balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance);
 
-        Transform chipCenter = (Transform)Instantiate(pfChipPlaced);
-        // The chip sprite is looked up by name, which must equal the amount's ToString. An amount
-        // with no matching sprite, for example one clipped by the balance or max limit, makes
-        // First throw.
-        chipCenter.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(tempAmt.ToString()));
-        chipCenter.SetParent(placement, false);
-        chipCenter.localScale = new Vector3(1.5f, 1.5f, 1);
-        chipCenter.position = _betPosition;
-        chipCenter.localEulerAngles = new Vector3(0, 0, 0);
-        allBetsInfo.Add(new betInfo(chipCenter, null, _maxBet));
+        // The amount is drawn as a stack of chip images, so an amount with no single matching
+        // chip sprite, for example one clipped by the balance or max limit, still gets chips.
+        chipPos = _betPosition;
+        List<Transform> chipStack = new List<Transform>();
+        foreach (double cb in FindChips(tempAmt))
+        {
+            chipStack.Add(InstantiateChip(cb, pfChipPlaced));
+        }
+        allBetsInfo.Add(new betInfo(chipStack, null, _maxBet));
 
         SFSObject bet = new SFSObject();
         bet.PutInt(betType, _betType);
@@ -1606,8 +1605,8 @@ ReloginLabel;
 
     /// <summary>
     /// Wallet updates received during a round are held back. Near the round end they go into
-    /// tempDBalance and are applied when the wheel stops. Otherwise they are added up into
-    /// refreshAmt until the player accepts them. Updates received from tot redZone+1 to
+    /// tempDBalance and are applied when the wheel stops. Otherwise the latest one is held in
+    /// refreshAmt until the player accepts it. Updates received from tot redZone+1 to
     /// totalTimer-1 are ignored.
     /// </summary>
     private void RefreshGameChips(JSONObject evt)
@@ -1643,10 +1642,10 @@ ReloginLabel;
                 }
                 else
                 {
-                    // Further wallet updates before the refresh is accepted are added on top of
-                    // the pending amount, not replacing it.
+                    // A later wallet update before the refresh is accepted replaces the pending
+                    // one.
                     double tempAmt = double.Parse(evt.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
-                    refreshAmt = refreshAmt + tempAmt;
+                    refreshAmt = tempAmt;
                 }
             }
             else
@@ -1677,7 +1676,7 @@ ReloginLabel;
             else
             {
                 double tempAmt = double.Parse(evt.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
-                refreshAmt = refreshAmt + tempAmt;
+                refreshAmt = tempAmt;
             }
         }
     }
@@ -2486,7 +2485,7 @@ ReloginLabel;
             ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double",1);
             return;
         }
-        if(totalBet> dBalance)
+        if((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance)
         {
             ShowTweenLabel("Insufficient Balance!",1);
             return;
@@ -2615,8 +2614,9 @@ ReloginLabel;
     }
 
     /// <summary>
-    /// Adds the pending refresh to the balance and re-splits it into whole and fractional parts.
-    /// dBalance holds the whole part and fractdBalance the fraction.
+    /// Replaces the balance with the pending wallet total, less this round's stake when it is not
+    /// yet in that wallet, and re-splits it into whole and fractional parts. dBalance holds the
+    /// whole part and fractdBalance the fraction.
     /// </summary>
     private void stopBlinkRefresh()
     {
@@ -2624,9 +2624,8 @@ ReloginLabel;
         StopCoroutine("blinkButton");
         isRefreshChips = false;
         RefreshButton.SetActive(false);
-        dBalance += refreshAmt;
+        double_dBalance = refreshAmt - (bIsnewBet ? totalBet : 0);
         refreshAmt = 0;
-        double_dBalance = dBalance + fractdBalance;
         dBalance = (int)double_dBalance;
         fractdBalance = double_dBalance - dBalance;
         balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance);
