@@ -2271,9 +2271,10 @@ public class JQKLogic : JQKGameManager
                 return;
             }
           
-            if(dBalance-totalBet>0 && !bIsnewBet)
+            if(dBalance-totalBet>=0 && !bIsnewBet)
             {
                 dBalance = dBalance - totalBet;
+                balanceLabel.text = string.Format("{0:0.00}", dBalance+fractdBalance) ?? "";
             }
 
             
@@ -2311,10 +2312,14 @@ public class JQKLogic : JQKGameManager
                     betSize = allBetsInfo[i].maxBet;
 
                     dBalance = dBalance - remainAmt;
-                    // The loop stops when the balance goes negative, and bets already doubled stay
-                    // doubled.
+                    // The loop stops when the balance cannot cover this step, which is taken back,
+                    // and bets already doubled stay doubled.
                     if (dBalance < 0)
+                    {
+                        dBalance += remainAmt;
+                        totalBet -= remainAmt;
                         break;
+                    }
 
                     balanceLabel.text = string.Format("{0:0.00}", dBalance+fractdBalance) ?? "";
 
@@ -2325,7 +2330,11 @@ public class JQKLogic : JQKGameManager
 
                     dBalance = dBalance - betSize;
                     if (dBalance < 0)
+                    {
+                        dBalance += betSize;
+                        totalBet -= betSize;
                         break;
+                    }
 
                     balanceLabel.text = string.Format("{0:0.00}", dBalance+fractdBalance) ?? "";
 
@@ -2414,7 +2423,6 @@ public class JQKLogic : JQKGameManager
             }
 
 
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2440,6 +2448,7 @@ public class JQKLogic : JQKGameManager
                 }
                
             }
+            bIsnewBet = true;
 
 
         }
