@@ -258,8 +258,9 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
 
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
 
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
@@ -433,6 +434,8 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
     }
 
     bool isDirty = false;
+
+    bool isNetworkAlertShown;
 
     /// <summary>
     /// isDirty is shared by History and Rules, so only one window can open at a time.
@@ -1383,11 +1386,11 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
         Debug.Log("showTweenLabelWasCalled4" + Time.timeSinceLevelLoad.ToString());
         ShowTweenLabel(winamt);
 
-        // A top-up that arrived during the spin takes priority over the balance from the MR
-        // response, and it is consumed here.
-        if (!isRefreshChips)
+        // A refresh still waiting for the Refresh button is left out of the result's balance, as
+        // the button adds it; one that arrived while the wheel was busy gives the balance itself.
+        if (!isRefreshChips || isRefreshTaken)
         {
-            SetBalanceAmout(arrivedBalance);
+            SetBalanceAmout(arrivedBalance - refreshAmt);
         }
         else
         {
@@ -2134,7 +2137,6 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
                     return;
                 }
 
-                bIsnewBet = true;
                 results.ClearBet();
                 lastWin.text = "";
                 bIsRebetNSpinOn = false;
@@ -2148,6 +2150,7 @@ public class JQKTimerLogic : JQKGameManager, IGameManager
                     }
 
                 }
+                bIsnewBet = true;
 
             }
             else
