@@ -114,6 +114,7 @@ public class LCLogic : LCGameManager
     DG.Tweening.Tween closeBtnTween;
     float m_aspect = 0;
     bool isDirty = false;
+    bool isNetworkAlertShown;
     bool spinflag = false;
 
     bool bFreeSpins = false;
@@ -279,8 +280,9 @@ public class LCLogic : LCGameManager
 
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
     }
@@ -863,11 +865,19 @@ public class LCLogic : LCGameManager
                         catch (Exception)
                         {
                         }
-                        // A handid of "0" means the server rejected the move. The wheel is not
-                        // started and the comment is shown instead.
+                        // A handid of "0" means the server rejected the move. The comment is
+                        // shown, the wheel is not started and the bet buttons are shown again.
                         if (handId == "0")
                         {
                             ShowAlert("ERROR - Server response: " + commentStr, 1, true);
+                            isWaitingForResponse = false;
+                            bIsWheelRotating = false;
+                            stopAutoSpinButton.gameObject.SetActive(false);
+                            spinButton.gameObject.SetActive(true);
+                            EnableClearButton(true);
+                            EnableDoubleButton(true);
+                            EnableWindows(true);
+                            EnableAutoSpinButton(true);
                             return;
                         }
 
@@ -1275,10 +1285,14 @@ public class LCLogic : LCGameManager
 
     /// <summary>
     /// Picks a random slot and retries until that slot's multiplier equals the server's bonus
-    /// value. It relies on that value being in SuffledValues, or the recursion never ends.
+    /// value. If no slot holds that value, a random slot is returned.
     /// </summary>
     int GetSelectedSlotId()
     {
+        if (!SuffledValues.Contains(bonusResultttt))
+        {
+            return UnityEngine.Random.Range(0, SuffledValues.Count);
+        }
         int index = UnityEngine.Random.Range(0, SuffledValues.Count);
         if (SuffledValues[index] == bonusResultttt)
         {
@@ -2117,9 +2131,10 @@ public class LCLogic : LCGameManager
             }
             // Stakes left from a finished spin are charged again before doubling, which makes them
             // a new bet.
-            if ((dBalance - totalBet) > 0 && bIsnewBet == false)
+            if ((dBalance - totalBet) >= 0 && bIsnewBet == false)
             {
                 dBalance -= totalBet;
+                balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance));
             }
             bIsnewBet = true;
             results.ClearBet();
@@ -2161,7 +2176,7 @@ public class LCLogic : LCGameManager
                             dBalance -= x;
                             // Stops doubling at the first bet the balance can no longer cover,
                             // leaving the earlier bets already doubled.
-                            if (dBalance < 0) break;
+                            if (dBalance < 0) { dBalance += x; totalBet -= x; break; }
                             balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance));
                         }
                         else
@@ -2169,7 +2184,7 @@ public class LCLogic : LCGameManager
                             totalBet += amt;
 
                             dBalance -= amt;
-                            if (dBalance < 0) break;
+                            if (dBalance < 0) { dBalance += amt; totalBet -= amt; break; }
                             balanceLabel.text = string.Format("{0:0.00}", (dBalance + fractdBalance));
                             amt += amt;
                         }
@@ -2250,7 +2265,6 @@ public class LCLogic : LCGameManager
                 ShowAlert("Max Bet limit would be exceeded for one or more bets", 1, true);
                 return;
             }
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2262,6 +2276,7 @@ public class LCLogic : LCGameManager
                     AddSFSBetObject(betRegions[i]);
                 }
             }
+            bIsnewBet = true;
         }
         else
         {
