@@ -195,8 +195,9 @@ public class LCTimerLogic : LCGameManager
 
     private void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
 
@@ -260,6 +261,8 @@ public class LCTimerLogic : LCGameManager
     }
 
     private bool isDirty;
+
+    private bool isNetworkAlertShown;
 
     private bool spinflag;
 
@@ -2275,8 +2278,6 @@ public class LCTimerLogic : LCGameManager
             }
             else
             {
-                bIsnewBet = true;
-
                 results.ClearBet();
                 lastWin.text = "";
                 bIsRebetNSpinOn = false;
@@ -2291,6 +2292,7 @@ public class LCTimerLogic : LCGameManager
 
                     }
                 }
+                bIsnewBet = true;
             }
         }
         else
