@@ -130,6 +130,7 @@ public class NERGameLogic : NERGameManager{
 	public GameObject m_CUICamera;
 	private bool isleavetable;
 	private bool isinvalidres;
+	private bool isNetworkAlertShown;
 	private bool isleavetableClick;
 	private bool isrefreshcame;
 	public Text hid;
@@ -543,7 +544,7 @@ public class NERGameLogic : NERGameManager{
 		numberNames.Add(6,"6,13,17,27,34");
 		numberNames.Add(7,"7,12,18,28,29");
 		numberNames.Add(8,"8,10,11,23,30");
-		numberNames.Add(9,"9,14,20,22,31");
+		numberNames.Add(9,"9,14,18,22,31");
 		numberNames.Add(10,"5,8,10,23,24");
 		numberNames.Add(11,"8,11,13,30,36");
 		numberNames.Add(12,"3,7,12,28,35");
@@ -615,6 +616,16 @@ public class NERGameLogic : NERGameManager{
 
 		if (Input.GetKeyDown (KeyCode.D) && doubleButton.active)
 			DoubleBet ();
+		//Keyboard Clearing
+		if ((Input.GetKeyDown (KeyCode.C)) && clearButton.active) {
+			ClearAllBet ();
+		}
+
+		if ((Input.GetKeyDown (KeyCode.Return)||Input.GetKeyDown (KeyCode.KeypadEnter))) {
+			if (spinButton.active) {
+				sendBetsInfo ();
+			}
+		}
 		// The flag is cleared before resultAction runs, so each server result starts the wheel
 		// only once.
 		if (resultArrivedFlag) {
@@ -626,6 +637,7 @@ public class NERGameLogic : NERGameManager{
 			strtBlinkRefresh ();
 		}
 		if (isinvalidres) {
+			isinvalidres = false;
 			quitApplicationHere ();
 		}
 	//for tooltip
@@ -676,21 +688,11 @@ public class NERGameLogic : NERGameManager{
 		{
 			baseWheel.setFinalRotationFlag(false);
 		}
-
-		//Keyboard Clearing
-		if ((Input.GetKeyDown (KeyCode.C)) && clearButton.active) {
-			ClearAllBet ();
-		}
-
-		if ((Input.GetKeyDown (KeyCode.Return)||Input.GetKeyDown (KeyCode.KeypadEnter))) {
-			if (spinButton.active) {
-				sendBetsInfo ();
-			}
-		}
 	}
 
 	void checkNetWork(){
-		if(!SocketHandler.Inst.socketopen){                           
+		if(!SocketHandler.Inst.socketopen && !isNetworkAlertShown){                           
+			isNetworkAlertShown = true;
 			showAlertBox ("Please Wait Network is not Responding",2);
 			networkManager.reLoadLoginScreen ();
 		}
@@ -886,19 +888,16 @@ public override void AddSFSBetObject(NERAllBets betRegion){
 			updateBetamounts (numbersAffected, amt);
 			balanceLabel.text = string.Format ("{0:00.00}", dBalance + fractdBalance);
 		
-			Transform newChip =Instantiate(pfChipPlaced);
-			// A chip sprite is looked up by the amount's text, so the amount must equal a sprite
-			// name exactly. First throws if there is no match, for example after clamping to an
-			// odd remainder.
-			newChip.GetComponent<Image> ().sprite = SpriteChips.First (x => x.name.Equals (amt.ToString ()));
-			
-			newChip.SetParent (placement, false);
-			newChip.localScale = new Vector3 (1.5f, 1.5f, 1);
-			newChip.position = _betPosition;
-			newChip.localEulerAngles = new Vector3 (0, 0, 0);
+			// The amount is drawn as a stack of chip images, so an amount with no single matching
+			// chip sprite still gets chips.
+			chipPos = _betPosition;
+			List<Transform> newChips = new List<Transform> ();
+			foreach (double cb in FindChips (amt)) {
+				newChips.Add (InstantiateChip (cb, pfChipPlaced));
+			}
 			// allBetsInfo and allBets are appended together. Every later lookup depends on their
 			// indexes matching.
-			allBetsInfo.Add (new betInfo (newChip, null, _maxBet));
+			allBetsInfo.Add (new betInfo (newChips, null, _maxBet));
 			SFSObject sfsobjc = new SFSObject();
 			sfsobjc.PutInt(betType, _betType);
 			sfsobjc.PutUtfString(betPosition, _betPos);
@@ -2088,7 +2087,7 @@ public override void AddSFSBetObject(NERAllBets betRegion){
 			ShowTweenLabel ("SomeBets Will Reach MaxBet Limit, While Doing Double", 1);
 			return;
 		}
-		if (totalBet > dBalance) {
+		if ((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance) {
 			ShowTweenLabel ("Insufficient Balance!", 1);
 			return;
 		}
