@@ -143,6 +143,7 @@ public class NERGameLogicMiniTimer : NERGameManagerMiniTimer
 	bool isleavetableClick = false;
 	bool isrefreshcame = false;
 	bool isinvalidres = false;
+	bool isNetworkAlertShown = false;
 	int correction = 0;
 	bool resultArrivedFlag = false;
 	bool wheelResultArrived = false;
@@ -549,6 +550,10 @@ private  static int HashId = -1;
 				DoubleBet ();
 			}
 		}
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+        {
+            ClearAllBet();
+        }
 	
 		if (wheelResultArrived)
 		{
@@ -574,6 +579,7 @@ private  static int HashId = -1;
 		}
 		if(isinvalidres)
 		{
+			isinvalidres = false;
 			quitApplicationHere();
 		}
         if (toolStatus)
@@ -758,6 +764,7 @@ private  static int HashId = -1;
                     {
                         totflag = true;
                         betAcceptFlag = false;
+                        refreshatend = false;
                     }
                     TimerLabel.text = "Time Left: " + (totalTimer - tot);
                 }
@@ -850,11 +857,6 @@ private  static int HashId = -1;
                     getTime();
                 }
             }
-
-            if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-            {
-                ClearAllBet();
-            }
         }
 	}
 
@@ -862,7 +864,15 @@ private  static int HashId = -1;
 	{
 		if (!sfxServer.IsConnected)
 		{
-			showAlertBox("Please Wait Network is not Responding", 2);
+			if (!isNetworkAlertShown)
+			{
+				isNetworkAlertShown = true;
+				showAlertBox("Please Wait Network is not Responding", 2);
+			}
+		}
+		else
+		{
+			isNetworkAlertShown = false;
 		}
 	}
 	void checkNetWork1()
@@ -953,7 +963,7 @@ private  static int HashId = -1;
         numberNames.Add(6, "6,13,17,27,34");
         numberNames.Add(7, "7,12,18,28,29");
         numberNames.Add(8, "8,10,11,23,30");
-        numberNames.Add(9, "9,14,20,22,31");
+        numberNames.Add(9, "9,14,18,22,31");
         numberNames.Add(10, "5,8,10,23,24");
         numberNames.Add(11, "8,11,13,30,36");
         numberNames.Add(12, "3,7,12,28,35");
@@ -2414,7 +2424,7 @@ private  static int HashId = -1;
 						ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double");
 						return;
 			}
-					if (totalBet > dBalance)
+					if ((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance)
 			{
 						ShowTweenLabel("Insufficient Balance!");
 						return;
