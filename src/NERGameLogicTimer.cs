@@ -743,6 +743,10 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		{
 			DoubleBet();
 		}
+		if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+		{
+			ClearAllBet();
+		}
 		if (wheelResultArrived)
 		{
 			wheelResultArrived = false;
@@ -765,6 +769,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 		}
 		if (isinvalidres)
 		{
+			isinvalidres = false;
 			quitApplicationHere();
 		}
 		if (toolStatus)
@@ -1017,10 +1022,6 @@ public class NERGameLogicTimer : NERGameManagerTimer
 			calsec = tot;
 			isTimeCalled = true;
 			getTime();
-		}
-		if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-		{
-			ClearAllBet();
 		}
 	}
 
@@ -2585,7 +2586,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 			ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double");
 			return;
 		}
-		if (totalBet > dBalance)
+		if ((bIsnewBet ? totalBet : totalBet + totalBet) > dBalance)
 		{
 			ShowTweenLabel("Insufficient Balance!");
 			return;
