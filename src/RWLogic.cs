@@ -1952,9 +1952,10 @@ public class RWLogic : RWGameManager
 
             // Balance is deducted here only when carrying over a finished round's stakes into a
             // new one.
-            if (chips - totalBet > 0 && !bIsnewBet)
+            if (chips - totalBet >= 0 && !bIsnewBet)
             {
                 dBalance -= totalBet;
+                balanceLabel.text = string.Format("{0:0.00}", dBalance + fractdBalance) ?? "";
             }
 
             bIsnewBet = true;
@@ -1988,6 +1989,8 @@ public class RWLogic : RWGameManager
                     dBalance -= (previousAmt);
                     if (dBalance < 0)
                     {
+                        dBalance += previousAmt;
+                        totalBet -= previousAmt;
                         break;
                     }
                     balanceLabel.text = string.Format("{0:0.00}", dBalance + fractdBalance) ?? "";
@@ -1998,6 +2001,8 @@ public class RWLogic : RWGameManager
                     dBalance -= (amt);
                     if (dBalance < 0)
                     {
+                        dBalance += amt;
+                        totalBet -= amt;
                         break;
                     }
                     balanceLabel.text = string.Format("{0:0.00}", dBalance + fractdBalance) ?? "";
@@ -2077,7 +2082,6 @@ public class RWLogic : RWGameManager
                 return;
             }
 
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2089,6 +2093,7 @@ public class RWLogic : RWGameManager
                     AddSFSBetObject(betRegions[i]);
                 }
             }
+            bIsnewBet = true;
 
         }
         else
