@@ -2147,7 +2147,6 @@ public class RWTimerLogic : RWGameManager, IGameManager
                 return;
             }
 
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2160,6 +2159,7 @@ public class RWTimerLogic : RWGameManager, IGameManager
                     AddSFSBetObject(betRegions[i]);
                 }
             }
+            bIsnewBet = true;
         }
         else
         {
