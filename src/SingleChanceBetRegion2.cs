@@ -182,6 +182,11 @@ public class SingleChanceBetRegion2 : MonoBehaviour, IPointerEnterHandler, IPoin
         }
 
         if (m_bRemoveBet) {
+            if (logic.betsPlaced)
+            {
+                gameLogic.ShowAlert("Bet are confirmed, cant cancel now !", 1, true);
+                return;
+            }
             gameLogic.RemoveBet((int)betType, betPos);
         }
         else 
