@@ -121,9 +121,9 @@ public class SingleChanceSpin : MonoBehaviour
 
             angle = Vector3.Angle(ballDirection, towardsBall);
             float checkAngle = System.MathF.Round(angle, 1);
-            // The 0.6 to 0.8 window fires the stop notice and result display once, just before the
-            // wheel settles; isStopped blocks repeats.
-            if (checkAngle <= 0.8 && checkAngle > 0.6 && isStopped == false)
+            // The stop notice and result display fire once, when the rounded angle first reaches
+            // 0.8 or less, just before the wheel settles; isStopped blocks repeats.
+            if (checkAngle <= 0.8 && isStopped == false)
             {
                 gameLogic.CheckIfWheelHasStop();
                 isStopped = true;
