@@ -194,6 +194,8 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
 
     private bool spinflag;
 
+    private bool isNetworkAlertShown;
+
     private bool clearable;
 
     private bool bFreeSpins;
@@ -556,8 +558,9 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
 
     private void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !isNetworkAlertShown)
         {
+            isNetworkAlertShown = true;
             ShowAlert("Please Wait Network is not Responding", 2, temp: false);
         }
     }
@@ -1187,13 +1190,13 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
                 return;
             }
             isRefreshChips = true;
-            // During a spin or before the table is ready, the refresh is applied to the label at
+            // During a spin or before the table is ready, the refresh is applied to the balance at
             // once. Otherwise the Refresh button blinks, and further refreshes add up until
             // accepted.
             if (bIsWheelRotating || !IsReady)
             {
                 tempDBalance = responseParams.GetDouble("realchips");
-                balanceLabel.text = tempDBalance.ToString() ?? "";
+                SetBalanceAmout(tempDBalance);
                 isRefreshChips = false;
                 ShowAlert("Refresh chips accepted", 1);
             }
@@ -2261,7 +2264,6 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
                 ShowAlert("Max Bet limit would be exceeded for one or more bets");
                 return;
             }
-            bIsnewBet = true;
             results.ClearBet();
             lastWin.text = "";
             bIsRebetNSpinOn = false;
@@ -2272,6 +2274,7 @@ public class SingleChanceTimerLogic2 : SingleChanceGameManager2
                     AddSFSBetObject(betRegions[i]);
                 }
             }
+            bIsnewBet = true;
         }
         else
         {
