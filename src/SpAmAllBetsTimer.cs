@@ -153,12 +153,12 @@ public class SpAmAllBetsTimer : MonoBehaviour, IPointerEnterHandler, IPointerExi
             if (_touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+                m_fTimer = 0;
             }
             if (_touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
-                m_fTimer = 0;
             }
             if (m_bPressed)
             {
