@@ -202,12 +202,12 @@ public class SpAmAllBetsTimer2 : MonoBehaviour, IPointerEnterHandler, IPointerEx
             if (_touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+                m_fTimer = 0;
             }
             if (_touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
-                m_fTimer = 0;
             }
             if (m_bPressed)
             {
