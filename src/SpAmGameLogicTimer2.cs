@@ -571,6 +571,13 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
                     DoubleBet();
                 }
             }
+            if (Input.GetKeyDown(KeyCode.C) && networkManager.waitFlag)
+            {
+                if (clearButton.active)
+                {
+                    ClearAllBet();
+                }
+            }
             Debug.Log("sendflag" + sendFlag);
             Debug.Log("totalBet"+totalBet);
         }
@@ -798,20 +805,16 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
                 }
                 sendFlag = false;
             }
-            if (Input.GetKeyDown(KeyCode.C))
-            {
-                if (clearButton.active)
-                {
-                    ClearAllBet();
-                }
-            }
 	}
+    bool isNetworkAlertShown;
+
     /// <summary>
     /// If the connection is lost, an alert opens and control goes back to login through
     /// NetworkManager.
     /// </summary>
     private void checkNetWork(){
-        if(!sfxServer.IsConnected){
+        if(!sfxServer.IsConnected && !isNetworkAlertShown){
+            isNetworkAlertShown = true;
             showAlertBox("Please Wait Network is not Responding", 2);
             networkManager.reLoadLoginScreen();
         }
@@ -1231,7 +1234,7 @@ public class SpAmGameLogicTimer2 : SpAmGameManagerTimer2
                 break;
             case "refreshChips":
 
-                if (Application.loadedLevelName == loadLevelLabel) {
+                if (Application.loadedLevelName == loadLevelLabel && HashId==this.GetHashCode()) {
 
 					// The refresh is handled by timing. At the last second of the countdown it is
 					// held as pending. From redZone+1 to totalTimer it is applied at once.
