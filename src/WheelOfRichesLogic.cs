@@ -102,6 +102,7 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
 	private float m_aspect;
 	private bool isDirty;
 	private bool spinflag;
+	private bool isNetworkAlertShown;
 	private bool bFreeSpins;
 	private bool bfsWheel;
 	private int freeSpinsRemaining;
@@ -396,7 +397,8 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
 	void checkNetwork()
 	{
 		// The connection is checked every physics step. Losing it returns to the login screen.
-		if (!sfxServer.IsConnected) {
+		if (!sfxServer.IsConnected && !isNetworkAlertShown) {
+			isNetworkAlertShown = true;
 			ShowAlert ("Please Wait Network is not Responding", false);
 			networkManager.reLoadLoginScreen ();
 		}
@@ -1642,8 +1644,11 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
             }
             
             // A stake carried over from the last round is charged again before doubling.
-            if(dBalance - totalBet > 0 && bIsnewBet == false)
+            if(dBalance - totalBet >= 0 && bIsnewBet == false)
+			{
 				dBalance -= totalBet;
+				balanceLabel.text = string.Format("{0:0.00}",dBalance + fractdBalance) ?? "";
+			}
 			bIsnewBet = true;
 			AppendPrevResult();
 			results.ClearBet();
@@ -1674,10 +1679,12 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                        totalBet += tempValue;
                        eachBetAmount = allBetsInfo[i].maxBet;
 					   dBalance -= tempValue;
-					   // If the balance goes negative, the loop stops at this bet. Earlier bets
-					   // stay doubled.
+					   // If the balance would go negative, this bet is left as it was and the loop
+					   // stops. Earlier bets stay doubled.
 					   if(dBalance < 0)
 	                   {	// will lead to and abrupt end in balance when clicked on 'Double"
+							dBalance += tempValue;
+							totalBet -= tempValue;
 							break;
 					   }
 					   else
@@ -1690,6 +1697,8 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                	 	
                	 	if(dBalance < 0)
 					{
+						dBalance += eachBetAmount;
+						totalBet -= eachBetAmount;
 						break;
 
 					}
