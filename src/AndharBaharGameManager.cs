@@ -218,9 +218,9 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
     /// Unity passes true when the app goes to the background. The time and count are recorded only
     /// on that edge.
     /// </summary>
-    private void OnApplicationPause(bool focus)
+    private void OnApplicationPause(bool pauseStatus)
     {
-        if (focus)
+        if (pauseStatus)
         {
             outOFocusTime = Time.realtimeSinceStartup;
             pauseCounter++;

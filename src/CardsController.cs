@@ -215,9 +215,9 @@ public class CardsController : MonoBehaviour
     /// Unity passes true when the app pauses. This stops dealing and any house card flip in
     /// progress. On resume, an interrupted deal is laid out again.
     /// </summary>
-    void OnApplicationPause(bool focus)
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (focus)
+        if (pauseStatus)
         {
             StopAllCoroutines();
         }

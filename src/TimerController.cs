@@ -34,9 +34,9 @@ public class TimerController : MonoBehaviour
         AndharBaharGameManager.Instance.DelayTimerSubScription -= TimerStartDelay; //Delay unsubscription 
     }
 
-    void OnApplicationPause(bool focus)
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (focus)
+        if (pauseStatus)
         {
             outOFocusTime = Time.realtimeSinceStartup;
             Debug.LogError("outOfFocusTime" + outOFocusTime);
