@@ -991,13 +991,6 @@ public class CSharpSocket : MonoBehaviour
             SocketPacket socketData = (SocketPacket)asyn.AsyncState;
             int iRx = socketData.thisSocket.EndReceive(asyn);
 
-            if (iRx == 0)
-            {
-                connected = false;
-                socketclosed = true;
-                return;
-            }
-
             if (iRx > 0)
             {
                 char[] chars = new char[iRx + 1];
@@ -1060,6 +1053,11 @@ public class CSharpSocket : MonoBehaviour
                 
             }
             if (iRx > 0) WaitForData(); // 0 bytes: the server closed the connection; reading again would recurse without end
+            else
+            {
+                connected = false;
+                socketclosed = true;
+            }
 
 
         }
