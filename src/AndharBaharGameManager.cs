@@ -1062,8 +1062,8 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
                     }
                 }
             }
-            // Refunds whichever total is set. When both are set, only the previous total is
-            // returned.
+            // Refunds whichever total is set. When both are set, this hand's bets are returned,
+            // with the previous total only when a rebet charged it.
             if (totalBet != 0 && prevBetTotal == 0)
             {
                 dBalance = dBalance + totalBet;
@@ -1074,7 +1074,7 @@ public class AndharBaharGameManager : CoreGameManager , IGameManager
             }
             else if (totalBet != 0 && prevBetTotal != 0)
             {
-                dBalance = dBalance + prevBetTotal;
+                dBalance = dBalance + totalBet + (bIsRebet ? prevBetTotal : 0);
             }
             UiManager.Instance.SetBalance(dBalance, double_dBalance, fractdBalance);
             totalBet = 0;

@@ -72,8 +72,12 @@ public class AndarBaharTests
         H.Until(() => H.Server.Users.GetBalance("player1") == balance - 150, 15);
         balance = Hand(100, 50, balance - 150).balance;
 
-        // The hand after that takes a fresh chip.
+        // The hand after that takes a fresh chip; Clear gives back that chip alone, and it is taken again.
         Opened();
+        H.Do("click 10");
+        H.Do("click Bahar");
+        H.Do("click Clear");
+        Assert.Equal(("", balance.ToString("0.00")), (H.Text("playAmountText"), H.Text("balanceText")));
         H.Do("click 10");
         H.Do("click Bahar");
         Assert.Equal(("10", (balance - 10).ToString("0.00")), (H.Text("playAmountText"), H.Text("balanceText")));
