@@ -518,11 +518,11 @@ public class FunRoulette : MonoBehaviour
     private void getInputFromString()
     {
         Transform _hit = hit.transform;
-        if (chart == CHART.E_Single)
+        if (chart == CHART.E_Single && _hit.GetComponent<RouletteBetButtonDetails>() != null)
         {
             resetArrayInPrevBetState();
-            // Bets are accepted only while the chart is fully zoomed in (CHART.E_Single). Before
-            // that, a tap only reaches the chip check.
+            // Bets are accepted only on a bet slot while the chart is fully zoomed in
+            // (CHART.E_Single). Otherwise, a tap only reaches the chip check.
             currentBetIndex = System.Convert.ToInt32(_hit.transform.name.Substring(_hit.transform.name.LastIndexOf('_') + 1));
             betInputWork(currentBetIndex, _hit);
             // Repeats every 0.1 s while held, so up to 10 chips a second. Release, moving off the

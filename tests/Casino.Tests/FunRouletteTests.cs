@@ -6,10 +6,10 @@ public class FunRouletteTests
 {
     static string Mesh(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
 
-    // From the lobby to the table, once the join's game info has set the clock (12 s rounds: betting is open 2 s).
-    static void Open()
+    // From the lobby to the table, once the join's game info has set the clock (12 s rounds unless given: betting is open the first 2 s).
+    static void Open(int roundSeconds = 12)
     {
-        GameServer.FunRoulette.RoundSeconds = 12;
+        GameServer.FunRoulette.RoundSeconds = roundSeconds;
         H.Login();
         HostCommands.Click(Object.FindObjectsOfType<JoinRoom>().First(t => t.roomName == "FunRoulette").gameObject);
         H.Until(() => H.Scene == "FunRoulette" && Mesh("timeText") != "");
@@ -71,5 +71,24 @@ public class FunRouletteTests
         H.Do("key Return");
         H.Until(() => Mesh("MsgText") == "Your Bet Has Been Accepted.");
         Assert.Equal(4995, H.Server.Users.GetBalance("player1"));
+    }
+
+    [Fact]
+    public void AChipTakenOnTheOpenChartLeavesTheSelectedSlot()
+    {
+        Open(40);
+        H.Do("click BetChartCollider");
+        H.Run(3);               // the chart zooms in
+        H.Do("click Coin_5");
+        H.Frames(2);
+        H.Do("click Slot_17");
+        H.Frames(3);
+        Assert.Equal(("5", "4995.00"), (Mesh("totalBetText"), Mesh("scoreText")));
+        H.Do("click Coin_10");
+        H.Frames(2);
+        H.Do("click CancelSpecificBetButton");   // takes back slot 17's stake
+        H.Frames(3);
+        Assert.Equal(("0", "5000.00"), (Mesh("totalBetText"), Mesh("scoreText")));
+        Assert.Empty(EngineLoop.Errors);
     }
 }
