@@ -233,6 +233,13 @@ public class FunRoulette : MonoBehaviour
                         break;
                 }
             }
+            else
+            {
+                // A touch over no object also stops the repeat.
+                isContinuousBet = false;
+                isSetGlow = false;
+                CancelInvoke(nameof(getInputInContinuousBet));
+            }
         }
         else
         {

@@ -177,6 +177,9 @@ public class FunTargetScript : MonoBehaviour
 			var touch = Input.GetTouch(0);
 			if (!Physics.Raycast(Camera.main.ScreenPointToRay(touch.position), out hit))
 			{
+				// A touch over no object also stops the repeating bet.
+				isContinuousBet = false;
+				CancelInvoke("getInputInContinuousBet");
 				return;
 			}
 			switch (touch.phase)
