@@ -4397,6 +4397,7 @@ public class FunRoulette : MonoBehaviour
             lastResultMsg = resultString.Split(':');
             if (lastResultMsg[0] == "GC")
             {
+                laststatus = lastResultMsg;
                 funCurrentGame();
             }
         }
