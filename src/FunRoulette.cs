@@ -3877,7 +3877,8 @@ public class FunRoulette : MonoBehaviour
         GS.Inst._userData.TotalChips = double.Parse(data.GetField("total_wallet").ToString().Trim(Casino_Config.Inst.trim_char_arry));
         Debug.Log("111111111111111");
 
-        if (data.HasField("lastbet") && data.GetField("lastbet").HasField("total_bet_amount"))
+        // An earlier round's bet counts only while its win waits to be taken.
+        if (data.HasField("lastbet") && data.GetField("lastbet").HasField("total_bet_amount") && (Take || !data.GetField("lastbet").HasField("game_id") || data.GetField("lastbet").GetField("game_id").ToString().Trim(Casino_Config.Inst.trim_char_arry) == gameID))
         {
             totalBetValue = float.Parse(data.GetField("lastbet").GetField("total_bet_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry));
         }
