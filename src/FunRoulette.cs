@@ -3840,7 +3840,8 @@ public class FunRoulette : MonoBehaviour
         Debug.Log("111111111111111");
         // Take is read only when lastbet carries a different game_id from the current game,
         // meaning the bet belongs to an earlier round.
-        if (data.HasField("lastbet") && data.GetField("lastbet").HasField("game_id") && data.GetField("lastbet").GetField("game_id").ToString().Trim(Casino_Config.Inst.trim_char_arry) != gameID)
+        bool earlierRoundBet = data.HasField("lastbet") && data.GetField("lastbet").HasField("game_id") && data.GetField("lastbet").GetField("game_id").ToString().Trim(Casino_Config.Inst.trim_char_arry) != gameID;
+        if (earlierRoundBet)
         {
             Take = bool.Parse(data.GetField("take").ToString().Trim(Casino_Config.Inst.trim_char_arry));
         }
@@ -3878,7 +3879,7 @@ public class FunRoulette : MonoBehaviour
         Debug.Log("111111111111111");
 
         // An earlier round's bet counts only while its win waits to be taken.
-        if (data.HasField("lastbet") && data.GetField("lastbet").HasField("total_bet_amount") && (Take || !data.GetField("lastbet").HasField("game_id") || data.GetField("lastbet").GetField("game_id").ToString().Trim(Casino_Config.Inst.trim_char_arry) == gameID))
+        if (data.HasField("lastbet") && data.GetField("lastbet").HasField("total_bet_amount") && (Take || !earlierRoundBet))
         {
             totalBetValue = float.Parse(data.GetField("lastbet").GetField("total_bet_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry));
         }
